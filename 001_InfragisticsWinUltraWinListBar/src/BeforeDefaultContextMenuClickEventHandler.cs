@@ -1,0 +1,9 @@
+namespace Infragistics.Win.UltraWinListBar
+{	
+	/// <summary>
+	/// Represents the method that will handle an event that is invoked before a default context menu has been clicked.
+	/// </summary>
+	/// <param name="sender">The object that sent the event.</param>
+	/// <param name="e">A <see cref="BeforeDefaultContextMenuClickArgs"/> object that contains the event data.</param>
+	public delegate void BeforeDefaultContextMenuClickEventHandler( object sender, BeforeDefaultContextMenuClickArgs e );
+}
