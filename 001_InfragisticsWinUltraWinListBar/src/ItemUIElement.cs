@@ -132,7 +132,7 @@ namespace Infragistics.Win.UltraWinListBar
 			this.ChildElements.Add( this.imageElement );
 			this.ChildElements.Add( this.textElement );
 
-			if ( this.Item.Group.Style == ItemStyle.LargeIcons )
+			if ( this.Item.Group.Style == Style.LargeIcons )
 			{
 				this.textElement.MultiLine = true;
 				return;
