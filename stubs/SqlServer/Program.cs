@@ -35,11 +35,7 @@ namespace SqlServerStandIn
 			}
 			data = Path.GetFullPath(data);
 			schema = Path.GetFullPath(schema);
-#if TSQL
 			IEngine engine = new TSql.TSqlEngine(data, schema);
-#else
-			IEngine engine = new Sqlite.PlainEngine(data, schema);
-#endif
 			var listener = new TcpListener(IPAddress.Loopback, port);
 			listener.Start();
 			Console.WriteLine("data {0}, schema {1}", data, schema);
