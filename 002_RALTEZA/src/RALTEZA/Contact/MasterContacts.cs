@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using Microsoft.ApplicationBlocks.Data;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using RALTEZA.Data;
 using RALTEZA.Project;
 using System.Text.RegularExpressions;
@@ -320,7 +321,7 @@ namespace RALTEZA.Contact {
 
         private void btnLinkOrg_Click(object sender, EventArgs e) {
             Form1 formMain = (Form1)this.ParentForm.MdiParent;
-            Organizations formOrg = new Organizations("project");
+            Organizations formOrg = new Organizations("project", null);
             formOrg.MdiParent = formMain;
             formMain.OpenForm(formOrg, "Link Organization");
         }

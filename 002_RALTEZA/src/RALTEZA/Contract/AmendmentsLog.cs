@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.Data;
 using System.Data.SqlClient;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using Infragistics.Win;
 using RALTEZA.Data;
 using GIS_Risk_AdvApp.GIS;

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using Microsoft.ApplicationBlocks.Data;

@@ -5,6 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using Infragistics.Win;
 using RALTEZA.Data;
 using RALTEZA.Utilities;

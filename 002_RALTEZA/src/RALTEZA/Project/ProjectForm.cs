@@ -81,7 +81,7 @@ namespace RALTEZA.Project {
         private System.Windows.Forms.MenuItem miDeleteMatchingFund;
         private RALTEZA.Authorization.Authorizations funding;
         private RALTEZA.MatchingFund.MatchingFunds MatchingFunds;
-        private RALTEZA.StrategicObjective.StrategicObjectives Objectives;
+        private RALTEZA.Project.StrategicObjectives Objectives;
         private RALTEZA.ProjectImages.Images images;
         private RALTEZA.Report.ReportList reportList;
         private RALTEZA.Links.LinkList linkList;
@@ -1692,13 +1692,13 @@ namespace RALTEZA.Project {
                     #region objectives
                     bool objectiveAdded = false;
                     foreach (Control ctrl in objectivesPage.Controls) {
-                        if (ctrl.GetType() == typeof(RALTEZA.StrategicObjective.StrategicObjectives)) {
+                        if (ctrl.GetType() == typeof(RALTEZA.Project.StrategicObjectives)) {
                             objectiveAdded = true;
                             break;
                         }
                     }
                     if (!objectiveAdded) {
-                        Objectives = new RALTEZA.StrategicObjective.StrategicObjectives();
+                        Objectives = new RALTEZA.Project.StrategicObjectives();
                         objectivesPage.Controls.Add(Objectives);
                     }
                     #endregion

@@ -1,0 +1,9 @@
+// placeholder: links
+using System.Windows.Forms;
+
+namespace WrapColumn
+{
+	public class DataGridTextBoxColumnWrap : DataGridTextBoxColumn
+	{
+	}
+}

@@ -1,0 +1,12 @@
+// placeholder: project window
+using System.Windows.Forms;
+
+namespace RALTEZA.RelatedProjects
+{
+	public class RelatetProjectList : UserControl
+	{
+		public RelatetProjectList(int projectId)
+		{
+		}
+	}
+}

@@ -1,0 +1,12 @@
+// placeholder: reports
+using System.Windows.Forms;
+
+namespace RALTEZA.Report
+{
+	public class ReportList : UserControl
+	{
+		public ReportList(int projectId)
+		{
+		}
+	}
+}
