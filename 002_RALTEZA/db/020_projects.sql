@@ -58,3 +58,19 @@ CREATE PROCEDURE ProjectByFileNumber
 AS
 	SELECT ProjectId FROM Project WHERE FileNumber = @FileNumber
 GO
+
+-- CodeTableAdmin (Project Status): a new status takes the next id, as the ids are not an identity.
+CREATE PROCEDURE ProjectStatusInsert
+	@Status nvarchar(50)
+AS
+	INSERT INTO ProjectStatus (StatusId, Status)
+	SELECT ISNULL(MAX(StatusId), -1) + 1, @Status FROM ProjectStatus
+GO
+
+-- CodeTableAdmin (Project Status): renames a status.
+CREATE PROCEDURE ProjectStatusUpdate
+	@Status nvarchar(50),
+	@StatusId int
+AS
+	UPDATE ProjectStatus SET Status = @Status WHERE StatusId = @StatusId
+GO
