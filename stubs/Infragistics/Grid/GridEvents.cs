@@ -49,6 +49,21 @@ namespace Infragistics.Win.UltraWinGrid
 		Contains
 	}
 
+	/// <summary>The comparisons of a column filter condition (ColumnFiltersCollection.Add).</summary>
+	public enum FilterComparisonOperator
+	{
+		Equals,
+		NotEquals,
+		Contains,
+		DoesNotContain,
+		StartsWith,
+		EndsWith,
+		GreaterThan,
+		GreaterThanOrEqualTo,
+		LessThan,
+		LessThanOrEqualTo
+	}
+
 	public enum HeaderClickAction
 	{
 		Default,

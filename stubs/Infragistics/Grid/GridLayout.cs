@@ -374,11 +374,19 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 	}
 
-	/// <summary>The filter-row texts of a band, by column key; they stay across rebinding until cleared.</summary>
+	/// <summary>The filter-row texts of a band, by column key, and the conditions added in code; they stay across rebinding until cleared.</summary>
 	public class ColumnFiltersCollection
 	{
 		private UltraGridBand band;
 		private Dictionary<string, string> filters = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+		private List<Condition> conditions = new List<Condition>();
+
+		private class Condition
+		{
+			public string Key;
+			public FilterComparisonOperator Comparison;
+			public object Value;
+		}
 
 		internal ColumnFiltersCollection(UltraGridBand band)
 		{
@@ -408,12 +416,90 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal bool IsEmpty
 		{
-			get { return this.filters.Count == 0; }
+			get { return this.filters.Count == 0 && this.conditions.Count == 0; }
+		}
+
+		/// <summary>Adds a condition on a column's cells: a row stays shown only while it meets every condition.</summary>
+		public void Add(string key, FilterComparisonOperator comparison, object value)
+		{
+			this.conditions.Add(new Condition { Key = key, Comparison = comparison, Value = value });
+			this.Changed();
+		}
+
+		/// <summary>
+		/// Whether the row meets every added condition. Text comparisons use the shown text, ignoring case; the others
+		/// compare values when the condition's value converts to the column's type (a row without a value then meets
+		/// only NotEquals), else the shown texts.
+		/// </summary>
+		internal bool Meets(UltraGridRow row)
+		{
+			foreach (Condition condition in this.conditions)
+			{
+				if (!this.band.Columns.Exists(condition.Key))
+				{
+					continue;
+				}
+				UltraGridCell cell = row.GetCell(this.band.Columns[condition.Key].Index);
+				FilterComparisonOperator comparison = condition.Comparison;
+				string text = cell.Text;
+				string find = Convert.ToString(condition.Value);
+				bool meets;
+				switch (comparison)
+				{
+					case FilterComparisonOperator.Contains:
+					case FilterComparisonOperator.DoesNotContain:
+						meets = (text.IndexOf(find, StringComparison.CurrentCultureIgnoreCase) >= 0) == (comparison == FilterComparisonOperator.Contains);
+						break;
+					case FilterComparisonOperator.StartsWith:
+						meets = text.StartsWith(find, StringComparison.CurrentCultureIgnoreCase);
+						break;
+					case FilterComparisonOperator.EndsWith:
+						meets = text.EndsWith(find, StringComparison.CurrentCultureIgnoreCase);
+						break;
+					default:
+						int? order = Compare(cell, condition.Value);
+						meets = order == null ? comparison == FilterComparisonOperator.NotEquals
+							: comparison == FilterComparisonOperator.Equals ? order == 0
+							: comparison == FilterComparisonOperator.NotEquals ? order != 0
+							: comparison == FilterComparisonOperator.GreaterThan ? order > 0
+							: comparison == FilterComparisonOperator.GreaterThanOrEqualTo ? order >= 0
+							: comparison == FilterComparisonOperator.LessThan ? order < 0
+							: order <= 0;
+						break;
+				}
+				if (!meets)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		private static int? Compare(UltraGridCell cell, object value)
+		{
+			Type type = cell.Column.DataType;
+			if (type != typeof(string) && cell.Column.ValueList == null && value is string)
+			{
+				try
+				{
+					value = UltraGridCell.ToColumnType(value, type);
+				}
+				catch (FormatException)
+				{
+				}
+			}
+			if (value != null && value != DBNull.Value && type.IsInstanceOfType(value) && value is IComparable)
+			{
+				object cellValue = cell.Value;
+				return cellValue == null || cellValue == DBNull.Value ? (int?)null : ((IComparable)cellValue).CompareTo(value);
+			}
+			return string.Compare(cell.Text, Convert.ToString(value), StringComparison.CurrentCultureIgnoreCase);
 		}
 
 		public void ClearAllFilters()
 		{
 			this.filters.Clear();
+			this.conditions.Clear();
 			this.Changed();
 		}
 

@@ -786,7 +786,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		/// <summary>Marks the rows whose text does not contain every column's filter text.</summary>
+		/// <summary>Marks the rows whose text does not contain every column's filter text, or that fail an added condition.</summary>
 		private void ApplyFilters()
 		{
 			UltraGridBand band = this.DisplayLayout.Bands[0];
@@ -806,6 +806,7 @@ namespace Infragistics.Win.UltraWinGrid
 						break;
 					}
 				}
+				row.FilteredOut = row.FilteredOut || !band.ColumnFilters.Meets(row);
 			}
 		}
 

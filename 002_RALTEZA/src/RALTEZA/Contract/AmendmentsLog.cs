@@ -297,7 +297,7 @@ namespace RALTEZA.Contract {
             this.label5.Name = "label5";
             this.label5.Size = new System.Drawing.Size(268, 15);
             this.label5.TabIndex = 142;
-            this.label5.Text = "(To clear all filters, click Refresh button) ";
+            this.label5.Text = "(To clear all filters, click See All Records button) ";
             this.label5.Visible = false;
             // 
             // btnSeeAll
@@ -669,16 +669,16 @@ namespace RALTEZA.Contract {
 			}
 			else 
 			{
-				// With nothing selected, the active row is used instead. An untouched row ("0") is
-				// hidden and marked so the next save removes it. A row with other pending state is
-				// dropped from the grid without a second prompt.
+				// With nothing selected, the active row is used instead. A stored row, edited or not, is
+				// hidden and marked so the save removes it. A grid-only row ("3") is dropped from the
+				// grid without a second prompt.
 				UltraGridRow gridrow = (UltraGridRow) uwgContract.ActiveRow;
 				if (null != gridrow)
 				{
 					DialogResult res = System.Windows.Forms.MessageBox.Show("Do you want to remove the selected row(s) from the New Contracts & Amendments Log? This will not delete the Contract Details." , "Delete Row", System.Windows.Forms.MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 					if (res == DialogResult.Yes)
 					{
-						if (gridrow.Cells["DirtyFlag"].Value.ToString() == "0")
+						if (gridrow.Cells["DirtyFlag"].Value.ToString() != "3")
 						{
 							gridrow.Hidden = true;
 							gridrow.Cells["RemoveRow"].Value = "True";

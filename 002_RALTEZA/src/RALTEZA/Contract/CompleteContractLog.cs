@@ -119,11 +119,8 @@ namespace RALTEZA.Contract
               LoadData();
             }
 
-            if ( uwgCompleteContractLog.Rows.Count < 1 )  // if there is anything loaded
-            {
-                btnViewContract.Enabled = false;
-                btnViewMonitoringDetails.Enabled = false; 
-            }
+            btnViewContract.Enabled = uwgCompleteContractLog.Rows.Count > 0;  // if there is anything loaded
+            btnViewMonitoringDetails.Enabled = uwgCompleteContractLog.Rows.Count > 0;
 
             blnDataChange = false;
             btnSave.Enabled = false;
@@ -468,11 +465,8 @@ namespace RALTEZA.Contract
             uwgCompleteContractLog.DisplayLayout.Bands[0].ColumnFilters.ClearAllFilters();
             LoadData();
 
-            if (uwgCompleteContractLog.Rows.Count < 1)  // if there is anything loaded
-            {
-                btnViewContract.Enabled = false;
-                btnViewMonitoringDetails.Enabled = false;
-            }
+            btnViewContract.Enabled = uwgCompleteContractLog.Rows.Count > 0;  // if there is anything loaded
+            btnViewMonitoringDetails.Enabled = uwgCompleteContractLog.Rows.Count > 0;
 
             blnDataChange = false;
             btnSave.Enabled = false;
@@ -642,7 +636,7 @@ namespace RALTEZA.Contract
             this.label4.Name = "label4";
             this.label4.Size = new System.Drawing.Size(268, 15);
             this.label4.TabIndex = 142;
-            this.label4.Text = "(To clear all filters, click Refresh button) ";
+            this.label4.Text = "(To clear all filters, click See All Records button) ";
             this.label4.Visible = false;
             // 
             // btnRefresh

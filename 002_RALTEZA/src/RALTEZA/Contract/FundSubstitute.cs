@@ -775,7 +775,7 @@ namespace RALTEZA.Contract
 				if (this.uwgContractFund.Rows[myIdx].Cells["DirtyFlag"].Value.ToString() == "1")
 				{
 					decimal totalAuthAmt = 0;
-					if (this.uwgContractFund.Rows[myIdx].Cells["FundId"].Value.ToString() == string.Empty)
+					if (this.uwgContractFund.Rows[myIdx].Cells["NewFundId"].Value.ToString() == string.Empty)
 					{
 						MessageBox.Show("Please select a valid substitution Funding Source for Funding Source " + this.uwgContractFund.Rows[myIdx].Cells["FundingItem"].Value.ToString(), "Data Entry Error",MessageBoxButtons.OK, MessageBoxIcon.Stop);
 						return;
@@ -801,9 +801,9 @@ namespace RALTEZA.Contract
 						MessageBox.Show("Total Amount Substituted for all Authorizations on a Funding Source must be equal to the Amount Substituted for that Funding Source in Contract Funds. " + "\n\r" + "\n\r" + "Please check Contract Funds Funding Source: " + this.uwgContractFund.Rows[myIdx].Cells["FundingItem"].Value.ToString() + ". There is currently an imbalance of " + difference.ToString("C"), "Data Entry Error",MessageBoxButtons.OK, MessageBoxIcon.Stop);
 						return;
 					}
-					// Rows whose amounts are both zero skip this block and keep DirtyFlag "1", so
-					// the second pass still writes them. Other rows are first reset to "0", then
-					// set back to "1" only when the amount is positive and the new source differs.
+					// Rows whose amounts are both zero are cleared so the second pass skips them.
+					// Other rows are first reset to "0", then set back to "1" only when the amount
+					// is positive and the new source differs.
 					if (disencumberAmount != 0 || totalAuthAmt != 0)
 					{
 						// The current amount is compared with the absolute total. For example,
@@ -822,6 +822,10 @@ namespace RALTEZA.Contract
 							this.uwgContractFund.Rows[myIdx].Cells["DirtyFlag"].Value = "1";
 						}
 					}
+					else
+					{
+						this.uwgContractFund.Rows[myIdx].Cells["DirtyFlag"].Value = "0";
+					}
 				}
 			}
 					
@@ -831,7 +835,7 @@ namespace RALTEZA.Contract
 			// Every data call in the loop must take this transaction, or its work would not be
 			// rolled back with the rest.
 			SqlTransaction transaction = dbConn2.BeginTransaction("Substitute");
-			String myReturn = "";			
+			String myReturn = "success";			
 
 			// For each flagged fund the steps run in a fixed order: the invoice entry, the
 			// reduction of the old contract fund, a reduce-then-add pair for each authorization,
@@ -889,8 +893,7 @@ namespace RALTEZA.Contract
 				}
 			}
 
-			// If no row was flagged, myReturn stays empty. That counts as a failure here, so the
-			// empty transaction is rolled back and the error message is shown.
+			// If no row was flagged, myReturn stays "success" and the empty transaction commits.
 			if (myReturn != "success")
 			{
 				transaction.Rollback("Substitute");

@@ -2,6 +2,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using Microsoft.ApplicationBlocks.Data;
 
 namespace RALTEZA.Data
 {
@@ -14,7 +15,7 @@ namespace RALTEZA.Data
 
         public static DataSet GetAmendmentLog()
         {
-            return null;
+            return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "AmendmentLog");
         }
 
         public static DataSet GetProject(string fileNumber)
@@ -24,12 +25,30 @@ namespace RALTEZA.Data
 
         public static string AmendmentLogUpdate(int contractId, object amendmentId, object legalDate, object proofreaderDate, object granteeDate, object returnedDate, object executedDate, object dgsDateTo, object dgsDateFrom, object controllerDate, object finalDate, object registeredDate, string removeRow, string flag, string notes, object projectManagerId)
         {
-            return string.Empty;
+            string retValue = "success";
+            try
+            {
+                SqlHelper.ExecuteNonQuery(GlobalSettings.ConnectionString, "AmendmentLogUpdate", contractId, amendmentId, legalDate, proofreaderDate, granteeDate, returnedDate, executedDate, dgsDateTo, dgsDateFrom, controllerDate, finalDate, registeredDate, removeRow, flag, notes, projectManagerId);
+            }
+            catch
+            {
+                retValue = "There was a problem updating the log row.";
+            }
+            return retValue;
         }
 
         public static string AmendmentDelete(int amendmentId)
         {
-            return string.Empty;
+            string retValue = "success";
+            try
+            {
+                SqlHelper.ExecuteNonQuery(GlobalSettings.ConnectionString, "AmendmentDelete", amendmentId);
+            }
+            catch
+            {
+                retValue = "There was a problem deleting the amendment.";
+            }
+            return retValue;
         }
 
         public static DataSet GetAllContractLog(int projectId)
@@ -49,16 +68,24 @@ namespace RALTEZA.Data
 
         public static int CompleteContractUpdate(object contractId, object statusCode, object projectManagerId, object isFlagged, object flagNote)
         {
-            return -1;
+            try
+            {
+                return SqlHelper.ExecuteNonQuery(GlobalSettings.ConnectionString, "CompleteContractUpdate", contractId, statusCode, projectManagerId, isFlagged, flagNote);
+            }
+            catch
+            {
+                return -1;
+            }
         }
 
         public static void ProjectProjectManagerInsert(int contractId)
         {
+            SqlHelper.ExecuteNonQuery(GlobalSettings.ConnectionString, "ProjectProjectManagerInsert", contractId);
         }
 
         public static DataSet GetCompleteContractLog()
         {
-            return null;
+            return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "CompleteContractLog");
         }
 
         public static DataSet GetContractFunds(int contractId)
@@ -68,17 +95,44 @@ namespace RALTEZA.Data
 
         public static string ContractFundUpdate(SqlTransaction trans, int contractFundId, string fundId, decimal contractedAmount, decimal balanceToDate, object liquidationDate, decimal disencumberAmount, bool flag)
         {
-            return string.Empty;
+            string retValue = "success";
+            try
+            {
+                SqlHelper.ExecuteNonQuery(trans, "ContractFundUpdate", contractFundId, fundId, contractedAmount, balanceToDate, liquidationDate, disencumberAmount, flag);
+            }
+            catch (SqlException ex)
+            {
+                retValue = ex.Message;
+            }
+            return retValue;
         }
 
         public static string ContractFundInsert(SqlTransaction trans, string fundId, decimal contractedAmount, decimal balanceToDate, DateTime liquidationDate, decimal disencumberAmount, int contractId, bool flag)
         {
-            return string.Empty;
+            string retValue = "success";
+            try
+            {
+                SqlHelper.ExecuteNonQuery(trans, "ContractFundInsert", fundId, contractedAmount, balanceToDate, liquidationDate, disencumberAmount, contractId, flag);
+            }
+            catch (SqlException ex)
+            {
+                retValue = ex.Message;
+            }
+            return retValue;
         }
 
         public static string InvoiceDetailInsert(SqlTransaction trans, int contractId, string invoiceDate, decimal amount, string invoiceNumber, object a6, string receivedDate, int a8, int a9, decimal a10, int a11, decimal balance, object a13, object a14, object a15, object a16, object a17, object a18, string comments, object a20, string a21, int fundId, string reason, decimal disencumberAmount)
         {
-            return string.Empty;
+            string retValue = "success";
+            try
+            {
+                SqlHelper.ExecuteNonQuery(trans, "InvoiceDetailInsert", contractId, invoiceDate, amount, invoiceNumber, a6, receivedDate, a8, a9, a10, a11, balance, a13, a14, a15, a16, a17, a18, comments, a20, a21, fundId, reason, disencumberAmount);
+            }
+            catch (SqlException ex)
+            {
+                retValue = ex.Message;
+            }
+            return retValue;
         }
     }
 }
