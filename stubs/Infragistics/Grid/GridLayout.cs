@@ -488,7 +488,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 				}
 			}
-			if (value != null && value != DBNull.Value && type.IsInstanceOfType(value) && value is IComparable)
+			if (!(value is string) && value != DBNull.Value && type.IsInstanceOfType(value) && value is IComparable)
 			{
 				object cellValue = cell.Value;
 				return cellValue == null || cellValue == DBNull.Value ? (int?)null : ((IComparable)cellValue).CompareTo(value);
