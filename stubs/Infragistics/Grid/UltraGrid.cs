@@ -964,6 +964,18 @@ namespace Infragistics.Win.UltraWinGrid
 				this.owner.OnKeyDown(e);
 				return e.Handled || this.owner.MoveByTab(e.Shift);
 			}
+
+			/// <summary>
+			/// The rows are not bound. Under Mono the first list editor of a form creates the form's binding
+			/// context in the middle of BeginEdit, and rebinding would move the current cell and drop the editor.
+			/// </summary>
+			protected override void OnBindingContextChanged(EventArgs e)
+			{
+				if (this.DataSource != null)
+				{
+					base.OnBindingContextChanged(e);
+				}
+			}
 		}
 
 		#endregion

@@ -71,6 +71,7 @@ namespace RALTEZA.Contract
 			// 
 			// label1
 			// 
+			this.label1.AutoSize = true;
 			this.label1.Location = new System.Drawing.Point(12, 15);
 			this.label1.Name = "label1";
 			this.label1.Size = new System.Drawing.Size(70, 13);
@@ -78,6 +79,7 @@ namespace RALTEZA.Contract
 			// 
 			// label2
 			// 
+			this.label2.AutoSize = true;
 			this.label2.Location = new System.Drawing.Point(12, 44);
 			this.label2.Name = "label2";
 			this.label2.Size = new System.Drawing.Size(70, 13);
@@ -85,6 +87,7 @@ namespace RALTEZA.Contract
 			// 
 			// label3
 			// 
+			this.label3.AutoSize = true;
 			this.label3.Location = new System.Drawing.Point(12, 73);
 			this.label3.Name = "label3";
 			this.label3.Size = new System.Drawing.Size(70, 13);
