@@ -88,6 +88,7 @@ namespace RALTEZA
 			this.Menu = this.mainMenu1;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "RALTEZA";
+			this.MdiChildActivate += new System.EventHandler(this.Form1_MdiChildActivate);
 		}
 		#endregion
 
@@ -214,6 +215,20 @@ namespace RALTEZA
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The project window that becomes the active child is the current project (its own Enter and
+		/// Activated do not come for an MDI child under Mono).
+		/// </summary>
+		private void Form1_MdiChildActivate(object sender, System.EventArgs e)
+		{
+			ProjectForm projectForm = this.ActiveMdiChild as ProjectForm;
+			if (projectForm != null)
+			{
+				currentProjectFocus = projectForm.ProjectId;
+				GlobalSettings.projectId = projectForm.ProjectId;
+			}
 		}
 
 		private void SetMenusEnabled(bool enabled)

@@ -2,14 +2,28 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using Microsoft.ApplicationBlocks.Data;
 
 namespace RALTEZA.Data
 {
     public class ProjectFundingData
     {
+        /// <summary>
+        /// A money total of the project: "N" the Conservancy's contribution (its authorizations),
+        /// "M" its matching funds, "P" the total project cost (both).
+        /// </summary>
         public static decimal GetFundTotal(int projectId, string fundType)
         {
-            return decimal.Zero;
+            string sql = "SELECT ISNULL(SUM(Amount), 0) FROM [Authorization] WHERE ProjectId = @ProjectId";
+            if (fundType == "M")
+            {
+                sql = "SELECT ISNULL(SUM(Amount), 0) FROM MatchingFund WHERE ProjectId = @ProjectId";
+            }
+            else if (fundType == "P")
+            {
+                sql = "SELECT ISNULL((SELECT SUM(Amount) FROM [Authorization] WHERE ProjectId = @ProjectId), 0) + ISNULL((SELECT SUM(Amount) FROM MatchingFund WHERE ProjectId = @ProjectId), 0)";
+            }
+            return Convert.ToDecimal(SqlHelper.ExecuteScalar(GlobalSettings.ConnectionString, CommandType.Text, sql, new SqlParameter("@ProjectId", projectId)));
         }
 
         public static DataSet GetFundSelectionList(bool activeOnly)

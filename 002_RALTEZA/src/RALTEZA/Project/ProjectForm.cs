@@ -163,9 +163,9 @@ namespace RALTEZA.Project {
             #region Initialize DataTable
 
             dsProject = ProjectData.GetProject(projectId);
-            // If no project row is found, the error is shown and the method returns before any
-            // label is built. Every later step reads drProject.
-            if (dsProject.Tables["Project"].Rows.Count == 0) {
+            // If the project could not be read or no project row is found, the error is shown and
+            // the method returns before any label is built. Every later step reads drProject.
+            if (dsProject == null || dsProject.Tables["Project"].Rows.Count == 0) {
                 // Project not found, display message, close form
                 MessageBox.Show("Error loading project", "Invalid Project", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.Close();
@@ -808,13 +808,12 @@ namespace RALTEZA.Project {
                                                                                                                     #region drop down 1
 
                                                                                                                     {
-                                                                                                                        // The caption comes from the second row of the
-                                                                                                                        // dropdown table when there is more than one row.
-                                                                                                                        // Otherwise the caption is empty.
+                                                                                                                        // The caption comes from the first row of the
+                                                                                                                        // dropdown table; with no entries it is empty.
                                                                                                                         DataSet dsDynamicDD = ProjectData.GetDynamicDropDown("DynamicDD1");
 
                                                                                                                         string txtA = "Dropdown 1:";
-                                                                                                                        txtA = dsDynamicDD.Tables[0].Rows.Count > 1 ? dsDynamicDD.Tables[0].Rows[1]["LabelName"].ToString() + ": " : string.Empty;
+                                                                                                                        txtA = dsDynamicDD.Tables[0].Rows.Count > 0 ? dsDynamicDD.Tables[0].Rows[0]["LabelName"].ToString() + ": " : string.Empty;
 
 
                                                                                                                         xPos = langInset;
@@ -854,7 +853,7 @@ namespace RALTEZA.Project {
                                                                                                                         DataSet dsDynamicDD = ProjectData.GetDynamicDropDown("DynamicDD2");
 
                                                                                                                         string txtA = "Dropdown 2: ";
-                                                                                                                        txtA = dsDynamicDD.Tables[0].Rows.Count > 1 ? dsDynamicDD.Tables[0].Rows[1]["LabelName"].ToString() + ": " : string.Empty;
+                                                                                                                        txtA = dsDynamicDD.Tables[0].Rows.Count > 0 ? dsDynamicDD.Tables[0].Rows[0]["LabelName"].ToString() + ": " : string.Empty;
 
                                                                                                                         xPos = langInset;
                                                                                                                         yPos = maxHeight = maxHeight + yOffset;
@@ -889,8 +888,8 @@ namespace RALTEZA.Project {
 
                                                                                                                         string txtA = "MultiSelect 1: ";
                                                                                                                         // As with the dropdowns, the caption comes from row
-                                                                                                                        // 1 and is empty when the table has one row or none.
-                                                                                                                        txtA = dtDynamicMultiSelect.Rows.Count > 1 ? dtDynamicMultiSelect.Rows[1]["LabelName"].ToString() + ": " : string.Empty;
+                                                                                                                        // 0 and is empty when the table has no rows.
+                                                                                                                        txtA = dtDynamicMultiSelect.Rows.Count > 0 ? dtDynamicMultiSelect.Rows[0]["LabelName"].ToString() + ": " : string.Empty;
 
 
                                                                                                                         xPos = langInset;

@@ -493,8 +493,8 @@ namespace RALTEZA.Project
 
 		private void btnRefresh_Click(object sender, System.EventArgs e)
 		{
-			// OK saves. Cancel, or an unchanged grid, discards pending edits and reloads, and the
-			// menus are not re-enabled on that path.
+			// OK saves. Cancel, or an unchanged grid, discards pending edits, reloads and re-enables
+			// the menus.
 			if ((this.blnGridDirty) && (DialogResult.OK
 				== MessageBox.Show("Save changes first?",
 				"Data changed warning.", MessageBoxButtons.OKCancel)))
@@ -506,6 +506,9 @@ namespace RALTEZA.Project
 				this.blnGridDirty = false;
 				this.LoadGrid();
 				this.SetButtons();
+
+				Form1 frm = (Form1)(this.ParentForm.MdiParent);
+				frm.EnableMenusAll();
 			}
 		}
 
