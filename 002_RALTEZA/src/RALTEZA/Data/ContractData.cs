@@ -1,4 +1,3 @@
-// placeholder: contracts
 using System;
 using System.Data;
 using System.Data.SqlClient;

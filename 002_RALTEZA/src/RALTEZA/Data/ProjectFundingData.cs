@@ -1,4 +1,3 @@
-// placeholder: funding
 using System;
 using System.Data;
 using System.Data.SqlClient;
