@@ -1,8 +1,11 @@
-// placeholder: links (the paths IPathResolver.ResolvePathList resolves)
 using System.Collections.Specialized;
 
 namespace Genghis
 {
+  /// <summary>
+  /// The paths handed to IPathResolver.ResolvePathList, one string each, in the order they are
+  /// resolved.
+  /// </summary>
   public class PathList : StringCollection
   {
   }
