@@ -4,11 +4,14 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
+using DataGridButton;
 using Infragistics.Win.UltraWinGrid;
 using Microsoft.ApplicationBlocks.Data;
 using RALTEZA;
 using RALTEZA.Authorization;
+using RALTEZA.Data;
 using RALTEZA.Links;
 using RALTEZA.ProjectImages;
 using RALTEZA.RelatedProjects;
@@ -171,6 +174,38 @@ namespace Tests
 			Assert.Null(Scalar("SELECT LinkId FROM ProjectLink WHERE ProjectId = " + projectId));
 		}
 
+		[Fact]
+		public void OpeningALinkToAMissingFileIsReported()
+		{
+			int projectId = NewProject();
+			string missing = Path.Combine(Path.GetTempPath(), "ralteza-missing-" + Guid.NewGuid().ToString("N") + ".pdf");
+			ResourceData.LinkInsert(projectId, missing, "Gone");
+			// The file is missing and no opener program can be found on this PATH, so the Open
+			// button starts no process.
+			string path = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", Path.Combine(Path.GetTempPath(), "ralteza-no-programs"));
+			try
+			{
+				using (Form host = Host(new LinkList(projectId)))
+				{
+					DataGrid grid = (DataGrid)host.Controls[0].Controls["dgLinks"];
+					DataGridButtonColumn open = (DataGridButtonColumn)grid.TableStyles["Table"].GridColumnStyles["Open"];
+					Rectangle cell = grid.GetCellBounds(0, 0);
+					MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+					string report = Answer("OK", () =>
+					{
+						open.HandleMouseDown(grid, click);
+						open.HandleMouseUp(grid, click);
+					});
+					Assert.StartsWith("An error occurred while processing the request!", report);
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("PATH", path);
+			}
+		}
+
 		private static Form Host(Control control)
 		{
 			Form host = new Form();
@@ -187,11 +222,12 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Runs action, answering the message box it opens with the button named answer.
+		/// Runs action, answering the message box it opens with the button named answer; returns
+		/// the box's text.
 		/// </summary>
-		private static void Answer(string answer, Action action)
+		private static string Answer(string answer, Action action)
 		{
-			bool answered = false;
+			string text = null;
 			using (Timer timer = new Timer())
 			{
 				timer.Interval = 100;
@@ -199,17 +235,17 @@ namespace Tests
 				{
 					foreach (Form form in Application.OpenForms)
 					{
-						if (form.Modal)
+						if (!form.Modal) continue;
+						foreach (Control control in form.Controls)
 						{
-							foreach (Control control in form.Controls)
+							Button button = control as Button;
+							if (button != null && button.Text.Replace("&", "") == answer)
 							{
-								Button button = control as Button;
-								if (button != null && button.Text.Replace("&", "") == answer)
-								{
-									answered = true;
-									button.PerformClick();
-									return;
-								}
+								// Mono's message box draws its text itself and keeps it in this field.
+								FieldInfo message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+								text = message == null ? string.Empty : (string)message.GetValue(form);
+								button.PerformClick();
+								return;
 							}
 						}
 					}
@@ -217,7 +253,8 @@ namespace Tests
 				timer.Start();
 				action();
 			}
-			Assert.True(answered);
+			Assert.NotNull(text);
+			return text;
 		}
 
 		private int NewProject()

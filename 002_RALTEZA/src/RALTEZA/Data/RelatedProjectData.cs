@@ -97,7 +97,7 @@ namespace RALTEZA.Data
 		/// </summary>
 		public static DataSet GetRelatedProject(int projectId)
 		{
-			string strSQL = "SELECT RecordId, RelatedProjectId, ProjectId, Notes, RelTypeId, RelType.RelType"+
+			string strSQL = "SELECT RecordId, RelatedProjectId, ProjectId, Notes, RelatedProject.RelTypeId, RelType.RelType"+
 							" FROM RelatedProject LEFT JOIN RelType ON RelatedProject.RelTypeId = RelType.RelTypeId"+
 							" where RelatedProject.RelatedProjectId = " + projectId;
 			DataSet ds = null;

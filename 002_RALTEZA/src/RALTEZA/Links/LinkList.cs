@@ -73,10 +73,10 @@ namespace RALTEZA.Links
             // Each call replaces the data set, so row indexes taken earlier no longer refer to it.
             linkListDataSet = ResourceData.LinkList(this.ProjectId);
 
-			dgLinks.DataSource = this.linkListDataSet;
 			// "Table" must match the table style's MappingName, or the grid ignores the style and
-			// shows raw columns.
-			dgLinks.DataMember = "Table";
+			// shows raw columns. Source and member are set in one call: set one after the other,
+			// Mono binds the data set itself first and drops the table style's columns.
+			dgLinks.SetDataBinding(this.linkListDataSet, "Table");
 		}
 
 		private void SetModifiedColumns()
@@ -332,6 +332,8 @@ namespace RALTEZA.Links
 		private void LinkList_Load(object sender, EventArgs e)
 		{
 			SetModifiedColumns();
+			// Mono binds column styles only when data is bound, so the new columns are bound here.
+			BindList();
 			AutoSizeGrid();
 		}
 

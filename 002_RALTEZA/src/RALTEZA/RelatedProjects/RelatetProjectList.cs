@@ -73,7 +73,7 @@ namespace RALTEZA.RelatedProjects
 			e.Layout.Bands[0].Columns["RelTypeId"].Width = 150;
 			e.Layout.Bands[0].Columns["RelTypeId"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
 			e.Layout.Bands[0].Columns["RelTypeId"].ValueList = this.uwgRelated.DisplayLayout.ValueLists["RelTypes"];
-			e.Layout.Bands[0].Columns["Notes"].Width = 350;
+			e.Layout.Bands[0].Columns["Notes"].Width = 280;
 		}
 
 		private void uwgRelated_AfterCellUpdate(object sender, CellEventArgs e)
