@@ -103,7 +103,7 @@ GO
 -- Images tab. ImageInsert reports its row count (ResourceData.ImageInsert returns it), so no NOCOUNT.
 CREATE PROCEDURE ImageInsert
 	@ProjectId int,
-	@Name nvarchar(100),
+	@Name nvarchar(255),
 	@Image varbinary(max)
 AS
 	INSERT INTO ProjectImage (ProjectId, Name, Image) VALUES (@ProjectId, @Name, @Image)
@@ -124,7 +124,7 @@ GO
 CREATE PROCEDURE ImageCaptionUpdate
 	@ImageId int,
 	@Caption nvarchar(500),
-	@ImageCredit nvarchar(200)
+	@ImageCredit nvarchar(255)
 AS
 	UPDATE ProjectImage SET Caption = @Caption, ImageCredit = @ImageCredit WHERE ImageId = @ImageId
 GO
@@ -138,7 +138,7 @@ GO
 
 CREATE PROCEDURE ImageUpdateName
 	@ImageId int,
-	@Name nvarchar(100)
+	@Name nvarchar(255)
 AS
 	UPDATE ProjectImage SET Name = @Name WHERE ImageId = @ImageId
 GO
@@ -159,14 +159,14 @@ GO
 CREATE PROCEDURE LinkInsert
 	@ProjectId int,
 	@FilePath nvarchar(500),
-	@Description nvarchar(1000)
+	@Description nvarchar(500)
 AS
 	INSERT INTO ProjectLink (ProjectId, FilePath, Description) VALUES (@ProjectId, @FilePath, @Description)
 GO
 
 CREATE PROCEDURE LinkDescriptionUpdate
 	@LinkId int,
-	@Description nvarchar(1000)
+	@Description nvarchar(500)
 AS
 	UPDATE ProjectLink SET Description = @Description WHERE LinkId = @LinkId
 GO
