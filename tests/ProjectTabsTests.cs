@@ -13,6 +13,7 @@ using RALTEZA;
 using RALTEZA.Authorization;
 using RALTEZA.Data;
 using RALTEZA.Links;
+using RALTEZA.Project;
 using RALTEZA.ProjectImages;
 using RALTEZA.RelatedProjects;
 using Xunit;
@@ -39,17 +40,22 @@ namespace Tests
 			int projectId = NewProject();
 			int typeId = Insert("INSERT INTO AuthorizationType (AuthorizationType, IsActive) VALUES ('Board', 1)");
 			int orgId = Insert("INSERT INTO Organization (Organization) VALUES ('Land Trust')");
-			GlobalSettings.projectId = projectId;
-			using (Form host = Host(new Authorizations()))
+			using (Form1 main = new Form1())
 			{
-				Control funding = host.Controls[0];
+				// The Funding tab of the project's window, whose General sheet shows the totals too.
+				main.Show();
+				main.OpenProject(projectId, "Funding");
+				ProjectForm window = (ProjectForm)main.ActiveMdiChild;
+				window.SetTabIndex(3);
+				Authorizations funding = window.FundingControl;
 				UltraGrid grid = (UltraGrid)funding.Controls["uwgAuthorizations"];
 				Click(funding, "btnAdd");
 				grid.ActiveRow.Cells["AuthorizationTypeId"].Value = typeId;
 				grid.ActiveRow.Cells["Amount"].Value = "1000";
-				Assert.True(((Authorizations)funding).GridDirty);
+				Assert.True(funding.GridDirty);
 				Click(funding, "btnSave");
 				Assert.Equal(1000m, Scalar("SELECT Amount FROM [Authorization] WHERE ProjectId = " + projectId));
+				Assert.Equal("$1,000.00", window.Controls.Find("totalContribution", true)[0].Text);
 
 				Control matching = funding.Controls["matchingFunds"];
 				Click(matching, "btnAdd");
@@ -59,6 +65,7 @@ namespace Tests
 				Click(matching, "btnSave");
 				Assert.Equal(500m, Scalar("SELECT Amount FROM MatchingFund WHERE ProjectId = " + projectId));
 				Assert.Equal("Total Project Cost: $1,500.00", funding.Controls["lblProjectTotal"].Text);
+				Assert.Equal("$500.00", window.Controls.Find("totalMatching", true)[0].Text);
 
 				grid.ActiveRow = grid.Rows[0];
 				grid.ActiveRow.Cells["Amount"].Value = "1200";
@@ -73,7 +80,8 @@ namespace Tests
 				Assert.Null(Scalar("SELECT Amount FROM [Authorization] WHERE ProjectId = " + projectId));
 				Assert.Null(Scalar("SELECT Amount FROM MatchingFund WHERE ProjectId = " + projectId));
 				Assert.Equal("Total Project Cost: $0.00", funding.Controls["lblProjectTotal"].Text);
-				Assert.False(((Authorizations)funding).GridDirty);
+				Assert.False(funding.GridDirty);
+				main.Close();
 			}
 		}
 
