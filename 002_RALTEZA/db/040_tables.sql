@@ -178,15 +178,6 @@ CREATE TABLE Project_CongressionalDistrict (
 )
 GO
 
--- The contracts managers of a project (ProjectContractsManagerSelect/Update; ContractId NULL means the whole project).
-CREATE TABLE Project_ContractsManager (
-	RecordId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	ProjectId int NOT NULL,
-	ContractId int NULL,
-	ProjectManagerId int NOT NULL
-)
-GO
-
 -- Dynamic drop-downs (Project.DynamicDD1/2) and multi-selects; the detail's Id is the master's key.
 CREATE TABLE DynamicDropdownMaster (
 	DropdownId int IDENTITY(1,1) NOT NULL PRIMARY KEY,

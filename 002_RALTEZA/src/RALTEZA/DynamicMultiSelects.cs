@@ -363,7 +363,7 @@ namespace RALTEZA
                             break;
 
                         case "2":
-                            strResult = RALTEZA.Data.ProjectData.MasterDMSDelete(Convert.ToInt32(this.uwgDMSMaster.Rows[i].Cells["MultiSelectId"].Value), this.uwgDMSMaster.ActiveRow.Cells["TableName"].Value.ToString());
+                            strResult = RALTEZA.Data.ProjectData.MasterDMSDelete(Convert.ToInt32(this.uwgDMSMaster.Rows[i].Cells["MultiSelectId"].Value), this.uwgDMSMaster.Rows[i].Cells["TableName"].Value.ToString());
                             if (strResult != "success")
                                 MessageBox.Show("Delete failed in row " + Convert.ToString(i + 1), "Database Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 

@@ -132,6 +132,7 @@ namespace RALTEZA
 			this.dtpValue.Size = new System.Drawing.Size(92, 21);
 			this.dtpValue.TabIndex = 1;
 			this.dtpValue.Value = null;
+			this.dtpValue.Visible = false;
 			// 
 			// dtpValue2
 			// 

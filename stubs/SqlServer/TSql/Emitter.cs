@@ -916,6 +916,7 @@ namespace SqlServerStandIn.TSql
 				case "substring": type = StringOf(types[0]); return "substr(" + A(0) + ", " + A(1) + ", " + A(2) + ")";
 				case "charindex": type = TType.Int; return "tsql_charindex(" + A(0) + ", " + A(1) + ", " + (args.Count > 2 ? A(2) : "NULL") + ")";
 				case "replace": type = StringOf(types[0]); return "replace(" + A(0) + ", " + A(1) + ", " + A(2) + ")";
+				case "quotename": type = TType.Parse("nvarchar(258)"); return "('[' || replace(" + A(0) + ", ']', ']]') || ']')";
 				case "concat": type = TType.Text; return "(" + string.Join(" || ", args.Select(a => "ifnull(" + a + ", '')")) + ")";
 				case "getdate": case "sysdatetime": case "getutcdate": type = TType.DateTime; return "tsql_getdate()";
 				case "dateadd": type = TType.DateTime; return "tsql_dateadd(" + Part(f.Parameters[0]) + ", " + A(0) + ", " + A(1) + ")";

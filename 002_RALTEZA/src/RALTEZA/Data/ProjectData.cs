@@ -742,7 +742,7 @@ namespace RALTEZA.Data {
 
         public static void ReimbTypeUpdate(string ReimbType, bool IsActive, int ReimbTypeId)
         {
-            object[] objArray1 = new object[] { ReimbTypeId, ReimbType };
+            object[] objArray1 = new object[] { ReimbTypeId, ReimbType, IsActive };
             SqlHelper.ExecuteNonQuery(connectionString, "ReimbTypeUpdate", objArray1);
         }
 

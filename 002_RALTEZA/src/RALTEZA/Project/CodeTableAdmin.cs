@@ -206,7 +206,8 @@ namespace RALTEZA.Project
 			// Get entry column number
 			int iColPos = (this.uwgList.DisplayLayout.Bands[0].Columns.Count - 3);
 			// Example: with 5 columns the blank check reads column 2; with 3 columns, 3 - 3 = 0,
-			// so it falls back to column 1. Only this one column is checked for blanks.
+			// so it falls back to column 1. For City that column is the county, so the city
+			// name is checked as well.
 			if (iColPos <= 0)
 				iColPos = (this.uwgList.DisplayLayout.Bands[0].Columns.Count - 2);
 
@@ -214,7 +215,7 @@ namespace RALTEZA.Project
 			foreach (UltraGridRow row in uwgList.Rows)
 			{
 				// test values for none blank entry
-				if (row.Cells[iColPos].Value.ToString() == "")
+				if (row.Cells[iColPos].Value.ToString() == "" || (this.enTable == CodeTableAdmin.CodeTable.City && row.Cells["CityName"].Value.ToString() == ""))
 				{
 					MessageBox.Show("Please enter a value for row " + row.Index.ToString(),"Data Entry Error", MessageBoxButtons.OK, MessageBoxIcon.Error); 
 					bValid = false;
