@@ -467,7 +467,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private void view_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
 		{
 			Control editor = e.Control;
-			if (this.hookedEditors.Add(editor))
+			// Mono raises the event with no control for a drop-down cell that is not yet editable.
+			if (editor != null && this.hookedEditors.Add(editor))
 			{
 				editor.KeyDown += delegate(object s, KeyEventArgs k) { this.OnKeyDown(k); };
 				editor.KeyUp += delegate(object s, KeyEventArgs k) { this.OnKeyUp(k); };
