@@ -467,7 +467,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private void view_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
 		{
 			Control editor = e.Control;
-			// Mono raises the first edit of a list cell in a grid with no editor made yet.
+			// Mono raises the event with no control for a drop-down cell that is not yet editable.
 			if (editor != null && this.hookedEditors.Add(editor))
 			{
 				editor.KeyDown += delegate(object s, KeyEventArgs k) { this.OnKeyDown(k); };
