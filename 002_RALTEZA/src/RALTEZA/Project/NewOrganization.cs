@@ -109,6 +109,8 @@ namespace RALTEZA.Project
 			else if (mode == "update")
 			{
 				gbAddress.Visible = false;
+				btnSave.Top = btnCancel.Top = gbOrganization.Bottom + 8;
+				this.ClientSize = new System.Drawing.Size(this.ClientSize.Width, btnSave.Bottom + 11);
 			}
 		}
 
