@@ -20,6 +20,18 @@ AS
 	ORDER BY C.ContractNumber, A.AmendmentNumber
 GO
 
+-- ProjectData.GetProjectListRange (AmendmentsLog's project numbers): the statuses named in the comma list ("0,2"),
+-- then their projects; the caller reads the second result set.
+CREATE PROCEDURE ProjectListRange
+	@StatusList nvarchar(100)
+AS
+	SELECT StatusId, Status FROM ProjectStatus
+	WHERE ',' + REPLACE(@StatusList, ' ', '') + ',' LIKE '%,' + CAST(StatusId AS nvarchar(10)) + ',%'
+	SELECT ProjectId, FileNumber, ProjectName FROM Project
+	WHERE ',' + REPLACE(@StatusList, ' ', '') + ',' LIKE '%,' + CAST(StatusId AS nvarchar(10)) + ',%'
+	ORDER BY FileNumber
+GO
+
 -- ContractData.AmendmentLogUpdate: the tracking dates, flags, notes and manager of one log row.
 CREATE PROCEDURE AmendmentLogUpdate
 	@ContractId int,
