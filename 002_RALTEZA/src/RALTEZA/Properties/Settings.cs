@@ -3,8 +3,7 @@ using System.Configuration;
 namespace RALTEZA.Properties
 {
 	/// <summary>
-	/// The application settings the report table adapters read; App.config section
-	/// RALTEZA.Properties.Settings holds their values.
+	/// The application settings the report table adapters read.
 	/// </summary>
 	internal sealed class Settings : ApplicationSettingsBase
 	{
@@ -18,25 +17,23 @@ namespace RALTEZA.Properties
 			}
 		}
 
-		[ApplicationScopedSetting]
-		[SpecialSetting(SpecialSetting.ConnectionString)]
-		[DefaultSettingValue("")]
+		/// <summary>
+		/// The CCPMTEST catalog, as GlobalSettings holds it (Program.LoadSettings fills it from
+		/// App.config, the tests from their server); Mono's settings do not read connection strings.
+		/// </summary>
 		public string CCPMTESTConnectionString
 		{
 			get
 			{
-				return (string)this["CCPMTESTConnectionString"];
+				return GlobalSettings.TestConnectionString;
 			}
 		}
 
-		[ApplicationScopedSetting]
-		[SpecialSetting(SpecialSetting.ConnectionString)]
-		[DefaultSettingValue("")]
 		public string CCPMTESTConnectionStringDev
 		{
 			get
 			{
-				return (string)this["CCPMTESTConnectionStringDev"];
+				return GlobalSettings.DevConnectionString;
 			}
 		}
 	}
