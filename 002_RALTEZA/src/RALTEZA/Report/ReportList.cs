@@ -11,13 +11,15 @@ namespace RALTEZA.Report
 {
   /// <summary>
   /// The Reports tab of the project window: lists the project's reports (the one-page fact
-  /// sheet) and shows the chosen one in a print preview, from which it can be printed.
+  /// sheet), shows the chosen one in a print preview or prints it (Mono's preview has no
+  /// working print button).
   /// </summary>
   public class ReportList : System.Windows.Forms.UserControl
   {
     private int projectId;
     private ListBox lstReports;
     private Button btnPreview;
+    private Button btnPrint;
 
     /// <summary>
     /// Required designer variable.
@@ -127,6 +129,18 @@ namespace RALTEZA.Report
       }
     }
 
+    private void btnPrint_Click(object sender, EventArgs e)
+    {
+      using (PrintDialog printDialog = new PrintDialog())
+      {
+        printDialog.Document = MakeOnePageReport();
+        if (printDialog.ShowDialog(this) == DialogResult.OK)
+        {
+          printDialog.Document.Print();
+        }
+      }
+    }
+
     /// <summary>
     /// Clean up any resources being used.
     /// </summary>
@@ -144,6 +158,7 @@ namespace RALTEZA.Report
     {
       this.lstReports = new System.Windows.Forms.ListBox();
       this.btnPreview = new System.Windows.Forms.Button();
+      this.btnPrint = new System.Windows.Forms.Button();
       this.SuspendLayout();
       //
       // lstReports
@@ -165,8 +180,19 @@ namespace RALTEZA.Report
       this.btnPreview.Text = "Preview";
       this.btnPreview.Click += new System.EventHandler(this.btnPreview_Click);
       //
+      // btnPrint
+      //
+      this.btnPrint.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+      this.btnPrint.Location = new System.Drawing.Point(112, 266);
+      this.btnPrint.Name = "btnPrint";
+      this.btnPrint.Size = new System.Drawing.Size(96, 26);
+      this.btnPrint.TabIndex = 2;
+      this.btnPrint.Text = "Print...";
+      this.btnPrint.Click += new System.EventHandler(this.btnPrint_Click);
+      //
       // ReportList
       //
+      this.Controls.Add(this.btnPrint);
       this.Controls.Add(this.btnPreview);
       this.Controls.Add(this.lstReports);
       this.Name = "ReportList";
