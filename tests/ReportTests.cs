@@ -8,6 +8,7 @@ using System.IO;
 using Microsoft.ApplicationBlocks.Data;
 using RALTEZA;
 using RALTEZA.CCPMTESTProjectReport1TableAdapters;
+using RALTEZA.Data;
 using RALTEZA.Report;
 using ReportPrinting;
 using Xunit;
@@ -33,16 +34,17 @@ namespace Tests
 			Link("ProjectType (ProjectType) VALUES (@p0)", "Project_ProjectType (ProjectId, ProjectTypeId)", "Wetland " + suffix);
 			Link("ProjectAssemblyDistrict (AssemblyDistrictNumber) VALUES (7)", "Project_AssemblyDistrict (ProjectID, AssemblyDistrictId)", null);
 			int typeId = Insert("INSERT INTO AuthorizationType (AuthorizationType) VALUES (@p0)", "Board " + suffix);
-			Insert("INSERT INTO [Authorization] (ProjectId, AuthorizationTypeId, Amount, Notes) VALUES (@p0, @p1, 1000, 'Approved')", projectId, typeId);
-			int orgId = Insert("INSERT INTO Organization (Organization) VALUES (@p0)", "Friends " + suffix);
-			Insert("INSERT INTO MatchingFund (ProjectId, OrgId, Amount) VALUES (@p0, @p1, 250)", projectId, orgId);
+			FundingData.AuthorizationInsert(projectId, typeId, 2008, "June", "1000", "Approved");
+			FundingData.MatchingFundInsert(projectId, Insert("INSERT INTO Organization (Organization) VALUES (@p0)", "Friends " + suffix), "250");
 			using (Bitmap picture = new Bitmap(300, 200))
 			using (MemoryStream png = new MemoryStream())
 			{
 				Graphics.FromImage(picture).Clear(Color.SeaGreen);
 				picture.Save(png, ImageFormat.Png);
-				Insert("INSERT INTO ProjectImage (ProjectId, [Name], Image, ImageCredit) VALUES (@p0, 'marsh.png', @p1, 'Staff photo')", projectId, png.ToArray());
+				byte[] image = png.ToArray();
+				ResourceData.ImageInsert(projectId, "marsh.png", ref image);
 			}
+			ResourceData.ImageCaptionUpdate((int)ResourceData.ImageList(projectId).Tables[0].Rows[0]["ImageId"], "The marsh", "Staff photo");
 		}
 
 		[Fact]

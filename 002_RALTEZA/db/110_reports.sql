@@ -8,7 +8,7 @@ SELECT p.ProjectId, p.FileNumber, p.ProjectName, p.StatusId, s.Status, p.Summary
 	p.StreamMiles, p.StreamLinearFeet, p.ProjectNotes, p.LastModified, p.CreationDate, p.StatusDate, p.Locked, p.APNNumber,
 	p.CurrentPM AS ProjectManagerId, pm.[Name] AS ProjectManagerCurrent,
 	(SELECT STRING_AGG(x.[Name], ', ') FROM Project_ProjectManager l INNER JOIN ProjectStaff x ON x.ProjectManagerId = l.ProjectManagerId WHERE l.ProjectId = p.ProjectId) AS ProjectManagers,
-	(SELECT STRING_AGG(x.[Name], ', ') FROM Project_ContractsManager l INNER JOIN ProjectStaff x ON x.ProjectManagerId = l.ProjectManagerId WHERE l.ProjectId = p.ProjectId) AS ProjectContractManagers,
+	(SELECT STRING_AGG(x.[Name], ', ') FROM ContractDetails c INNER JOIN ProjectStaff x ON x.ProjectManagerId = c.ProjectManagerId WHERE c.ProjectId = p.ProjectId) AS ProjectContractManagers,
 	(SELECT STRING_AGG(x.CountyName, ', ') FROM Project_ProjectCounty l INNER JOIN ProjectCounty x ON x.CountyId = l.CountyId WHERE l.ProjectId = p.ProjectId) AS ProjectCounties,
 	(SELECT STRING_AGG(x.Region, ', ') FROM Project_ProjectRegion l INNER JOIN ProjectRegion x ON x.RegionId = l.RegionId WHERE l.ProjectId = p.ProjectId) AS ProjectRegions,
 	(SELECT STRING_AGG(x.ProjectType, ', ') FROM Project_ProjectType l INNER JOIN ProjectType x ON x.ProjectTypeId = l.ProjectTypeId WHERE l.ProjectId = p.ProjectId) AS ProjectTypes,
