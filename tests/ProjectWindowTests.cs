@@ -204,7 +204,7 @@ namespace Tests
 			int orgId = Insert("INSERT INTO Organization (Organization) VALUES (@Text)", "Partner");
 			foreach (decimal amount in new decimal[] { 1000m, 250.5m })
 			{
-				SqlHelper.ExecuteNonQuery(fixture.ConnectionString, CommandType.Text, "INSERT INTO [Authorization] (ProjectId, Amount) VALUES (@Id, @Amount)",
+				SqlHelper.ExecuteNonQuery(fixture.ConnectionString, CommandType.Text, "INSERT INTO [Authorization] (ProjectId, AuthorizationTypeId, Amount) VALUES (@Id, 1, @Amount)",
 					new SqlParameter("@Id", projectId), new SqlParameter("@Amount", amount));
 			}
 			SqlHelper.ExecuteNonQuery(fixture.ConnectionString, CommandType.Text, "INSERT INTO MatchingFund (ProjectId, OrgId, Amount) VALUES (@Id, @OrgId, 400)",

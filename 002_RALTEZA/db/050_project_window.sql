@@ -78,9 +78,9 @@ AS
 	FROM vwProject_ProjectObjective ppo
 	WHERE ppo.ProjectID = @ProjectId ORDER BY ppo.SortOrder
 
-	SELECT DISTINCT c.ProjectId, s.ProjectManagerId, s.[Name]
-	FROM ContractDetails c INNER JOIN ProjectStaff s ON s.ProjectManagerId = c.ProjectManagerId
-	WHERE c.ProjectId = @ProjectId
+	SELECT DISTINCT cm.ProjectId, s.ProjectManagerId, s.[Name]
+	FROM Project_ContractsManager cm INNER JOIN ProjectStaff s ON s.ProjectManagerId = cm.ProjectManagerId
+	WHERE cm.ProjectId = @ProjectId
 
 	SELECT p.ProjectId, d.Code, d.DisplayName
 	FROM Project_ProjectDynamicMultiSelect1 p
@@ -114,7 +114,7 @@ AS
 	SELECT ProjectManagerId, [Name] FROM ProjectStaff
 	WHERE IsActive = 1 OR ProjectManagerId IN (SELECT ProjectManagerId FROM Project_ProjectManager WHERE ProjectId = @ProjectId) ORDER BY [Name]
 	SELECT AttorneyId, [Name] FROM ProjectAttorney
-	WHERE IsActive = 1 OR AttorneyId IN (SELECT AttorneyId FROM Project_ProjectAttorney WHERE ProjectId = @ProjectId) ORDER BY [Name]
+	WHERE IsValid = 1 OR AttorneyId IN (SELECT AttorneyId FROM Project_ProjectAttorney WHERE ProjectId = @ProjectId) ORDER BY [Name]
 	SELECT CountyId, CountyName FROM ProjectCounty
 	WHERE IsActive = 1 OR CountyId IN (SELECT CountyId FROM Project_ProjectCounty WHERE ProjectId = @ProjectId) ORDER BY CountyName
 	SELECT CityId, CityName FROM ProjectCity
@@ -371,7 +371,8 @@ AS
 	FROM Project WHERE FileNumber LIKE '__-___'
 GO
 
--- Removes the project with everything that belongs to it alone.
+-- Removes the project with everything that belongs to it alone (its contracts stay: the caller
+-- asks ProjectHasContracts first).
 CREATE PROCEDURE ProjectDelete
 	@ProjectId int
 AS
@@ -379,9 +380,13 @@ AS
 	DELETE FROM Project_ProjectObjective WHERE ProjectID = @ProjectId
 	DELETE FROM RelatedProject WHERE ProjectId = @ProjectId OR RelatedProjectId = @ProjectId
 	DELETE FROM Org_ProjectRole WHERE ProjectId = @ProjectId
+	DELETE FROM Org_Project_Address WHERE ProjectId = @ProjectId
+	DELETE FROM Contact_Project WHERE ProjectId = @ProjectId
+	DELETE FROM Project_ContractsManager WHERE ProjectId = @ProjectId AND ContractId IS NULL
 	DELETE FROM MatchingFund WHERE ProjectId = @ProjectId
 	DELETE FROM [Authorization] WHERE ProjectId = @ProjectId
 	DELETE FROM ProjectLink WHERE ProjectId = @ProjectId
+	DELETE FROM ProjectImage WHERE ProjectId = @ProjectId
 	DELETE FROM RecentProject WHERE ProjectId = @ProjectId
 	DELETE FROM Project WHERE ProjectId = @ProjectId
 GO
