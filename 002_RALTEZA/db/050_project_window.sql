@@ -1,13 +1,6 @@
 -- The project window (ProjectForm), its editor (ProjectCreateOrUpdate) and its Strategic Objectives tab:
 -- ProjectData's project core and ProjectObjectiveData.
 
--- The dynamic controls the code names: the columns DynamicDD1/DynamicDD2 of Project and the table
--- Project_ProjectDynamicMultiSelect1. Their entries are kept by the administration screens.
-INSERT INTO DynamicDropdownMaster (ProjectTableColumnName, Location, LabelName) VALUES ('DynamicDD1', 'General Information', 'Dropdown 1')
-INSERT INTO DynamicDropdownMaster (ProjectTableColumnName, Location, LabelName) VALUES ('DynamicDD2', 'General Information', 'Dropdown 2')
-INSERT INTO DynamicMultiSelectMaster (TableName, Location, LabelName) VALUES ('Project_ProjectDynamicMultiSelect1', 'General Information', 'MultiSelect 1')
-GO
-
 -- An objective as the lists show it: "number: short name".
 CREATE VIEW vwProjectObjectiveSelectionList AS
 	SELECT ObjectiveID, ObjectiveNumber + ': ' + ObjectiveShortName AS Objective, UnitOfMeasurement, SortOrder, IsActive

@@ -153,11 +153,13 @@ namespace RALTEZA.Project
 			this.btnSave.Name = "btnSave";
 			this.btnSave.Text = "Save";
 			this.btnSave.Location = new System.Drawing.Point(790, fieldTop - 30);
+			this.btnSave.TabIndex = this.Controls.Count;
 			this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.Text = "Cancel";
 			this.btnCancel.Location = new System.Drawing.Point(875, fieldTop - 30);
+			this.btnCancel.TabIndex = this.Controls.Count + 1;
 			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
 			this.Controls.Add(this.btnSave);
 			this.Controls.Add(this.btnCancel);
@@ -165,7 +167,7 @@ namespace RALTEZA.Project
 			// ProjectCreateOrUpdate
 			//
 			this.AutoScroll = true;
-			this.ClientSize = new System.Drawing.Size(1000, 660);
+			this.ClientSize = new System.Drawing.Size(990, 560);
 			this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			this.Name = "ProjectCreateOrUpdate";
 			this.Text = "Project";
@@ -183,10 +185,11 @@ namespace RALTEZA.Project
 			lbl.Name = "lbl" + name;
 			lbl.Text = caption;
 			lbl.Location = new Point(10, fieldTop + 3);
-			lbl.Size = new Size(150, 17);
+			lbl.Size = new Size(170, 17);
 			control.Name = name;
-			control.Location = new Point(160, fieldTop);
-			control.Size = new Size(280, height);
+			control.Location = new Point(180, fieldTop);
+			control.Size = new Size(270, height);
+			control.TabIndex = this.Controls.Count;
 			TextBox txt = control as TextBox;
 			if (txt != null && height > 24)
 			{
@@ -204,19 +207,20 @@ namespace RALTEZA.Project
 		/// </summary>
 		private CheckedListBox AddList(string name, string caption)
 		{
-			int x = 470 + (listCount % 3) * 175;
+			int x = 465 + (listCount % 3) * 170;
 			int y = 12 + (listCount / 3) * 122;
 			listCount++;
 			Label lbl = new Label();
 			lbl.Name = "lbl" + name;
 			lbl.Text = caption;
 			lbl.Location = new Point(x, y);
-			lbl.Size = new Size(165, 17);
+			lbl.Size = new Size(160, 17);
 			CheckedListBox clb = new CheckedListBox();
 			clb.Name = name;
 			clb.CheckOnClick = true;
 			clb.Location = new Point(x, y + 18);
-			clb.Size = new Size(165, 96);
+			clb.Size = new Size(160, 96);
+			clb.TabIndex = this.Controls.Count;
 			this.Controls.Add(lbl);
 			this.Controls.Add(clb);
 			return clb;

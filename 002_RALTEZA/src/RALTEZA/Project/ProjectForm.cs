@@ -220,6 +220,8 @@ namespace RALTEZA.Project {
             // for the button's height.
             yPos = maxHeight = yPos + yOffset;
             editBtn.Width = 200;
+            // Tall enough for the 10 pt caption under Mono, which draws no text on the default 23 px.
+            editBtn.Height = 25;
             System.Drawing.Font buttonFont = new Font("Microsoft Sans Serif", 10F, FontStyle.Regular);
             editBtn.Font = buttonFont;
             System.Drawing.Point editBtnLocation = new Point(xPos, yPos);
@@ -857,7 +859,7 @@ namespace RALTEZA.Project {
 
                                                                                                                         xPos = langInset;
                                                                                                                         yPos = maxHeight = maxHeight + yOffset;
-                                                                                                                        size = GetLabelSize(txtA, boldFont, dataWidth, g);
+                                                                                                                        size = GetLabelSize(txtA, boldFont, xOffset, g);
                                                                                                                         arr.Add(LabelFactory("lblDropDown2", txtA, boldFont, size, xPos, yPos));
 
                                                                                                                         string strDynamicDD2 = string.Empty;
@@ -894,7 +896,7 @@ namespace RALTEZA.Project {
 
                                                                                                                         xPos = langInset;
                                                                                                                         yPos = maxHeight = maxHeight + yOffset;
-                                                                                                                        size = GetLabelSize(txtA, boldFont, dataWidth, g);
+                                                                                                                        size = GetLabelSize(txtA, boldFont, xOffset, g);
                                                                                                                         arr.Add(LabelFactory("lblDynamicMultiSelect1", txtA, boldFont, size, xPos, yPos));
 
                                                                                                                         string strDDM = string.Empty;
