@@ -340,8 +340,12 @@ namespace RALTEZA.Project
 			}
 		}
 
+		/// <summary>
+		/// Selects the entry holding value; the first entry (the blank one) when none does.
+		/// </summary>
 		private static void SelectValue(ComboBox cbo, object value)
 		{
+			cbo.SelectedIndex = 0;
 			for (int i = 0; i < cbo.Items.Count; i++)
 			{
 				if (Convert.ToString(((Entry)cbo.Items[i]).Value) == Convert.ToString(value))
