@@ -71,9 +71,9 @@ AS
 	FROM vwProject_ProjectObjective ppo
 	WHERE ppo.ProjectID = @ProjectId ORDER BY ppo.SortOrder
 
-	SELECT DISTINCT cm.ProjectId, s.ProjectManagerId, s.[Name]
-	FROM Project_ContractsManager cm INNER JOIN ProjectStaff s ON s.ProjectManagerId = cm.ProjectManagerId
-	WHERE cm.ProjectId = @ProjectId
+	SELECT DISTINCT c.ProjectId, s.ProjectManagerId, s.[Name]
+	FROM ContractDetails c INNER JOIN ProjectStaff s ON s.ProjectManagerId = c.ProjectManagerId
+	WHERE c.ProjectId = @ProjectId
 
 	SELECT p.ProjectId, d.Code, d.DisplayName
 	FROM Project_ProjectDynamicMultiSelect1 p
@@ -375,7 +375,6 @@ AS
 	DELETE FROM Org_ProjectRole WHERE ProjectId = @ProjectId
 	DELETE FROM Org_Project_Address WHERE ProjectId = @ProjectId
 	DELETE FROM Contact_Project WHERE ProjectId = @ProjectId
-	DELETE FROM Project_ContractsManager WHERE ProjectId = @ProjectId AND ContractId IS NULL
 	DELETE FROM MatchingFund WHERE ProjectId = @ProjectId
 	DELETE FROM [Authorization] WHERE ProjectId = @ProjectId
 	DELETE FROM ProjectLink WHERE ProjectId = @ProjectId
