@@ -498,6 +498,7 @@ CREATE TABLE MonitorOutcome (
 GO
 
 -- OrgId is the grantee/contractor; ProjectManagerId the project contracts manager (CompleteContractLog column 11).
+-- The total, the balance and the alerts are computed from the funds, invoices, repayments and visits (ContractLogByProject).
 CREATE TABLE ContractDetails (
 	ContractId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	ProjectId int NOT NULL,
@@ -506,14 +507,9 @@ CREATE TABLE ContractDetails (
 	ContractTypeId int NULL,
 	ContractStatusId int NULL,
 	ProjectManagerId int NULL,
-	ContractTotal money NOT NULL DEFAULT 0,
 	ExecutionDate datetime NULL,
 	CompletionDate datetime NULL,
 	TerminationDate datetime NULL,
-	ExpirationAlertDate datetime NULL,
-	LiquidationAlertDate datetime NULL,
-	RepaymentAlertDate datetime NULL,
-	MonitoringAlertDate datetime NULL,
 	LastClaimScheduleDate datetime NULL,
 	AreContractsConditionMet bit NOT NULL DEFAULT 0,
 	IsMonitoringRequired bit NOT NULL DEFAULT 0,
@@ -523,13 +519,13 @@ CREATE TABLE ContractDetails (
 )
 GO
 
--- ContractData.ContractFundInsert/Update: the last (bool) argument is IsSubstitute.
+-- ContractData.ContractFundInsert/Update: the last (bool) argument is IsSubstitute. The balance is the
+-- contracted amount less the fund's invoices (ContractFundsByContract), not stored.
 CREATE TABLE ContractFund (
 	ContractFundId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	ContractId int NOT NULL,
 	FundId int NOT NULL,
 	ContractedAmount money NOT NULL DEFAULT 0,
-	BalanceToDate money NOT NULL DEFAULT 0,
 	LiquidationDate datetime NULL,
 	DisencumberAmount money NOT NULL DEFAULT 0,
 	IsSubstitute bit NOT NULL DEFAULT 0
@@ -588,9 +584,11 @@ CREATE TABLE Amendment (
 GO
 
 -- Repayments of a repayable grant and monitoring visits (the Repayment/Monitoring windows opened from Contracts.cs:235,242).
+-- A repayment without a RepaymentDate is still due; a visit without an outcome is still planned (the tab's alerts).
 CREATE TABLE Repayment (
 	RepaymentId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	ContractId int NOT NULL,
+	DueDate datetime NULL,
 	RepaymentDate datetime NULL,
 	Amount money NOT NULL DEFAULT 0,
 	Notes nvarchar(500) NULL

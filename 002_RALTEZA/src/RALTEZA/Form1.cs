@@ -163,29 +163,44 @@ namespace RALTEZA
 			}
 		}
 
-		// placeholder: contracts - the contract windows come with the contracts work.
+		/// <summary>
+		/// Opens the contract's window, or brings it to the front when it is open already.
+		/// </summary>
 		public void OpenContract(int contractId)
 		{
+			ShowContract(contractId);
 		}
 
-		// placeholder: contracts
+		/// <summary>
+		/// Opens the contract with that number; a number that does not exist says so.
+		/// </summary>
 		public void OpenContract(string contractNumber)
 		{
+			object contractId = SqlHelper.ExecuteScalar(GlobalSettings.ConnectionString, CommandType.Text, "SELECT ContractId FROM ContractDetails WHERE ContractNumber = @ContractNumber", new SqlParameter("@ContractNumber", contractNumber));
+			if (contractId == null || contractId == DBNull.Value)
+			{
+				MessageBox.Show("The Contract Number doesn't exist !!", "Error", MessageBoxButtons.OK);
+				return;
+			}
+			ShowContract(Convert.ToInt32(contractId));
 		}
 
-		// placeholder: contracts
 		public void OpenMonitoring(int contractId)
 		{
+			ShowContract(contractId).ShowTab(ContractDetail.TabMonitoring);
 		}
 
-		// placeholder: contracts
 		public void OpenRepayment(int contractId)
 		{
+			ShowContract(contractId).ShowTab(ContractDetail.TabRepayments);
 		}
 
-		// placeholder: contracts
+		/// <summary>
+		/// The contract's window at the invoices of the fund source fundSource.
+		/// </summary>
 		public void OpenInvoiceDrawdown(int contractId, int fundSource)
 		{
+			ShowContract(contractId).ShowInvoices(fundSource);
 		}
 
 		/// <summary>
@@ -214,6 +229,25 @@ namespace RALTEZA
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The one window of the contract: the open one brought to the front, else a new one.
+		/// </summary>
+		private ContractDetail ShowContract(int contractId)
+		{
+			foreach (Form open in this.MdiChildren)
+			{
+				ContractDetail detail = open as ContractDetail;
+				if (detail != null && !detail.IsDisposed && detail.ContractId == contractId)
+				{
+					BringChildToFront(detail);
+					return detail;
+				}
+			}
+			ContractDetail created = new ContractDetail(0, contractId);
+			OpenForm(created, created.Text);
+			return created;
 		}
 
 		private void SetMenusEnabled(bool enabled)

@@ -17,6 +17,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private object dataSource;
 		private bool boundBySetter;
 		private UltraGridRow activeRow;
+		private bool activeRowFromBind;
 		private UltraGridCell activeCell;
 
 		protected UltraGridBase()
@@ -70,10 +71,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.activeRow; }
 			set
 			{
-				if (value == this.activeRow)
+				// The first row that binding makes active counts as activated once code activates it.
+				if (value == this.activeRow && !this.activeRowFromBind)
 				{
 					return;
 				}
+				this.activeRowFromBind = false;
 				this.activeRow = value;
 				if (this.activeCell != null && this.activeCell.Row != value)
 				{
@@ -162,6 +165,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (this.rows.Count > 0)
 			{
 				this.activeRow = this.rows[0];
+				this.activeRowFromBind = true;
 			}
 			this.OnBound();
 			this.OnActiveRowChanged(false);
@@ -223,6 +227,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			if (row != this.activeRow)
 			{
+				this.activeRowFromBind = false;
 				this.activeRow = row;
 				this.activeCell = cell;
 				this.OnActiveRowChanged(false);

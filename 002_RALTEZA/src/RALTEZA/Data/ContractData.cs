@@ -2,6 +2,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using Microsoft.ApplicationBlocks.Data;
 
 namespace RALTEZA.Data
 {
@@ -9,7 +10,7 @@ namespace RALTEZA.Data
     {
         public static DataSet GetContractList()
         {
-            return null;
+            return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "ContractList");
         }
 
         public static DataSet GetAmendmentLog()
@@ -17,9 +18,12 @@ namespace RALTEZA.Data
             return null;
         }
 
+        /// <summary>
+        /// The project with that file number: column 0 is its ProjectId, no row when there is none.
+        /// </summary>
         public static DataSet GetProject(string fileNumber)
         {
-            return null;
+            return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "ProjectByFileNumber", fileNumber);
         }
 
         public static string AmendmentLogUpdate(int contractId, object amendmentId, object legalDate, object proofreaderDate, object granteeDate, object returnedDate, object executedDate, object dgsDateTo, object dgsDateFrom, object controllerDate, object finalDate, object registeredDate, string removeRow, string flag, string notes, object projectManagerId)
@@ -34,17 +38,20 @@ namespace RALTEZA.Data
 
         public static DataSet GetAllContractLog(int projectId)
         {
-            return null;
+            return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "ContractLogByProject", projectId);
         }
 
+        /// <summary>
+        /// The project's ProjectName (the one column its caller reads).
+        /// </summary>
         public static DataSet GetProjectNumber(int projectId)
         {
-            return null;
+            return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "ProjectGetName", projectId);
         }
 
         public static DataSet GetContractStatus()
         {
-            return null;
+            return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "ContractStatusList");
         }
 
         public static int CompleteContractUpdate(object contractId, object statusCode, object projectManagerId, object isFlagged, object flagNote)
@@ -63,7 +70,7 @@ namespace RALTEZA.Data
 
         public static DataSet GetContractFunds(int contractId)
         {
-            return null;
+            return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "ContractFundsByContract", contractId);
         }
 
         public static string ContractFundUpdate(SqlTransaction trans, int contractFundId, string fundId, decimal contractedAmount, decimal balanceToDate, object liquidationDate, decimal disencumberAmount, bool flag)
