@@ -98,29 +98,11 @@ namespace Tests
 			using (Form1 main = new Form1())
 			{
 				main.Show();
-				string message = null;
-				Timer timer = new Timer();
-				timer.Interval = 200;
-				// The message box runs its own loop; the timer reads and closes it.
-				timer.Tick += delegate
-				{
-					foreach (Form open in Application.OpenForms)
-					{
-						if (open != main && open.Modal)
-						{
-							message = open.Text;
-							open.Close();
-							timer.Stop();
-							return;
-						}
-					}
-				};
-				timer.Start();
+				string[] caption = AnswerMessageBox("OK");
 				main.OpenContract("No such " + suffix);
-				timer.Dispose();
 
 				Assert.Empty(main.MdiChildren);
-				Assert.Equal("Error", message);
+				Assert.Equal("Error", caption[0]);
 				main.Close();
 			}
 		}
@@ -179,6 +161,30 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AnsweringNoOnLeavingTheTabDropsTheEdits()
+		{
+			int contractId = AddContract("Grant", false);
+			Exec("UPDATE ContractDetails SET AreContractsConditionMet = 1 WHERE ContractId = " + contractId);
+			Form host = ShowTab(null);
+			TextBox other = new TextBox();
+			host.Controls.Add(other);
+			UltraGrid tab = Grid(host, "uwgContractsTab");
+			host.ActiveControl = tab;
+			tab.Rows[0].Cells[0].Activate();
+			tab.Rows[0].Cells["IsMonitoringRequired"].Value = true;
+			string[] caption = AnswerMessageBox("No");
+			host.ActiveControl = other;
+			Click(host, "btnSave");
+			host.Close();
+
+			Assert.Equal("Warning", caption[0]);
+			DataRow row = SqlHelper.ExecuteDataset(fixture.ConnectionString, CommandType.Text,
+				"SELECT AreContractsConditionMet, IsMonitoringRequired FROM ContractDetails WHERE ContractId = " + contractId).Tables[0].Rows[0];
+			Assert.Equal(true, row[0]);
+			Assert.Equal(false, row[1]);
+		}
+
+		[Fact]
 		public void FundSourceSelectionReturnsTheChosenSource()
 		{
 			int contractId = AddContract("Grant", false);
@@ -209,6 +215,40 @@ namespace Tests
 			host.Controls.Add(contracts);
 			host.Show();
 			return host;
+		}
+
+		/// <summary>
+		/// Answers the next message box with the button of that text; [0] gets the box's caption.
+		/// </summary>
+		private static string[] AnswerMessageBox(string button)
+		{
+			string[] caption = new string[1];
+			Timer timer = new Timer();
+			timer.Interval = 200;
+			// The message box runs its own loop, in which the timer ticks.
+			timer.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms)
+				{
+					if (open.Modal)
+					{
+						timer.Dispose();
+						caption[0] = open.Text;
+						foreach (Control control in open.Controls)
+						{
+							if (control is Button && control.Text == button)
+							{
+								((Button)control).PerformClick();
+								return;
+							}
+						}
+						open.Close();
+						return;
+					}
+				}
+			};
+			timer.Start();
+			return caption;
 		}
 
 		private int AddContract(string typeCode, bool monitoringRequired)

@@ -282,7 +282,8 @@ namespace RALTEZA.Contract {
                 if (dlgResult == DialogResult.Yes) {
                     SaveContracts();
                 } else {
-                    uwgContractsTab.ActiveRow.Cells["AreContractsConditionMet"].Value = "False";
+                    // No drops the edits: the reload reads the stored values and clears the flag.
+                    LoadContractGrid();
                 }
             }
         }
