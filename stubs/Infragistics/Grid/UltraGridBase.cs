@@ -225,7 +225,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>Sets the active row and cell from the view, raising the activation events.</summary>
 		internal void SetActiveFromView(UltraGridRow row, UltraGridCell cell)
 		{
-			if (row != this.activeRow)
+			if (row != this.activeRow || this.activeRowFromBind)
 			{
 				this.activeRowFromBind = false;
 				this.activeRow = row;

@@ -199,16 +199,17 @@ namespace RALTEZA.Contract {
         private void grid_InitializeLayout(object sender, InitializeLayoutEventArgs e) {
             foreach (UltraGridColumn column in e.Layout.Bands[0].Columns) {
                 column.Header.Caption = captions.ContainsKey(column.Key) ? captions[column.Key] : Regex.Replace(column.Key, "(?<=[a-z])(?=[A-Z])", " ");
+                column.Width = 120;
                 if (valueLists.ContainsKey(column.Key)) {
                     column.ValueList = valueLists[column.Key];
                     column.Style = ColumnStyle.DropDownList;
+                    column.Width = 200;
                 } else if (column.DataType == typeof(decimal)) {
                     column.Format = GlobalSettings.MoneyFormat;
                     column.CellAppearance.TextHAlign = HAlign.Right;
                 } else if (column.DataType == typeof(bool)) {
                     column.Style = ColumnStyle.CheckBox;
                 }
-                column.Width = 120;
             }
             // The row's key, and on the invoices the fund source picked above the grid.
             e.Layout.Bands[0].Columns[0].Hidden = true;
