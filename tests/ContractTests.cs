@@ -27,9 +27,7 @@ namespace Tests
 		public ContractTests(SqlServerFixture fixture)
 		{
 			this.fixture = fixture;
-			int userId = Insert("INSERT INTO [User] (UserName, Password, IsActive, RoleId) VALUES ('staff" + suffix + "', 'pw', 1, 4)");
-			Exec("INSERT INTO User_UserRole (UserId, UserRoleId) VALUES (" + userId + ", 4)");
-			Assert.True(Login.LogIn("staff" + suffix, "pw"));
+			LogIn(4);
 			projectId = Insert("INSERT INTO Project (FileNumber, ProjectName) VALUES ('C-" + suffix + "', 'Marsh " + suffix + "')");
 			orgId = Insert("INSERT INTO Organization (Organization) VALUES ('Land Trust " + suffix + "')");
 			fundId = AddFundSource("Bond " + suffix);
@@ -161,6 +159,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ConditionsMetStaysLockedAfterARefreshForAProjectManager()
+		{
+			AddContract("Grant", false);
+			LogIn(2);
+			Form host = ShowTab(null);
+			UltraGrid tab = Grid(host, "uwgContractsTab");
+			Assert.Equal(Activation.NoEdit, tab.DisplayLayout.Bands[0].Columns[5].CellActivation);
+			Click(host, "btnRefresh");
+
+			Assert.Equal(Activation.NoEdit, tab.DisplayLayout.Bands[0].Columns[5].CellActivation);
+			host.Close();
+		}
+
+		[Fact]
 		public void AnsweringNoOnLeavingTheTabDropsTheEdits()
 		{
 			int contractId = AddContract("Grant", false);
@@ -249,6 +261,23 @@ namespace Tests
 			};
 			timer.Start();
 			return caption;
+		}
+
+		/// <summary>
+		/// Logs in a new user who holds the one role roleId (4 contracts staff, 2 project manager).
+		/// </summary>
+		private void LogIn(int roleId)
+		{
+			// A login only switches roles on: the roles of an earlier login are cleared first.
+			GlobalSettings.IsAdministrator = false;
+			GlobalSettings.IsProjectManager = false;
+			GlobalSettings.IsContractsManager = false;
+			GlobalSettings.IsContractsStaff = false;
+			GlobalSettings.IsAccountingManager = false;
+			string name = "user" + roleId + suffix;
+			int userId = Insert("INSERT INTO [User] (UserName, Password, IsActive, RoleId) VALUES ('" + name + "', 'pw', 1, " + roleId + ")");
+			Exec("INSERT INTO User_UserRole (UserId, UserRoleId) VALUES (" + userId + ", " + roleId + ")");
+			Assert.True(Login.LogIn(name, "pw"));
 		}
 
 		private int AddContract(string typeCode, bool monitoringRequired)

@@ -27,7 +27,8 @@ namespace RALTEZA.Contract {
         private Dictionary<string, ValueList> valueLists = new Dictionary<string, ValueList>();
         private Dictionary<string, string> captions = new Dictionary<string, string>() {
             { "OrgId", "Grantee/Contractor" }, { "ContractTypeId", "Contract Type" }, { "ContractStatusId", "Contract Status" },
-            { "ProjectManagerId", "Project Contract Manager" }, { "FundId", "Funding Source" }, { "OutcomeId", "Outcome" } };
+            { "ProjectManagerId", "Project Contract Manager" }, { "FundId", "Funding Source" }, { "OutcomeId", "Outcome" },
+            { "AreContractsConditionMet", "Contract Conditions Met?" }, { "IsMonitoringRequired", "Monitoring Required?" } };
 
         /// <summary>
         /// Starts a new contract for the project.

@@ -54,6 +54,8 @@ namespace RALTEZA.Contract {
 
             uwgContractsTab.DataSource = ds.Tables[0];
             uwgContractsTab.DataBind();
+            // Each binding sets column 5 to AllowEdit again, so every load locks it again.
+            SetSecurity();
 
             // With no rows there is no active row for the view buttons to read ContractId from, so
             // they are disabled.
