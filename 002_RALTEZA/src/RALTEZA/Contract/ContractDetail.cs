@@ -57,11 +57,11 @@ namespace RALTEZA.Contract {
                 Adapter("MonitoringVisit", "MonitoringVisitId", "ContractId", "VisitDate, OutcomeId, Notes") };
 
             AddValueList("OrgId", SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, CommandType.Text, "SELECT OrgID, Organization FROM Organization ORDER BY Organization"));
-            AddValueList("ContractTypeId", SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, CommandType.Text, "SELECT ContractTypeId, TypeCode FROM ContractType WHERE IsActive = 1 ORDER BY TypeCode"));
+            AddValueList("ContractTypeId", SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, CommandType.Text, "SELECT ContractTypeId, TypeCode FROM ContractType ORDER BY TypeCode"));
             AddValueList("ContractStatusId", ContractData.GetContractStatus());
             AddValueList("ProjectManagerId", SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, CommandType.Text, "SELECT ProjectManagerId, [Name] FROM ProjectStaff ORDER BY [Name]"));
             AddValueList("FundId", ProjectData.GetFundItem());
-            AddValueList("OutcomeId", SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, CommandType.Text, "SELECT OutcomeId, OutcomeCode FROM MonitorOutcome WHERE IsActive = 1 ORDER BY OutcomeCode"));
+            AddValueList("OutcomeId", SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, CommandType.Text, "SELECT OutcomeId, OutcomeCode FROM MonitorOutcome ORDER BY OutcomeCode"));
 
             LoadContract();
         }
