@@ -32,7 +32,8 @@ SELECT p.ProjectId, p.FileNumber, p.ProjectName, p.StatusId, s.Status, p.Summary
 	ISNULL((SELECT SUM(a.Amount) FROM [Authorization] a WHERE a.ProjectId = p.ProjectId), 0) AS ConservancyNetAmount,
 	ISNULL((SELECT SUM(a.Amount) FROM [Authorization] a WHERE a.ProjectId = p.ProjectId), 0) + ISNULL((SELECT SUM(m.Amount) FROM MatchingFund m WHERE m.ProjectId = p.ProjectId), 0) AS ProjectTotal,
 	ISNULL((SELECT SUM(cf.ContractedAmount) FROM ContractFund cf INNER JOIN ContractDetails c ON c.ContractId = cf.ContractId WHERE c.ProjectId = p.ProjectId), 0) AS EncumberedTotal,
-	ISNULL((SELECT SUM(cf.BalanceToDate) FROM ContractFund cf INNER JOIN ContractDetails c ON c.ContractId = cf.ContractId WHERE c.ProjectId = p.ProjectId), 0) AS EncumberedUnspentTotal,
+	ISNULL((SELECT SUM(cf.ContractedAmount) FROM ContractFund cf INNER JOIN ContractDetails c ON c.ContractId = cf.ContractId WHERE c.ProjectId = p.ProjectId), 0)
+		- ISNULL((SELECT SUM(i.Amount) FROM InvoiceDetail i INNER JOIN ContractDetails c ON c.ContractId = i.ContractId WHERE c.ProjectId = p.ProjectId), 0) AS EncumberedUnspentTotal,
 	ISNULL((SELECT SUM(r.Amount) FROM ReservEncumb r INNER JOIN [Authorization] a ON a.AuthorizationId = r.AuthorizationId WHERE a.ProjectId = p.ProjectId), 0)
 		- ISNULL((SELECT SUM(cf.ContractedAmount) FROM ContractFund cf INNER JOIN ContractDetails c ON c.ContractId = cf.ContractId WHERE c.ProjectId = p.ProjectId), 0) AS UnencumberedTotal,
 	(SELECT STRING_AGG(x.CityName, ', ') FROM Project_ProjectCity l INNER JOIN ProjectCity x ON x.CityId = l.CityId WHERE l.ProjectId = p.ProjectId) AS ProjectCities,
