@@ -54,6 +54,8 @@ namespace RALTEZA.Contract {
 
             uwgContractsTab.DataSource = ds.Tables[0];
             uwgContractsTab.DataBind();
+            // Each binding sets column 5 to AllowEdit again, so every load locks it again.
+            SetSecurity();
 
             // With no rows there is no active row for the view buttons to read ContractId from, so
             // they are disabled.
@@ -282,7 +284,8 @@ namespace RALTEZA.Contract {
                 if (dlgResult == DialogResult.Yes) {
                     SaveContracts();
                 } else {
-                    uwgContractsTab.ActiveRow.Cells["AreContractsConditionMet"].Value = "False";
+                    // No drops the edits: the reload reads the stored values and clears the flag.
+                    LoadContractGrid();
                 }
             }
         }
