@@ -1,13 +1,6 @@
 -- The project window (ProjectForm), its editor (ProjectCreateOrUpdate) and its Strategic Objectives tab:
 -- ProjectData's project core and ProjectObjectiveData.
 
--- The dynamic controls the code names: the columns DynamicDD1/DynamicDD2 of Project and the table
--- Project_ProjectDynamicMultiSelect1. Their entries are kept by the administration screens.
-INSERT INTO DynamicDropdownMaster (ProjectTableColumnName, Location, LabelName) VALUES ('DynamicDD1', 'General Information', 'Dropdown 1')
-INSERT INTO DynamicDropdownMaster (ProjectTableColumnName, Location, LabelName) VALUES ('DynamicDD2', 'General Information', 'Dropdown 2')
-INSERT INTO DynamicMultiSelectMaster (TableName, Location, LabelName) VALUES ('Project_ProjectDynamicMultiSelect1', 'General Information', 'MultiSelect 1')
-GO
-
 -- An objective as the lists show it: "number: short name".
 CREATE VIEW vwProjectObjectiveSelectionList AS
 	SELECT ObjectiveID, ObjectiveNumber + ': ' + ObjectiveShortName AS Objective, UnitOfMeasurement, SortOrder, IsActive
@@ -114,7 +107,7 @@ AS
 	SELECT ProjectManagerId, [Name] FROM ProjectStaff
 	WHERE IsActive = 1 OR ProjectManagerId IN (SELECT ProjectManagerId FROM Project_ProjectManager WHERE ProjectId = @ProjectId) ORDER BY [Name]
 	SELECT AttorneyId, [Name] FROM ProjectAttorney
-	WHERE IsActive = 1 OR AttorneyId IN (SELECT AttorneyId FROM Project_ProjectAttorney WHERE ProjectId = @ProjectId) ORDER BY [Name]
+	WHERE IsValid = 1 OR AttorneyId IN (SELECT AttorneyId FROM Project_ProjectAttorney WHERE ProjectId = @ProjectId) ORDER BY [Name]
 	SELECT CountyId, CountyName FROM ProjectCounty
 	WHERE IsActive = 1 OR CountyId IN (SELECT CountyId FROM Project_ProjectCounty WHERE ProjectId = @ProjectId) ORDER BY CountyName
 	SELECT CityId, CityName FROM ProjectCity
@@ -371,7 +364,8 @@ AS
 	FROM Project WHERE FileNumber LIKE '__-___'
 GO
 
--- Removes the project with everything that belongs to it alone.
+-- Removes the project with everything that belongs to it alone (its contracts stay: the caller
+-- asks ProjectHasContracts first).
 CREATE PROCEDURE ProjectDelete
 	@ProjectId int
 AS
@@ -379,9 +373,12 @@ AS
 	DELETE FROM Project_ProjectObjective WHERE ProjectID = @ProjectId
 	DELETE FROM RelatedProject WHERE ProjectId = @ProjectId OR RelatedProjectId = @ProjectId
 	DELETE FROM Org_ProjectRole WHERE ProjectId = @ProjectId
+	DELETE FROM Org_Project_Address WHERE ProjectId = @ProjectId
+	DELETE FROM Contact_Project WHERE ProjectId = @ProjectId
 	DELETE FROM MatchingFund WHERE ProjectId = @ProjectId
 	DELETE FROM [Authorization] WHERE ProjectId = @ProjectId
 	DELETE FROM ProjectLink WHERE ProjectId = @ProjectId
+	DELETE FROM ProjectImage WHERE ProjectId = @ProjectId
 	DELETE FROM RecentProject WHERE ProjectId = @ProjectId
 	DELETE FROM Project WHERE ProjectId = @ProjectId
 GO

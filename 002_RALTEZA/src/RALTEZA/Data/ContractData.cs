@@ -9,7 +9,7 @@ namespace RALTEZA.Data
     {
         public static DataSet GetContractList()
         {
-            return null;
+            return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "ContractList");
         }
 
         public static DataSet GetAmendmentLog()
@@ -17,9 +17,12 @@ namespace RALTEZA.Data
             return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "AmendmentLog");
         }
 
+        /// <summary>
+        /// The project with that file number: column 0 is its ProjectId, no row when there is none.
+        /// </summary>
         public static DataSet GetProject(string fileNumber)
         {
-            return null;
+            return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "ProjectByFileNumber", fileNumber);
         }
 
         public static string AmendmentLogUpdate(int contractId, object amendmentId, object legalDate, object proofreaderDate, object granteeDate, object returnedDate, object executedDate, object dgsDateTo, object dgsDateFrom, object controllerDate, object finalDate, object registeredDate, string removeRow, string flag, string notes, object projectManagerId)
@@ -52,17 +55,20 @@ namespace RALTEZA.Data
 
         public static DataSet GetAllContractLog(int projectId)
         {
-            return null;
+            return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "ContractLogByProject", projectId);
         }
 
+        /// <summary>
+        /// The project's ProjectName (the one column its caller reads).
+        /// </summary>
         public static DataSet GetProjectNumber(int projectId)
         {
-            return null;
+            return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "ProjectGetName", projectId);
         }
 
         public static DataSet GetContractStatus()
         {
-            return null;
+            return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "ContractStatusList");
         }
 
         public static int CompleteContractUpdate(object contractId, object statusCode, object projectManagerId, object isFlagged, object flagNote)
@@ -89,7 +95,7 @@ namespace RALTEZA.Data
 
         public static DataSet GetContractFunds(int contractId)
         {
-            return null;
+            return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "ContractFundsByContract", contractId);
         }
 
         public static string ContractFundUpdate(SqlTransaction trans, int contractFundId, string fundId, decimal contractedAmount, decimal balanceToDate, object liquidationDate, decimal disencumberAmount, bool flag)
