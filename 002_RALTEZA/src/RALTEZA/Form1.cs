@@ -357,6 +357,8 @@ namespace RALTEZA
 			}
 			using (FundSubstitute fs = new FundSubstitute(Convert.ToInt32(contractId)))
 			{
+				fs.txtContractNumber.Text = contractNumber;
+				fs.txtProjectNumber.Text = Convert.ToString(SqlHelper.ExecuteScalar(GlobalSettings.ConnectionString, CommandType.Text, "SELECT p.FileNumber FROM ContractDetails c INNER JOIN Project p ON p.ProjectId = c.ProjectId WHERE c.ContractId = @ContractId", new SqlParameter("@ContractId", contractId)));
 				fs.ShowDialog(this);
 			}
 		}
