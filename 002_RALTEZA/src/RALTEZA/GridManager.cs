@@ -52,6 +52,45 @@ namespace RALTEZA
                 }
             }
         }
+        /// <summary>
+        /// A cell edit marks an unchanged row as updated. DirtyFlag codes as in StrategicObjectives:
+        /// 0 unchanged, 1 updated, 2 deleted, 3 inserted.
+        /// </summary>
+        public static void MarkRowUpdated(Infragistics.Win.UltraWinGrid.UltraGridRow row)
+        {
+            if (row.Cells["DirtyFlag"].Value.ToString() == "0")
+            {
+                row.Cells["DirtyFlag"].Value = "1";
+            }
+        }
+        /// <summary>
+        /// Asks before deleting the active row: a stored row is hidden and flagged 2 so that the
+        /// caller's save deletes it; a new row (3) is only dropped from the grid. True when the
+        /// user agreed, and the caller then saves.
+        /// </summary>
+        public static bool DeleteActiveRow(Infragistics.Win.UltraWinGrid.UltraGrid gridObj)
+        {
+            Infragistics.Win.UltraWinGrid.UltraGridRow r = gridObj.ActiveRow;
+            if (r == null)
+            {
+                System.Windows.Forms.MessageBox.Show("Please select a single row to delete.");
+                return false;
+            }
+            if (System.Windows.Forms.MessageBox.Show("Do you want to delete this row and save all other pending changes?", "Delete Row", System.Windows.Forms.MessageBoxButtons.YesNo) != System.Windows.Forms.DialogResult.Yes)
+            {
+                return false;
+            }
+            if (r.Cells["DirtyFlag"].Value.ToString() == "3")
+            {
+                r.Delete(false);
+            }
+            else
+            {
+                r.Hidden = true;
+                r.Cells["DirtyFlag"].Value = "2";
+            }
+            return true;
+        }
         public static void LastButtonHandler (Infragistics.Win.UltraWinGrid.UltraGrid gridObj)
         {
             if (gridObj.Rows.Count > 1)

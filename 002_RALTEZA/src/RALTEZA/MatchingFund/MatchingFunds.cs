@@ -75,11 +75,7 @@ namespace RALTEZA.MatchingFund
 
 		private void uwgMatchingFunds_AfterCellUpdate(object sender, CellEventArgs e)
 		{
-			// DirtyFlag codes as in StrategicObjectives: 0 unchanged, 1 updated, 2 deleted, 3 inserted.
-			if (e.Cell.Row.Cells["DirtyFlag"].Value.ToString() == "0")
-			{
-				e.Cell.Row.Cells["DirtyFlag"].Value = "1";
-			}
+			GridManager.MarkRowUpdated(e.Cell.Row);
 			blnGridDirty = true;
 			SetButtons();
 		}
@@ -107,25 +103,8 @@ namespace RALTEZA.MatchingFund
 
 		private void btnDelete_Click(object sender, EventArgs e)
 		{
-			UltraGridRow r = this.uwgMatchingFunds.ActiveRow;
-			if (r == null)
+			if (GridManager.DeleteActiveRow(this.uwgMatchingFunds))
 			{
-				MessageBox.Show("Please select a single row to delete.");
-				return;
-			}
-			if (MessageBox.Show("Do you want to delete this row and save all other pending changes?", "Delete Row", MessageBoxButtons.YesNo) == DialogResult.Yes)
-			{
-				// A stored row is hidden and flagged 2 so SaveGrid deletes it; a new row is only
-				// dropped from the grid.
-				if (r.Cells["DirtyFlag"].Value.ToString() == "3")
-				{
-					r.Delete(false);
-				}
-				else
-				{
-					r.Hidden = true;
-					r.Cells["DirtyFlag"].Value = "2";
-				}
 				SaveGrid();
 			}
 		}
