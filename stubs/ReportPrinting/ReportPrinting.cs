@@ -52,6 +52,9 @@ namespace ReportPrinting
 			// The page's units are hundredths of an inch.
 			Rectangle m = e.MarginBounds;
 			RectangleF area = new RectangleF(m.X / 100f, m.Y / 100f, m.Width / 100f, m.Height / 100f);
+			// Under Mono a printer's Graphics places and sizes text in points, not in the page's hundredths of
+			// an inch as it does shapes and images.
+			ReportSection.printTextScale = !PrintController.IsPreview && Type.GetType("Mono.Runtime") != null ? .72f : 1;
 			if (pageIndex < pages.Count)
 			{
 				foreach (ReportSection section in pages[pageIndex])
@@ -157,6 +160,11 @@ namespace ReportPrinting
 		public HorizontalAlignment HorizontalAlignment;
 
 		/// <summary>
+		/// The scale text is drawn at on the page being printed (1 but on a printer under Mono).
+		/// </summary>
+		internal static float printTextScale = 1;
+
+		/// <summary>
 		/// The content's size within the given room (inches, margins not included).
 		/// </summary>
 		protected abstract SizeF ContentSize(Graphics g, float width, float height);
@@ -215,12 +223,20 @@ namespace ReportPrinting
 
 		protected override void DrawContent(Graphics g, RectangleF area)
 		{
+			GraphicsState state = g.Save();
 			using (Font font = style.MakeFont())
 			using (StringFormat format = new StringFormat())
 			{
 				format.Alignment = (StringAlignment)(int)HorizontalAlignment;
+				if (printTextScale != 1)
+				{
+					// A printer's Graphics under Mono also drops a line its layout rectangle would clip; the boxes still clip it.
+					format.FormatFlags = StringFormatFlags.NoClip;
+					g.ScaleTransform(printTextScale, printTextScale);
+				}
 				g.DrawString(text, font, style.Brush, Page(new RectangleF(area.X + style.MarginNear, area.Y, area.Width - style.MarginNear + .01f, area.Height - style.MarginBottom)), format);
 			}
+			g.Restore(state);
 		}
 	}
 

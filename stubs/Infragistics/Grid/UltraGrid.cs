@@ -59,6 +59,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.view.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(this.view_EditingControlShowing);
 			this.view.SelectionChanged += new EventHandler(this.view_SelectionChanged);
 			this.view.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(this.view_ColumnHeaderMouseClick);
+			this.view.MouseDown += new MouseEventHandler(this.view_MouseDown);
 			this.view.ColumnWidthChanged += delegate { this.PlaceFilterBoxes(); };
 			this.view.Scroll += delegate { this.PlaceFilterBoxes(); };
 			this.view.Paint += delegate { this.PlaceFilterBoxes(); };
@@ -452,6 +453,19 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					this.SetActiveFromView(cell.Row, cell);
 				}
+			}
+		}
+
+		/// <summary>
+		/// A press on a row selector activates its row, with no active cell (Mono raises no cell event there
+		/// and does not move the current cell).
+		/// </summary>
+		private void view_MouseDown(object sender, MouseEventArgs e)
+		{
+			DataGridView.HitTestInfo hit = this.view.HitTest(e.X, e.Y);
+			if (hit.Type == DataGridViewHitTestType.RowHeader && hit.RowIndex < this.shown.Count)
+			{
+				this.SetActiveFromView(this.shown[hit.RowIndex], null);
 			}
 		}
 
