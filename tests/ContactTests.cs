@@ -133,6 +133,15 @@ namespace Tests
 				((ListBox)link.Controls["lbContacts"]).SelectedValue = contactId;
 				Click(link, "btnLink");
 			}
+			// Only the contact of the contact type asked for is listed.
+			int otherId = ContactData.ContactInsert(orgId, DBNull.Value, "Al", "Ro" + suffix, "", "", "", "", "", "");
+			int typeId = NewContactType("Grantee"), otherTypeId = NewContactType("Consultant");
+			SqlHelper.ExecuteNonQuery(fixture.ConnectionString, CommandType.Text, "UPDATE Contact_Project SET ContactTypeId = @Type WHERE ContactId = @Contact", new SqlParameter("@Type", typeId), new SqlParameter("@Contact", contactId));
+			SqlHelper.ExecuteNonQuery(fixture.ConnectionString, CommandType.Text, "INSERT INTO Contact_Project (ContactId, ProjectId, ContactTypeId) VALUES (@Contact, @Project, @Type)", new SqlParameter("@Contact", otherId), new SqlParameter("@Project", projectId), new SqlParameter("@Type", otherTypeId));
+			DataTable typed = ProjectData.GetContactTypeByProject(projectId, typeId).Tables[0];
+			Assert.Equal(1, typed.Rows.Count);
+			Assert.Equal(contactId, typed.Rows[0]["ContactId"]);
+			ContactData.ContactRemove(projectId, otherId);
 			using (Form host = Host(projectId))
 			{
 				MasterContacts tab = (MasterContacts)host.Controls[0];
@@ -276,6 +285,12 @@ namespace Tests
 		{
 			SqlHelper.ExecuteNonQuery(fixture.ConnectionString, CommandType.Text, "INSERT INTO ProjectRole (ProjectRole, IsActive) VALUES (@p, 1)", new SqlParameter("@p", role + suffix));
 			return Scalar("SELECT ProjectRoleId FROM ProjectRole WHERE ProjectRole = @p", role + suffix);
+		}
+
+		private int NewContactType(string type)
+		{
+			SqlHelper.ExecuteNonQuery(fixture.ConnectionString, CommandType.Text, "INSERT INTO ContactType (ContactType, IsActive) VALUES (@p, 1)", new SqlParameter("@p", type + suffix));
+			return Scalar("SELECT ContactTypeId FROM ContactType WHERE ContactType = @p", type + suffix);
 		}
 
 		private int NewOrg()

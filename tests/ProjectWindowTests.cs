@@ -105,13 +105,8 @@ namespace Tests
 				main.GetCurrentProject(out pf);
 				Assert.Equal(second, pf.ProjectId);
 
-				foreach (Form child in main.MdiChildren)
-				{
-					if (((ProjectForm)child).ProjectId == first)
-					{
-						child.Activate();
-					}
-				}
+				// Closing the window in front brings the first one to the front without MdiChildActivate.
+				pf.Close();
 				Application.DoEvents();
 
 				Assert.Equal(first, main.CurrentProjectFocus);

@@ -240,6 +240,19 @@ AS
 		INSERT INTO Contact_Project (ContactId, ProjectId) VALUES (@ContactId, @ProjectId)
 GO
 
+-- ProjectData.GetContactTypeByProject: the project's contacts of that contact type.
+CREATE PROCEDURE ContactTypeByProject
+	@ProjectId int,
+	@ContactTypeId int
+AS
+	SELECT c.ContactID AS ContactId, c.ContactLName + ',  ' + c.ContactFName AS FullName, t.ContactType
+	FROM Contact_Project cp
+	JOIN Contact c ON c.ContactID = cp.ContactId
+	JOIN ContactType t ON t.ContactTypeId = cp.ContactTypeId
+	WHERE cp.ProjectId = @ProjectId AND cp.ContactTypeId = @ContactTypeId
+	ORDER BY c.ContactLName, c.ContactFName
+GO
+
 -- ContactData.ContactRemove: takes the contact off the project.
 CREATE PROCEDURE ContactRemove
 	@ProjectId int,

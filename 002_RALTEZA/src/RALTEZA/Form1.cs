@@ -46,6 +46,15 @@ namespace RALTEZA
 		{
 			InitializeComponent();
 			GlobalSettings.mainFormHandle = this;
+			// Under Mono only Activate raises MdiChildActivate; the Window menu, Ctrl+F6, a click and closing
+			// the front window bring a child to the front by laying out the MDI client.
+			foreach (Control control in this.Controls)
+			{
+				if (control is MdiClient)
+				{
+					control.Layout += new LayoutEventHandler(this.Form1_MdiChildActivate);
+				}
+			}
 		}
 
 		#region Windows Form Designer generated code
@@ -253,7 +262,7 @@ namespace RALTEZA
 
 		/// <summary>
 		/// The project window that becomes the active child is the current project (its own Enter and
-		/// Activated do not come for an MDI child under Mono).
+		/// Activated do not come for an MDI child under Mono), before any of its tabs is built.
 		/// </summary>
 		private void Form1_MdiChildActivate(object sender, System.EventArgs e)
 		{
