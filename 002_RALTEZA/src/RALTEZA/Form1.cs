@@ -38,7 +38,7 @@ namespace RALTEZA
 		private System.Windows.Forms.MenuItem miWindow;
 
 		/// <summary>
-		/// The project whose window last got the focus (set by ProjectForm).
+		/// The project whose window last came to the front.
 		/// </summary>
 		private int currentProjectFocus = 0;
 
