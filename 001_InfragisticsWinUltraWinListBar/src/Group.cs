@@ -619,8 +619,7 @@ namespace Infragistics.Win.UltraWinListBar
 		[ EditorBrowsable(EditorBrowsableState.Advanced) ]
 		protected bool ShouldSerializeText()
 		{
-			// Throws if Text was set to null.
-			return !this.Text.Equals( Group.defaultGroupText );
+			return !Group.defaultGroupText.Equals( this.Text );
 		}
 
 		/// <summary>
@@ -854,9 +853,7 @@ namespace Infragistics.Win.UltraWinListBar
 				
 					this.itemAppearanceHolder.Appearance = value;
 
-					// Reports PropertyIds.Appearance rather than ItemAppearance, unlike
-					// ResetItemAppearance and OnSubObjectPropChanged.
-					this.NotifyPropChange( PropertyIds.Appearance );
+					this.NotifyPropChange( PropertyIds.ItemAppearance );
 				}
 			}
 		}

@@ -118,7 +118,7 @@ namespace Infragistics.Win.UltraWinListBar
 
 				if (imageRect.IsEmpty == false)
 				{
-					Rectangle rect = this.TextRect;
+					Rectangle rect = base.TextRect;
 
 					if (this.imageElement == null)
 					{

@@ -155,9 +155,7 @@ namespace Infragistics.Win.UltraWinListBar
 				{
 					if ( largeIcons )
 					{
-						// Uses >= so an exact fit is treated as overflow here, unlike the vertical
-						// branches; the else-if below repeats the same test and never runs.
-						if ( rect.Width >= remainingRect.Width )
+						if ( rect.Width > remainingRect.Width )
 						{
 							// never remove the first element
 							if ( j == ((GroupUIElement)this.Parent).FirstItemIndex )
@@ -168,7 +166,7 @@ namespace Infragistics.Win.UltraWinListBar
 							((GroupUIElement)this.Parent).LastItemIndex = j - 1;
 							return;
 						} 
-						else if ( rect.Width >= remainingRect.Width ) 
+						else if ( rect.Width == remainingRect.Width ) 
 							// if its equal then nothing more we can do
 							return; 
 					

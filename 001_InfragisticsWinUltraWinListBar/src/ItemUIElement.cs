@@ -243,8 +243,7 @@ namespace Infragistics.Win.UltraWinListBar
 				// Compensate for border
 				itemWidth += 4;
 
-				// This left is not offset by rectAvailable.Left, unlike the icon position above.
-				int left = rectAvailable.Width/2 - (itemWidth/2);
+				int left = rectAvailable.Left + rectAvailable.Width/2 - (itemWidth/2);
 
 				textElement.Rect = new System.Drawing.Rectangle(left,
 					imageElement.Rect.Bottom,

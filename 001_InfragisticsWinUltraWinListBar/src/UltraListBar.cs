@@ -364,6 +364,19 @@ namespace Infragistics.Win.UltraWinListBar
                     this.textBox.Dispose( );
                     this.textBox = null;
                 }
+
+				// dispose the context menus created on first right-click
+				if ( null != this.ctxmenuGroup )
+				{
+					this.ctxmenuGroup.Dispose();
+					this.ctxmenuGroup = null;
+				}
+
+				if ( null != this.ctxmenuItem )
+				{
+					this.ctxmenuItem.Dispose();
+					this.ctxmenuItem = null;
+				}
 			}
 
 			// call the base class
@@ -404,6 +417,7 @@ namespace Infragistics.Win.UltraWinListBar
 							// JJD 8/19/02
 							// Use the DEFAULT_LARGE_IMAGE_SIZE for our constructor
 							Icon icond =  new Icon( ms, DEFAULT_LARGE_IMAGE_SIZE, DEFAULT_LARGE_IMAGE_SIZE );
+							ms.Close();
 
 							if ( null != icond )
 							{
@@ -441,6 +455,7 @@ namespace Infragistics.Win.UltraWinListBar
 							// JJD 8/19/02
 							// Use the DEFAULT_SMALL_IMAGE_SIZE for our constructor
 							ico = new Icon( ms, DEFAULT_SMALL_IMAGE_SIZE, DEFAULT_SMALL_IMAGE_SIZE );
+							ms.Close();
 						}
 					}
 					else
@@ -899,7 +914,7 @@ namespace Infragistics.Win.UltraWinListBar
 					// get a copy of the new collection to use. If new collection is owned 
 					// by another control then we need to clone it.
 					// 
-					if ( null != value.Control && value.Control != this )
+					if ( null != value && null != value.Control && value.Control != this )
 					{
 						// clone a copy
 						try 
