@@ -60,6 +60,23 @@ namespace Tests
 
 				Assert.Equal(cityId, Scalar("SELECT CityId FROM ProjectCity WHERE CityName = @p", "Stinson " + suffix));
 				Assert.Equal(countyId, Scalar("SELECT CountyId FROM ProjectCity WHERE CityId = @p", cityId));
+
+				// Next and Previous with no active row move nowhere.
+				grid.ActiveRow = null;
+				Click(admin, "pbNext");
+				Click(admin, "pbPrevious");
+				Assert.Null(grid.ActiveRow);
+				// The stored row, edited and then deleted, is deleted.
+				foreach (UltraGridRow row in grid.Rows)
+				{
+					if ((int)row.Cells["CityID"].Value == cityId)
+					{
+						grid.ActiveRow = row;
+					}
+				}
+				grid.ActiveRow.Cells["CityName"].Value = "Gone " + suffix;
+				ProjectTabsTests.Answer("Yes", () => Click(admin, "btnDelete"));
+				Assert.Equal(0, Scalar("SELECT COUNT(*) FROM ProjectCity WHERE CityId = @p", cityId));
 				admin.Close();
 			}
 		}
@@ -128,6 +145,45 @@ namespace Tests
 			Assert.Single(added);
 			Assert.Equal("Wetlands " + suffix, added[0]["DisplayName"]);
 			Assert.Equal("Habitats " + suffix, added[0]["LabelName"]);
+
+			// A spare control with one entry: each, renamed and then deleted, is deleted.
+			Execute("CREATE TABLE [DMS" + suffix + "] (ProjectId int, Code nvarchar(50))", "x");
+			Execute("INSERT INTO DynamicMultiSelectMaster (TableName, Location, LabelName) VALUES (@p, 'General', 'Spare')", "DMS" + suffix);
+			int spareId = Scalar("SELECT MultiSelectId FROM DynamicMultiSelectMaster WHERE TableName = @p", "DMS" + suffix);
+			Assert.True(ProjectData.DetailDMSInsert(spareId, "Z", "Zone") > 0);
+			using (DynamicMultiSelects dms = new DynamicMultiSelects())
+			{
+				dms.Show();
+				UltraGrid master = (UltraGrid)dms.Controls["uwgDMSMaster"];
+				UltraGrid details = (UltraGrid)dms.Controls["uwgDetails"];
+				Func<string, object, UltraGridRow> row = (key, value) => master.Rows.Cast<UltraGridRow>().First(r => r.Cells[key].Value.Equals(value));
+				master.ActiveRow = row("MultiSelectId", spareId);
+				// Saving with no active row saves without picking one.
+				details.ActiveRow = null;
+				Click(dms, "btnSaveDet");
+				master.ActiveRow = null;
+				Click(dms, "btnSave");
+
+				master.ActiveRow = row("MultiSelectId", spareId);
+				details.ActiveRow = details.Rows[0];
+				details.Rows[0].Cells["DisplayName"].Value = "Zones";
+				ProjectTabsTests.Answer("Yes", () => Click(dms, "btnDeleteDet"));
+				Assert.Equal(0, Scalar("SELECT COUNT(*) FROM DynamicMultiSelectDetail WHERE Id = @p", spareId));
+
+				// While another control has no label the delete waits, with the other changes, on the grid.
+				master.ActiveRow = row("TableName", table);
+				master.ActiveRow.Cells["LabelName"].Value = "";
+				master.ActiveRow = row("MultiSelectId", spareId);
+				master.ActiveRow.Cells["LabelName"].Value = "Spare " + suffix;
+				ProjectTabsTests.Answer("Yes", () => ProjectTabsTests.Answer("OK", () => Click(dms, "btnDelete")));
+				Assert.True(row("MultiSelectId", spareId).Hidden);
+				master.ActiveRow = row("TableName", table);
+				Assert.Equal("", master.ActiveRow.Cells["LabelName"].Value);
+				master.ActiveRow.Cells["LabelName"].Value = "Habitats " + suffix;
+				Click(dms, "btnSave");
+				dms.Close();
+			}
+			Assert.Equal(0, Scalar("SELECT COUNT(*) FROM DynamicMultiSelectMaster WHERE MultiSelectId = @p", spareId));
 		}
 
 		[Fact]
@@ -312,6 +368,14 @@ namespace Tests
 			table.Columns.Add("Acres", typeof(decimal));
 			table.Rows.Add(1, "Marsh", 12.5m);
 			table.Rows.Add(2, "Dune", 3m);
+
+			Assert.Equal("Name\tSize\r\nMarsh\t12.5\r\nDune\t3\r\n", ExportToTab(table));
+			// An empty grid still gets its header row.
+			Assert.Equal("Name\tSize\r\n", ExportToTab(table.Clone()));
+		}
+
+		private string ExportToTab(DataTable table)
+		{
 			string file = Path.Combine(Path.GetTempPath(), "export-" + suffix + ".tab");
 			using (Form form = new Form())
 			{
@@ -327,9 +391,9 @@ namespace Tests
 				typeof(Form1).Assembly.GetType("RALTEZA.GlobalCode").GetMethod("ExportGridToTab").Invoke(null, new object[] { grid, file });
 				form.Close();
 			}
-
-			Assert.Equal("Name\tSize\r\nMarsh\t12.5\r\nDune\t3\r\n", File.ReadAllText(file));
+			string text = File.ReadAllText(file);
 			File.Delete(file);
+			return text;
 		}
 
 		[Fact]

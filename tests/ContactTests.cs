@@ -95,6 +95,19 @@ namespace Tests
 				Assert.Equal(addressId, Grid(tab, "uwgOrgAddress").Rows[0].Cells["OrgAddressId"].Value);
 				Assert.Equal("1", Row(Grid(tab, "uwgProjectRole"), "ProjectRoleId", roleId).Cells["Include"].Value.ToString());
 			}
+
+			// Adding an address from the project's organization list keeps the project current.
+			using (Form1 main = new Form1())
+			{
+				main.Show();
+				Organizations list = new Organizations("project", orgId);
+				list.MdiParent = main;
+				list.Show();
+				Row(Grid(list, "uwgOrg"), "OrgId", orgId).Activated = true;
+				((Button)list.Controls.Find("btnAddAddress", true)[0]).PerformClick();
+				Assert.Equal(projectId, GlobalSettings.projectId);
+				main.Close();
+			}
 		}
 
 		[Fact]
@@ -116,6 +129,8 @@ namespace Tests
 				project.Close();
 			}
 			Assert.Equal(2, Scalar("SELECT COUNT(*) FROM Org_ProjectRole WHERE ProjectId = @p AND OrgId = " + orgId + " AND ProjectRoleId IN (" + keptRole + "," + addedRole + ")", projectId));
+			// A role list with no valid id adds nothing.
+			Assert.Equal(0, ProjectData.OrgProjectRoleInsert(orgId, projectId, "x"));
 		}
 
 		[Fact]
@@ -173,6 +188,13 @@ namespace Tests
 				MasterContacts tab = (MasterContacts)host.Controls[0];
 				UltraGrid addresses = Grid(tab, "uwgOrgAddress");
 				Assert.Equal("Field Office", addresses.Rows[0].Cells["DepartmentOffice"].Value);
+				// A phone typed with one separator, and a fax with an unclosed parenthesis, are
+				// rebuilt from their digits.
+				addresses.ActiveRow = addresses.Rows[0];
+				addresses.Rows[0].Cells[6].Value = "916-5551234";
+				addresses.Rows[0].Cells[7].Value = "(916555-1234";
+				Assert.Equal("(916) 555 1234", addresses.Rows[0].Cells[6].Value);
+				Assert.Equal("(916) 555 1234", addresses.Rows[0].Cells[7].Value);
 				addresses.Rows[0].Selected = true;
 				Click(tab, "btnAddressRemove");
 				Assert.Equal(0, addresses.Rows.Count);

@@ -71,6 +71,15 @@ namespace Tests
 
 				Assert.Null(Row(grid, "R-" + suffix));
 				Assert.Equal(1, Scalar("SELECT COUNT(*) FROM ContractDetails WHERE ContractId = @p0", contractId));
+
+				// A row edited and then deleted, with nothing selected, leaves the log on save.
+				AddContract(AddProject(), "E-" + suffix, null);
+				((Button)log.Controls["btnRefresh"]).PerformClick();
+				grid.ActiveRow = Row(grid, "E-" + suffix);
+				grid.ActiveRow.Cells["Notes"].Value = "gone";
+				ProjectTabsTests.Answer("Yes", () => ((Button)log.Controls["btnDelete"]).PerformClick());
+				((Button)log.Controls["btnSave"]).PerformClick();
+				Assert.Null(Row(grid, "E-" + suffix));
 				log.Close();
 			}
 		}
@@ -113,13 +122,14 @@ namespace Tests
 			int projectId = AddProject();
 			AddContract(projectId, "F1-" + suffix, null);
 			AddContract(projectId, "F2-" + suffix, null);
+			AddContract(projectId, "F3-" + suffix, null);
 			using (AmendmentsLog log = new AmendmentsLog())
 			{
 				log.Show();
 				UltraGrid grid = (UltraGrid)log.Controls["uwgContract"];
 				Label lblFilter = (Label)log.Controls["lblFilter"];
 				int all = Shown(grid);
-				Assert.True(all >= 2);
+				Assert.True(all >= 3);
 
 				using (GridFilter filter = new GridFilter(grid, lblFilter, (Label)log.Controls["lblFilterOn"], log.Text))
 				{
@@ -135,8 +145,27 @@ namespace Tests
 				// Refresh keeps the filter; See All Records clears it.
 				((Button)log.Controls["btnRefresh"]).PerformClick();
 				Assert.Equal(1, Shown(grid));
+
+				// Delete on the row shown, answered No, leaves it through a later save.
+				grid.ActiveRow = Row(grid, "F2-" + suffix);
+				grid.ActiveRow.Selected = true;
+				ProjectTabsTests.Answer("No", () => ((Button)log.Controls["btnDelete"]).PerformClick());
+				((Button)log.Controls["btnSave"]).PerformClick();
+				Assert.Equal(1, Shown(grid));
+				// Answered Yes, it goes, and the filter then hides every row left.
+				Row(grid, "F2-" + suffix).Selected = true;
+				ProjectTabsTests.Answer("Yes", () => ((Button)log.Controls["btnDelete"]).PerformClick());
+				Assert.Equal(0, Shown(grid));
+				// With every row hidden, First and Last find no row to stop at.
+				foreach (UltraGridRow row in grid.Rows)
+				{
+					row.Hidden = true;
+				}
+				GridManager.FirstButtonHandler(grid);
+				GridManager.LastButtonHandler(grid);
+
 				((Button)log.Controls["btnSeeAll"]).PerformClick();
-				Assert.Equal(all, Shown(grid));
+				Assert.Equal(all - 1, Shown(grid));
 				Assert.Equal("", lblFilter.Text);
 				log.Close();
 			}
@@ -183,6 +212,9 @@ namespace Tests
 				UltraGrid funds = (UltraGrid)form.Controls.Find("uwgContractFund", true)[0];
 				UltraGrid authorizations = (UltraGrid)form.Controls.Find("uwgAuthorization", true)[0];
 				funds.Rows[0].Cells["DisencumberAmount"].Value = 500m;
+				// Closing and saving while no new source is picked is refused, and the form stays open.
+				ProjectTabsTests.Answer("Yes", () => ProjectTabsTests.Answer("OK", () => form.Close()));
+				Assert.False(form.IsDisposed);
 				funds.Rows[0].Cells["NewFundId"].Value = newFund;
 				authorizations.Rows[0].Cells["SubstitutedAmount"].Value = 500m;
 				((Button)form.Controls.Find("btnSaveAuthorization", true)[0]).PerformClick();

@@ -137,6 +137,14 @@ namespace Tests
 				Click(host, "btnRefresh");
 				Assert.Equal("Satisfactory " + suffix, tab.Rows[0].Cells[14].Value);
 				Assert.Equal("Due " + DateTime.Today.AddDays(30).ToString("MM/dd/yyyy"), tab.Rows[0].Cells[11].Value);
+
+				// With no active row the view buttons open nothing.
+				tab.ActiveRow = null;
+				Click(host, "btnViewRepayment");
+				Click(host, "btnViewMonitoring");
+				Click(host, "btnViewContract");
+				Click(host, "btnViewInvoice");
+				Assert.Same(detail, main.ActiveMdiChild);
 				main.Close();
 			}
 		}

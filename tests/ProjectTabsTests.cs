@@ -162,24 +162,32 @@ namespace Tests
 			}
 			int linkId = (int)Scalar("SELECT LinkId FROM ProjectLink WHERE ProjectId = " + projectId + " AND FilePath = '/srv/projects/plan.pdf' AND Description = 'Site plan'");
 
+			string draft = "Site plan, second draft, with the trail from the parking lot round the marsh, the new boardwalk and the two overlooks on the dunes";
 			using (EditLinkDescription edit = new EditLinkDescription(linkId, "/srv/projects/plan.pdf", "Site plan"))
 			{
 				edit.Show();
-				edit.Controls["txtDescription"].Text = "Site plan, second draft";
+				edit.Controls["txtDescription"].Text = draft;
 				Click(edit, "btnSave");
 				Assert.Equal(DialogResult.OK, edit.DialogResult);
 			}
-			Assert.Equal("Site plan, second draft", Scalar("SELECT Description FROM ProjectLink WHERE LinkId = " + linkId));
+			Assert.Equal(draft, Scalar("SELECT Description FROM ProjectLink WHERE LinkId = " + linkId));
 
 			using (Form host = Host(new LinkList(projectId)))
 			{
 				Control list = host.Controls[0];
 				DataGrid grid = (DataGrid)list.Controls["dgLinks"];
-				Assert.Equal("Site plan, second draft", grid[0, 2]);
+				Assert.Equal(draft, grid[0, 2]);
+				// The long description wraps; a row the list gains on reloading is sized like it.
+				int height = grid.GetCellBounds(0, 2).Height;
+				Assert.True(height > 30, height.ToString());
+				ResourceData.LinkInsert(projectId, "/srv/projects/trail.pdf", draft);
+				grid.CurrentRowIndex = 0;
+				Answer("Save", () => Click(list, "btnEditLinkDesc"));
+				Assert.Equal(height, grid.GetCellBounds(1, 2).Height);
 				grid.CurrentRowIndex = 0;
 				Answer("OK", () => Click(list, "btnDeleteLink"));
 			}
-			Assert.Null(Scalar("SELECT LinkId FROM ProjectLink WHERE ProjectId = " + projectId));
+			Assert.Null(Scalar("SELECT LinkId FROM ProjectLink WHERE LinkId = " + linkId));
 		}
 
 		[Fact]
@@ -233,7 +241,7 @@ namespace Tests
 		/// Runs action, answering the message box it opens with the button named answer; returns
 		/// the box's text.
 		/// </summary>
-		private static string Answer(string answer, Action action)
+		internal static string Answer(string answer, Action action)
 		{
 			string text = null;
 			using (Timer timer = new Timer())

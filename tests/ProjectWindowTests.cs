@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Microsoft.ApplicationBlocks.Data;
@@ -94,13 +95,23 @@ namespace Tests
 		public void TheWindowThatGetsTheFocusIsTheCurrentProject()
 		{
 			string suffix = Suffix();
-			int first = ProjectData.InsertProject("F1-" + suffix, "First " + suffix, "");
-			int second = ProjectData.InsertProject("F2-" + suffix, "Second " + suffix, "");
+			// Two projects of one name; the second's drop-down codes are no longer in their tables.
+			int first = ProjectData.InsertProject("F1-" + suffix, "Twin " + suffix, "");
+			int second = ProjectData.InsertProject("F2-" + suffix, "Twin " + suffix, "");
+			SqlHelper.ExecuteNonQuery(fixture.ConnectionString, CommandType.Text, "UPDATE Project SET DynamicDD1 = 'gone', DynamicDD2 = 'gone' WHERE ProjectId = @Id", new SqlParameter("@Id", second));
 			using (Form1 main = new Form1())
 			{
 				main.Show();
-				main.OpenProject(first, "First " + suffix);
-				main.OpenProject(second, "Second " + suffix);
+				main.OpenProject(first, "Twin " + suffix);
+				main.OpenProject(second, "Twin " + suffix);
+				ProjectForm secondForm = (ProjectForm)main.ActiveMdiChild;
+				Assert.Equal(second, secondForm.ProjectId);
+				main.MdiChildren.First(f => f != secondForm).Activate();
+				secondForm.Activate();
+				// Mono raises no Activated for Activate(): the window's handler is called as Windows would.
+				secondForm.ProjectForm_Activated(secondForm, EventArgs.Empty);
+				Assert.Same(secondForm, main.ActiveMdiChild);
+				Assert.Equal(0, secondForm.Parent.Controls.GetChildIndex(secondForm));
 				ProjectForm pf;
 				main.GetCurrentProject(out pf);
 				Assert.Equal(second, pf.ProjectId);
@@ -126,6 +137,27 @@ namespace Tests
 			Assert.True(ProjectData.ProjectIsLocked(projectId));
 			ProjectData.UnlockProject(projectId);
 			Assert.False(ProjectData.ProjectIsLocked(projectId));
+
+			// The project window's Edit button refuses the locked project, and opens it once unlocked.
+			using (Form1 main = new Form1())
+			{
+				main.Show();
+				main.OpenProject(projectId, "Locked");
+				Button edit = null;
+				foreach (Control control in Find(main.ActiveMdiChild, "ProjectPage").Controls)
+				{
+					edit = control as Button ?? edit;
+				}
+				ProjectTabsTests.Answer("OK", () => edit.PerformClick());
+				Assert.Single(main.MdiChildren);
+				ProjectData.UnlockProject(projectId);
+				edit.PerformClick();
+				Assert.Equal(2, main.MdiChildren.Length);
+				Assert.True(ProjectData.ProjectIsLocked(projectId));
+				main.ActiveMdiChild.Close();
+				Assert.False(ProjectData.ProjectIsLocked(projectId));
+				main.Close();
+			}
 			ProjectData.UnlockProject(projectId);
 		}
 
@@ -146,6 +178,10 @@ namespace Tests
 			string suffix = Suffix();
 			int objectiveId = ProjectObjectiveData.ObjectiveInsert("Restore wetlands", "Wetlands " + suffix, "1.1", "Acres", 100, 1, 1, "2010");
 			int projectId = ProjectData.InsertProject("O-" + suffix, "Objectives " + suffix, "");
+			// Another user logs in after the objectives' data calls were first used.
+			int userId = UserData.UserSave(0, "obj" + suffix, "pw", true);
+			UserData.UserRoleSave(userId, "1,2,3,4,5,6,7,8,9,10");
+			Assert.True(Login.LogIn("obj" + suffix, "pw"));
 			using (Form1 main = new Form1())
 			{
 				main.Show();
@@ -164,10 +200,12 @@ namespace Tests
 				Assert.Equal(1, grid.Rows.Count);
 				Assert.Equal("1.1: Wetlands " + suffix, grid.Rows[0].Cells["Objective"].Value);
 				Assert.Equal(7.5m, Convert.ToDecimal(grid.Rows[0].Cells["NumberOfUnits"].Value));
+				Assert.Equal("obj" + suffix, SqlHelper.ExecuteScalar(fixture.ConnectionString, CommandType.Text, "SELECT LastModifiedBy FROM Project_ProjectObjective WHERE ProjectID = @Id", new SqlParameter("@Id", projectId)));
 
-				// Delete marks a stored row 2 and saves at once (its Yes/No question is left out here).
-				grid.Rows[0].Cells["DirtyFlag"].Value = "2";
-				((Button)objectives.Controls["btnSave"]).PerformClick();
+				// A stored row edited and then deleted is deleted at once.
+				grid.ActiveRow = grid.Rows[0];
+				grid.Rows[0].Cells["NumberOfUnits"].Value = 8m;
+				ProjectTabsTests.Answer("Yes", () => ((Button)objectives.Controls["btnDelete"]).PerformClick());
 
 				Assert.Equal(0, grid.Rows.Count);
 				Assert.Equal(0, Count("SELECT COUNT(*) FROM Project_ProjectObjective WHERE ProjectID = @Id", projectId));

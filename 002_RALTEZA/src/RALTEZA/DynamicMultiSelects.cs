@@ -317,9 +317,8 @@ namespace RALTEZA
 
         private void btnSave_Click(object sender, EventArgs e)
         {
-            // Save reads the active row index, so it assumes a master row is active when the
-            // button is clicked.
-            int rowNum = Convert.ToInt32(this.uwgDMSMaster.ActiveRow.Index);
+            // Save reselects the active row by its index; with no active row, none is reselected.
+            int rowNum = this.uwgDMSMaster.ActiveRow == null ? 0 : Convert.ToInt32(this.uwgDMSMaster.ActiveRow.Index);
             SaveDMSMaster(rowNum);
         }
 
@@ -404,10 +403,10 @@ namespace RALTEZA
 
                 if (result == DialogResult.Yes)
                 {
-                    // A row already stored (flag "0") is hidden and flagged "2" so the save can
-                    // delete it from the database. An edited or added row is removed from the grid
-                    // directly, so any edit to it is dropped without a database delete.
-                    if (ugrModRow.Cells["DirtyFlag"].Value.ToString() == "0")
+                    // A row already stored, edited or not, is hidden and flagged "2" so the save
+                    // can delete it from the database. An added row ("3") is removed from the
+                    // grid directly.
+                    if (ugrModRow.Cells["DirtyFlag"].Value.ToString() != "3")
                     {
                         ugrModRow.Hidden = true;
                         ugrModRow.Cells["DirtyFlag"].Value = "2";
@@ -418,12 +417,16 @@ namespace RALTEZA
                         ugrModRow.Delete(false);
                     }
                     // Passing 0 means no row is re-selected after the save. The save also writes
-                    // every other pending master change, as the prompt warns.
+                    // every other pending master change, as the prompt warns. A save that fails
+                    // its check leaves the grid dirty, and its pending changes stay on the grid.
                     SaveDMSMaster(0);
-                    this.LoadGridDMSMaster();
-                    // The details are reloaded because the active master row, and with it the set
-                    // of entries shown, may have changed.
-                    this.LoadGridDMSDetails();
+                    if (blnGridDirty == false)
+                    {
+                        this.LoadGridDMSMaster();
+                        // The details are reloaded because the active master row, and with it the
+                        // set of entries shown, may have changed.
+                        this.LoadGridDMSDetails();
+                    }
                 }
             }
             else
@@ -476,9 +479,9 @@ namespace RALTEZA
                     "If you decide to proceed, the selected MultiSelect codes will be deleted from the Project that is using it.", "Delete Row", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (result == DialogResult.Yes)
                 {
-                    // As with the master grid, only a stored row is flagged "2" for the save; an
-                    // edited or added row is removed locally.
-                    if (ugrRow.Cells["DirtyFlag"].Value.ToString() == "0")
+                    // As with the master grid, a stored row, edited or not, is flagged "2" for the
+                    // save; an added row is removed locally.
+                    if (ugrRow.Cells["DirtyFlag"].Value.ToString() != "3")
                     {
                         ugrRow.Cells["DirtyFlag"].Value = "2";
                         blnGridDetDirty = true;
@@ -519,7 +522,7 @@ namespace RALTEZA
 
         private void btnSaveDet_Click(object sender, EventArgs e)
         {
-            int rowNum = Convert.ToInt32(this.uwgDetails.ActiveRow.Index);
+            int rowNum = this.uwgDetails.ActiveRow == null ? 0 : Convert.ToInt32(this.uwgDetails.ActiveRow.Index);
             SaveDMSDetails(rowNum);
         }
 

@@ -191,8 +191,8 @@ namespace RALTEZA
 				return false;
 			}
 			// Only the first character counts, so "yes", "true", "on" and "1" are true, and so is
-			// "one" or "tomorrow". "off" also starts with o and is true.
-			val = val.Substring(0, 1);
+			// "one" or "tomorrow". "off" is taken as false.
+			val = val == "off" ? "f" : val.Substring(0, 1);
 			if(val == "1" || val == "t" || val == "o" || val == "y")
 			{
 				return true;
@@ -212,7 +212,7 @@ namespace RALTEZA
 			{
 				return "0";
 			}
-			val = val.Substring(0, 1);
+			val = val == "off" ? "f" : val.Substring(0, 1);
 			if(val == "1" || val == "t" || val == "o" || val == "y")
 			{
 				return "1";
@@ -233,7 +233,7 @@ namespace RALTEZA
 			{
 				return "";
 			}
-			val = val.Substring(0, 1);
+			val = val == "off" ? "f" : val.Substring(0, 1);
 			if(val == "1" || val == "t" || val == "o" || val == "y")
 			{
 				return "true";
@@ -310,16 +310,16 @@ namespace RALTEZA
 		public static void ExportGridToTab(Infragistics.Win.UltraWinGrid.UltraGrid uwg, string fn)
 		{
 			System.Text.StringBuilder sb = new System.Text.StringBuilder("");
-			// n comes from the first row's band, so an empty grid fails at Rows[0]. Only band-0
-			// rows are written.
-			int n = uwg.Rows[0].Band.Columns.Count, r=0;
+			// n comes from band 0, so an empty grid still gets its header row. Only band-0 rows
+			// are written.
+			int n = uwg.DisplayLayout.Bands[0].Columns.Count, r=0;
 			
 			//determine the length that the header row should be, and also insert a newline where appropriate
 			for(int h=0; h<n; h++) 
 			{ 
 				// r ends as the index of the last visible column, so the line break follows it
 				// rather than a trailing tab. With columns 0..4 and column 4 hidden, r is 3.
-				if(!uwg.Rows[0].Band.Columns[h].Hidden) 
+				if(!uwg.DisplayLayout.Bands[0].Columns[h].Hidden) 
 				{
 					r = h;
 				}
@@ -328,9 +328,9 @@ namespace RALTEZA
 			//write the header row
 			for(int h=0; h<=r; h++)  
 			{ 
-				if(!uwg.Rows[0].Band.Columns[h].Hidden) 
+				if(!uwg.DisplayLayout.Bands[0].Columns[h].Hidden) 
 				{
-					sb.Append(uwg.Rows[0].Band.Columns[h].Header.Caption);
+					sb.Append(uwg.DisplayLayout.Bands[0].Columns[h].Header.Caption);
 					if(h==r) 
 					{
 						sb.Append("\r\n");
@@ -349,7 +349,7 @@ namespace RALTEZA
 				// written.
 				for(int j=0; j<=r; j++) 
 				{
-					if(!uwg.Rows[0].Band.Columns[j].Hidden) 
+					if(!uwg.DisplayLayout.Bands[0].Columns[j].Hidden) 
 					{
 						sb.Append(uwg.Rows[i].Cells[j].Text.ToString());
 						if(j==r) 
@@ -364,10 +364,12 @@ namespace RALTEZA
 				}
 			}
 
-			System.IO.StreamWriter w = new System.IO.StreamWriter(fn);
-			w.Write(sb.ToString());
-			w.Flush();
-			w.Close();
+			using (System.IO.StreamWriter w = new System.IO.StreamWriter(fn))
+			{
+				w.Write(sb.ToString());
+				w.Flush();
+				w.Close();
+			}
 		}
 	}
 }

@@ -10,8 +10,8 @@ namespace RALTEZA
         /// </summary>
         public static void NextButtonHandler(Infragistics.Win.UltraWinGrid.UltraGrid gridObj)
         {
-            // With one row or none there is nowhere to move, and ActiveRow may be null.
-            if (gridObj.Rows.Count > 1)
+            // With one row or none, or no active row to start from, there is nowhere to move.
+            if (gridObj.Rows.Count > 1 && gridObj.ActiveRow != null)
             {
                 for (int i = gridObj.ActiveRow.Index + 1; i <= gridObj.Rows.Count - 1; i++)
                 {
@@ -25,7 +25,7 @@ namespace RALTEZA
         }
         public static void PreviousButtonHandler(Infragistics.Win.UltraWinGrid.UltraGrid gridObj)
         {
-            if (gridObj.Rows.Count > 1)
+            if (gridObj.Rows.Count > 1 && gridObj.ActiveRow != null)
             {
                 for (int i = gridObj.ActiveRow.Index - 1; i >= 0; i--)
                 {
@@ -39,13 +39,14 @@ namespace RALTEZA
         }
         public static void FirstButtonHandler(Infragistics.Win.UltraWinGrid.UltraGrid gridObj)
         {
-            // Hidden rows are skipped from the top down, so the first visible row becomes active.
+            // Hidden rows are skipped from the top down, so the first visible row becomes active;
+            // when every row is hidden, the walk stops at the last one.
             if (gridObj.Rows.Count > 1)
             {
                 gridObj.ActiveRow = gridObj.Rows[0];
                 int i = 0;
                 // Each skipped row is made active along the way before the loop moves past it.
-                while (gridObj.Rows[i].Hidden == true)
+                while (gridObj.Rows[i].Hidden == true && i < gridObj.Rows.Count - 1)
                 {
                     i += 1;
                     gridObj.ActiveRow = gridObj.Rows[i];
@@ -97,10 +98,11 @@ namespace RALTEZA
             {
                 if (gridObj.Rows.Count > 1)
                 {
-                    // Starts at the final index and steps back past hidden rows.
+                    // Starts at the final index and steps back past hidden rows, stopping at the
+                    // first row when every row is hidden.
                     int i = gridObj.Rows.Count - 1;
                     gridObj.ActiveRow = gridObj.Rows[i];
-                    while (gridObj.Rows[i].Hidden == true)
+                    while (gridObj.Rows[i].Hidden == true && i > 0)
                     {
                         i -= 1;
                         gridObj.ActiveRow = gridObj.Rows[i];

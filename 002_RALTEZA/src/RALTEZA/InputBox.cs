@@ -225,14 +225,14 @@ namespace RALTEZA
 			get { return this._IsDateRange; }
 			set
 			{
-				// Any assignment, whatever its value, switches to the two date editors. dtpValue2
+				// True switches to the two date editors and false back to the text box. dtpValue2
 				// must take dtpValue's old Top before dtpValue moves up.
 				this._IsDateRange = value;
 				this.dtpValue2.Top = this.dtpValue.Top;
-				this.dtpValue2.Visible = true;
+				this.dtpValue2.Visible = value;
 				this.dtpValue.Top = this.txtValue.Top;
-				this.dtpValue.Visible = true;
-				this.txtValue.Visible = false;
+				this.dtpValue.Visible = value;
+				this.txtValue.Visible = !value;
 			}
 		}
 

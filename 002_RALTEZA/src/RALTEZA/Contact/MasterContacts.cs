@@ -747,14 +747,14 @@ namespace RALTEZA.Contact {
             if (this.uwgOrgAddress.ActiveRow.Cells[6].Value.ToString() != String.Empty) {
                 if (!System.Text.RegularExpressions.Regex.IsMatch(this.uwgOrgAddress.ActiveRow.Cells[6].Value.ToString(), ppString)) {
                     if (!System.Text.RegularExpressions.Regex.IsMatch(this.uwgOrgAddress.ActiveRow.Cells[6].Value.ToString(), pString)) {
-                        // The looser pattern also allows no separators. Such input is reformatted
-                        // by position, so "9165551234" becomes "(916) 555 1234".
+                        // The looser pattern also allows one separator or none. Such input is
+                        // rebuilt from its digit groups, so "9165551234" becomes "(916) 555 1234".
                         string pattern = @"^\(?(\d{3})\)?[- ]?(\d{3})[- ]?(\d{4})$";
                         if (!System.Text.RegularExpressions.Regex.IsMatch(this.uwgOrgAddress.ActiveRow.Cells[6].Value.ToString(), pattern)) {
                             MessageBox.Show("Invalid Phone Number !!", "Data Entry Error", MessageBoxButtons.OK);
                             this.uwgOrgAddress.ActiveRow.Cells[6].Value = "";
                         } else {
-                            this.uwgOrgAddress.ActiveRow.Cells[6].Value = "(" + this.uwgOrgAddress.ActiveRow.Cells[6].Value.ToString().Substring(0, 3) + ") " + this.uwgOrgAddress.ActiveRow.Cells[6].Value.ToString().Substring(3, 3) + " " + this.uwgOrgAddress.ActiveRow.Cells[6].Value.ToString().Substring(6, 4);
+                            this.uwgOrgAddress.ActiveRow.Cells[6].Value = System.Text.RegularExpressions.Regex.Replace(this.uwgOrgAddress.ActiveRow.Cells[6].Value.ToString(), pattern, "($1) $2 $3");
                         }
                     }
                 }
@@ -769,7 +769,7 @@ namespace RALTEZA.Contact {
                             MessageBox.Show("Invalid Fax Number !!", "Data Entry Error", MessageBoxButtons.OK);
                             this.uwgOrgAddress.ActiveRow.Cells[7].Value = "";
                         } else {
-                            this.uwgOrgAddress.ActiveRow.Cells[7].Value = "(" + this.uwgOrgAddress.ActiveRow.Cells[7].Value.ToString().Substring(0, 3) + ") " + this.uwgOrgAddress.ActiveRow.Cells[7].Value.ToString().Substring(3, 3) + " " + this.uwgOrgAddress.ActiveRow.Cells[7].Value.ToString().Substring(6, 4);
+                            this.uwgOrgAddress.ActiveRow.Cells[7].Value = System.Text.RegularExpressions.Regex.Replace(this.uwgOrgAddress.ActiveRow.Cells[7].Value.ToString(), pattern, "($1) $2 $3");
                         }
                     }
                 }

@@ -469,6 +469,9 @@ namespace RALTEZA.Contract {
 			this.Cursor = System.Windows.Forms.Cursors.Default;
 			uwgContract.DataSource = dsContract.Tables[0];
             uwgContract.DataBind();
+			// Each binding runs InitializeLayout, which makes the columns editable again, so the
+			// role locks are set again.
+			SetSecurity();
 		}
 
 		private void uwgContract_InitializeLayout(object sender, Infragistics.Win.UltraWinGrid.InitializeLayoutEventArgs e)
@@ -666,6 +669,17 @@ namespace RALTEZA.Contract {
 					blnGridDirty = false;
 					MultiDelete  = false;
 				}
+				else
+				{
+					// No keeps the selected rows: their removal mark is taken back.
+					for (int i = 0; i < uwgContract.Rows.Count ; i++)
+					{
+						if (uwgContract.Rows[i].Selected)
+						{
+							uwgContract.Rows[i].Cells["RemoveRow"].Value = "False";
+						}
+					}
+				}
 			}
 			else 
 			{
@@ -686,7 +700,9 @@ namespace RALTEZA.Contract {
 						}
 						else 
 						{
+							// A grid-only row has nothing to save, and its cells are gone.
 							gridrow.Delete(false);
+							return;
 						}
 
 						// The save only runs for rows that already have an AmendmentId in the

@@ -479,9 +479,10 @@ namespace RALTEZA.Contract
             DataSet dsCompleteContractLog = RALTEZA.Data.ContractData.GetCompleteContractLog();
             this.Cursor = Cursors.Default;
             // Setting the DataSource raises InitializeLayout, which reapplies the column setup on
-            // each load.
+            // each load, so the role locks are set again after it.
             this.uwgCompleteContractLog.DataSource = dsCompleteContractLog.Tables[0];
             this.uwgCompleteContractLog.DataBind();
+            SetSecurity();
         }
 
         protected override void Dispose(bool disposing)

@@ -201,8 +201,8 @@ namespace RALTEZA.Contract {
         }
 
         private void btnViewContract_Click(object sender, EventArgs e) {
-            // An empty grid has no active row, so there is no contract to open.
-            if (uwgContractsTab.Rows.Count == 0) {
+            // An empty grid, or one with no active row, has no contract to open.
+            if (uwgContractsTab.Rows.Count == 0 || uwgContractsTab.ActiveRow == null) {
                 return;
             }
 
@@ -216,7 +216,7 @@ namespace RALTEZA.Contract {
 
             int intFundSource;
 
-            if (uwgContractsTab.Rows.Count == 0) {
+            if (uwgContractsTab.Rows.Count == 0 || uwgContractsTab.ActiveRow == null) {
                 return ;
             }
 
@@ -232,14 +232,18 @@ namespace RALTEZA.Contract {
         }
 
         private void btnViewRepayment_Click(object sender, EventArgs e) {
-        
+            if (uwgContractsTab.ActiveRow == null) {
+                return;
+            }
             Form1 MDIParent1 = (Form1)ParentForm.MdiParent;
             MDIParent1.OpenRepayment(Convert.ToInt32(uwgContractsTab.ActiveRow.Cells["ContractId"].Value));
         
         }
 
         private void btnViewMonitoring_Click(object sender, EventArgs e) {
-
+            if (uwgContractsTab.ActiveRow == null) {
+                return;
+            }
             Form1 MDIParent1 = (Form1)ParentForm.MdiParent;
             MDIParent1.OpenMonitoring(Convert.ToInt32(uwgContractsTab.ActiveRow.Cells["ContractId"].Value));
 

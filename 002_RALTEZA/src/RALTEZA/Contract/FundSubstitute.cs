@@ -1081,8 +1081,8 @@ namespace RALTEZA.Contract
 
 		private void FundSubstitute_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
-			// Answering No closes the form without saving. Answering Yes saves, but a failed
-			// validation still lets the form close.
+			// Answering No closes the form without saving. Answering Yes saves; a failed
+			// validation leaves the changes pending and keeps the form open.
 			if (blnDataChanged || blnDataDirty)
 			{
 				DialogResult result;
@@ -1090,6 +1090,7 @@ namespace RALTEZA.Contract
 				if (result == DialogResult.Yes)
 				{
 					SaveFundSourceGrid();
+					e.Cancel = blnDataChanged || blnDataDirty;
 				}
 			}
 		}
@@ -1235,9 +1236,8 @@ namespace RALTEZA.Contract
 					// in case they change funding sources, reselect the value from the dropdown based on the active row
 					for (int i=0; i < this.uddFundingSource.Rows.Count; i++)
 					{
-						// The match is made on the FundingItem display text, and the first row
-						// with that text wins.
-						if (sfundingItem == this.uddFundingSource.Rows[i].Cells["FundingItem"].Value.ToString())
+						// The cell holds the fund ID, the drop-down's value member.
+						if (sfundingItem == this.uddFundingSource.Rows[i].Cells["FundID"].Value.ToString())
 						{
 							this.uddFundingSource.Rows[i].Selected = true;
 							this.uddFundingSource.Rows[i].Activated = true;

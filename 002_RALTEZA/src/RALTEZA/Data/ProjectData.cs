@@ -8,19 +8,10 @@ namespace RALTEZA.Data {
     public class ProjectData
     {
         /// <summary>
-        /// Read once from GlobalSettings.userid when the type is first used. A later change to
-        /// GlobalSettings.userid does not reach the watershed calls that pass this field.
+        /// Read from GlobalSettings.userid on every access, so the watershed calls that pass it
+        /// carry the user logged in now.
         /// </summary>
-        private static string userid;
-
-        /// <summary>
-        /// This runs before the first static member is touched, so userid holds whatever
-        /// GlobalSettings.userid was at that moment.
-        /// </summary>
-        static ProjectData()
-        {
-            userid = GlobalSettings.userid;
-        }
+        private static string userid => GlobalSettings.userid;
 
         /// <summary>
         /// Turns a comma-separated id string into a list that holds only integers, ready to paste
@@ -69,6 +60,11 @@ namespace RALTEZA.Data {
         /// </summary>
         public static int OrgProjectRoleInsert(int OrgId, int ProjectId, string Roles)
         {
+            // No valid id means nothing to add, and an empty "in ()" is not valid SQL.
+            if (SanitizeIdList(Roles) == string.Empty)
+            {
+                return 0;
+            }
             string sql = "insert Org_ProjectRole (OrgId, ProjectId, ProjectRoleId) " + 
                 " select " + OrgId.ToString() + ", " + ProjectId.ToString() + ", ProjectRoleId " + 
                 " from ProjectRole where ProjectRoleId in (" + SanitizeIdList(Roles) + ") " + 
@@ -242,6 +238,7 @@ namespace RALTEZA.Data {
             finally
             {
                 trans.Dispose();
+                conn.Dispose();
             }
             return projectId;
         }
@@ -285,6 +282,7 @@ namespace RALTEZA.Data {
             finally
             {
                 trans.Dispose();
+                conn.Dispose();
             }
             return retValue;
         }
@@ -313,6 +311,7 @@ namespace RALTEZA.Data {
             finally
             {
                 trans.Dispose();
+                conn.Dispose();
             }
             return retValue;
         }
@@ -357,8 +356,7 @@ namespace RALTEZA.Data {
 
             foreach (int i in projectWatersheds)
             {
-                // The watershed link procedure alone also receives the user id. That is the static
-                // userid field, captured when the type was first used.
+                // The watershed link procedure alone also receives the user id.
                 SqlHelper.ExecuteNonQuery(trans, "Project_ProjectWatershedInsert", new object[] { projectId, i, userid });
             }
 
@@ -443,10 +441,14 @@ namespace RALTEZA.Data {
                 ds.Relations.Add(ds.Tables["Project"].Columns["ProjectId"], ds.Tables["ProjectObjective"].Columns["ProjectId"]);
             }
             catch
-            { trans.Rollback("GetProject"); }
+            {
+                trans.Rollback("GetProject");
+                ds = null;
+            }
             finally
             {
                 trans.Dispose();
+                conn.Dispose();
             }
             return ds;
         }
@@ -1287,6 +1289,8 @@ namespace RALTEZA.Data {
                         retValue += b.ToString();
                     }
                 }
+                // Closing the reader also closes its connection.
+                dr.Close();
             }
             catch
             {
@@ -1777,7 +1781,7 @@ namespace RALTEZA.Data {
 
         /// <summary>
         /// Re-read on every access, so a change to GlobalSettings.ConnectionString applies to the
-        /// next call. This differs from userid, which is captured once.
+        /// next call.
         /// </summary>
         private static string connectionString => GlobalSettings.ConnectionString;
     }

@@ -10,7 +10,6 @@ namespace RALTEZA.Data
     /// </summary>
     public class ProjectObjectiveData
     {
-        private static String userid;
         #region ProjectObjectiveData
         private static string connectionString
         {
@@ -20,12 +19,14 @@ namespace RALTEZA.Data
             }
         }
         /// <summary>
-        /// userid is read once, when the class is first used, and every insert and update below
-        /// passes that same value; a later change to GlobalSettings.userid is not seen here.
+        /// Read on every insert and update, so each write carries the user logged in now.
         /// </summary>
-        static ProjectObjectiveData()
+        private static String userid
         {
-            userid = GlobalSettings.userid;
+            get
+            {
+                return GlobalSettings.userid;
+            }
         }
         /// <summary>
         /// Returns the objectives for a project

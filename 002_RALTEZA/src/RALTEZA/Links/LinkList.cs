@@ -369,6 +369,7 @@ namespace RALTEZA.Links
 			if (dr == DialogResult.OK)
 			{
 				BindList();
+				AutoSizeGrid();
 			}
 		}
 
@@ -389,6 +390,7 @@ namespace RALTEZA.Links
 			if (DialogResult.OK == form.ShowDialog(this))
 			{
 				BindList();
+				AutoSizeGrid();
 			}
 		}
 
@@ -406,6 +408,7 @@ namespace RALTEZA.Links
                 ResourceData.LinkDelete(linkId);
 
 				BindList();
+				AutoSizeGrid();
 			}
 		}
 
@@ -419,6 +422,7 @@ namespace RALTEZA.Links
 			if (dr == DialogResult.OK)
 			{
 				BindList();
+				AutoSizeGrid();
 			}
 		}
 
@@ -431,6 +435,7 @@ namespace RALTEZA.Links
 			if (dr == DialogResult.OK)
 			{
 				BindList();
+				AutoSizeGrid();
 			}
 		}
 
@@ -443,6 +448,7 @@ namespace RALTEZA.Links
 			if (dr == DialogResult.OK)
 			{
 				BindList();
+				AutoSizeGrid();
 			}
 		}
 
@@ -461,6 +467,7 @@ namespace RALTEZA.Links
 			if (DialogResult.OK == form.ShowDialog(this))
 			{
 				BindList();
+				AutoSizeGrid();
 			}
 		}
 
@@ -477,6 +484,7 @@ namespace RALTEZA.Links
                 ResourceData.LinkDelete(linkId);
 
 				BindList();
+				AutoSizeGrid();
 			}
 		}
 

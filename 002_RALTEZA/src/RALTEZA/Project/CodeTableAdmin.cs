@@ -540,8 +540,9 @@ namespace RALTEZA.Project
 				DialogResult ch = MessageBox.Show("Do you want to delete this row and save all other pending changes?","Delete Row",MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 				if (ch == DialogResult.Yes)
 				{
-					// if an unchanged item then flag it for deletion, otherwise remove
-					if ((int)row.Cells[GRID_COLUMN_DIRTY_FLAG].Value == (int)DirtyFlags.Clean)
+					// if a stored item, edited or not, then flag it for deletion, otherwise (a new
+					// row) remove
+					if ((int)row.Cells[GRID_COLUMN_DIRTY_FLAG].Value != (int)DirtyFlags.Added)
 					{
 						row.Hidden = true;
 						row.Cells[GRID_COLUMN_DIRTY_FLAG].Value = (int)DirtyFlags.Deleted;

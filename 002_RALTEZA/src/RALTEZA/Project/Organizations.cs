@@ -269,15 +269,14 @@ namespace RALTEZA.Project
 			{
 				btnAddressRemove.Enabled = false;
 				btnEditOrgAddress.Enabled = false;
-
+				txtTopOrganizationAddressNotes.Text = "";
 			}
 			else
 			{	
 				uwgOrgAddress.Rows[0].Selected = true;
 				btnAddressRemove.Enabled = true;
 				btnEditOrgAddress.Enabled = true;
-				// The notes box is refreshed only when the organization has addresses. With none,
-				// it keeps the notes of the previously shown organization.
+				// The notes box shows the first address's notes; with no address it is empty.
 				txtTopOrganizationAddressNotes.Text = uwgOrgAddress.Rows[0].Cells["OrgNotes"].Value.ToString(); 
 			}
 		}
@@ -1353,9 +1352,8 @@ namespace RALTEZA.Project
 		}
 
 		/// <summary>
-		/// Clears GlobalSettings.projectId before opening the address form. Any later code that
-		/// reads it, including the project link handlers on this form, then sees no current
-		/// project.
+		/// Opens the address form for the active organization. GlobalSettings.projectId is kept,
+		/// so the project link handlers on this form still act on the current project.
 		/// </summary>
 		private void btnAddAddress_Click(object sender, System.EventArgs e)
 		{
@@ -1364,7 +1362,6 @@ namespace RALTEZA.Project
 			{
 				return;
 			}
-			GlobalSettings.projectId  = 0;
 			NewOrganization editOrg = new NewOrganization(Convert.ToInt32(uwgOrg.ActiveRow.Cells[3].Value), "address", "admin");
 			Form1 mymdi = (Form1)MdiParent;
 			mymdi.OpenForm(editOrg, "Add Address");
@@ -1384,7 +1381,7 @@ namespace RALTEZA.Project
 			for (int i = 0; i < uwgOrgAddress.Rows.Count; i++)
 			{
 				//if row has changed, save
-				if (uwgOrgAddress.Rows[i].Cells[9].Value.ToString() == "1")
+				if (uwgOrgAddress.Rows[i].Cells["DirtyFlag"].Value.ToString() == "1")
 				{
 					SqlHelper.ExecuteNonQuery(SqlConnectString, CommandType.Text, "UPDATE OrgAddress SET DepartmentOffice = @DepartmentOffice,Address = @Address,City = @City,State = @State,Zip = @Zip,GeneralPhone = @GeneralPhone,GeneralFax = @GeneralFax where OrgAddressID = @OrgAddressID",
 						new SqlParameter("@DepartmentOffice", uwgOrgAddress.Rows[i].Cells[1].Value.ToString()),
@@ -1404,9 +1401,9 @@ namespace RALTEZA.Project
 
 		private void uwgOrgAddress_AfterCellUpdate(object sender, Infragistics.Win.UltraWinGrid.CellEventArgs e)
 		{
-			if(uwgOrgAddress.ActiveRow.Cells[9].Value.ToString() == "0")
+			if(uwgOrgAddress.ActiveRow.Cells["DirtyFlag"].Value.ToString() == "0")
 			{
-				uwgOrgAddress.ActiveRow.Cells[9].Value ="1";
+				uwgOrgAddress.ActiveRow.Cells["DirtyFlag"].Value ="1";
 			}
 			blnDataDirty = true; 
 		}

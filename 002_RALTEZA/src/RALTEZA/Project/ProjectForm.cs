@@ -831,9 +831,10 @@ namespace RALTEZA.Project {
                                                                                                                             // the DataTable.Select expression.
                                                                                                                             if (drProject["DynamicDD1"].ToString() != string.Empty) {
                                                                                                                                 DataRow[] drCodes = dsDynamicDD.Tables[0].Select("Code = '" + drProject["DynamicDD1"].ToString().Replace("'", "''") + "'");
-                                                                                                                                // Reads the first matching row, so the lookup
-                                                                                                                                // expects the code to be present in the table.
-                                                                                                                                strDynamicDD1 = drCodes[0]["DisplayName"].ToString();
+                                                                                                                                // Reads the first matching row; a code no longer
+                                                                                                                                // in the table shows nothing.
+                                                                                                                                if (drCodes.Length > 0)
+                                                                                                                                    strDynamicDD1 = drCodes[0]["DisplayName"].ToString();
                                                                                                                             }
 
                                                                                                                             xPos = dataInset;
@@ -864,12 +865,13 @@ namespace RALTEZA.Project {
 
                                                                                                                         string strDynamicDD2 = string.Empty;
                                                                                                                         // This starts as the raw stored code and is replaced
-                                                                                                                        // by the display name when a code is present.
+                                                                                                                        // by the display name when the code is in the table.
                                                                                                                         strDynamicDD2 = drProject["DynamicDD2"].ToString();
                                                                                                                         {
                                                                                                                             if (drProject["DynamicDD2"].ToString() != string.Empty) {
                                                                                                                                 DataRow[] drCodes = dsDynamicDD.Tables[0].Select("Code = '" + drProject["DynamicDD2"].ToString().Replace("'", "''") + "'");
-                                                                                                                                strDynamicDD2 = drCodes[0]["DisplayName"].ToString();
+                                                                                                                                if (drCodes.Length > 0)
+                                                                                                                                    strDynamicDD2 = drCodes[0]["DisplayName"].ToString();
                                                                                                                             }
 
                                                                                                                             xPos = dataInset;
@@ -1062,6 +1064,8 @@ namespace RALTEZA.Project {
                                                                                                                         // Moves focus to the zero-width text box so that no
                                                                                                                         // visible control on the page holds it.
                                                                                                                         lblScroll.Select();
+                                                                                                                        // The Graphics was only needed to measure the labels.
+                                                                                                                        g.Dispose();
                                                                                                                     }
                                                                                                                 }
                                                                                                             }
@@ -1096,12 +1100,18 @@ namespace RALTEZA.Project {
         /// <summary>
         /// The update form opens through the MDI parent, which requires this window to be an MDI
         /// child of Form1. The page is rebuilt right after the form is opened, not after it is
-        /// closed.
+        /// closed. As on the menu path, a project locked by another user is not opened, and the
+        /// lock is released when the editor closes.
         /// </summary>
         private void editBtn_Click(object sender, System.EventArgs e) {
+            if (ProjectData.ProjectIsLocked(this.projectId)) {
+                MessageBox.Show("This project is currently open for editing by another user");
+                return;
+            }
             ProjectCreateOrUpdate pc = new ProjectCreateOrUpdate();
             pc.IsUpdateMode = true;
             pc.ProjectId = projectId;
+            pc.FormClosed += delegate { ProjectData.UnlockProject(this.projectId); };
 
             Form1 mdiForm1 = (Form1)this.MdiParent;
             mdiForm1.OpenForm(pc, "Update: " + projectName);
@@ -1110,12 +1120,16 @@ namespace RALTEZA.Project {
         }
 
         /// <summary>
-        /// Removes every control on the General Information page and rebuilds it from a fresh
-        /// database read. This is how edits appear on the page.
+        /// Removes and disposes every control on the General Information page but the focus text
+        /// box, and rebuilds it from a fresh database read. This is how edits appear on the page.
         /// </summary>
         public void RefreshProjectPage() {
 
-            ProjectPage.Controls.Clear();
+            for (int i = ProjectPage.Controls.Count - 1; i >= 0; i--) {
+                if (ProjectPage.Controls[i] != lblScroll) {
+                    ProjectPage.Controls[i].Dispose();
+                }
+            }
 
             this.Refresh();
 
@@ -1186,6 +1200,9 @@ namespace RALTEZA.Project {
         /// </summary>
         public void RefreshFundingDisplay() {
             fundingTab.Controls.Remove(funding);
+            if (funding != null) {
+                funding.Dispose();
+            }
             funding = new RALTEZA.Authorization.Authorizations();
             funding.Dock = DockStyle.Fill;
             fundingTab.Controls.Add(funding);
@@ -1197,6 +1214,9 @@ namespace RALTEZA.Project {
         /// </summary>
         public void RefreshContracts() {
             contractTab.Controls.Remove(contract);
+            if (contract != null) {
+                contract.Dispose();
+            }
             contract = new RALTEZA.Contract.Contracts(GlobalSettings.projectId);
             contract.Dock = DockStyle.Fill;
             contractTab.Controls.Add(contract);
@@ -1493,9 +1513,8 @@ namespace RALTEZA.Project {
         }
 
         /// <summary>
-        /// Finds the first open ProjectForm whose trimmed title equals this form's title, then
-        /// restores and focuses it. Titles are project names, so the match can be this form or
-        /// another window with the same name.
+        /// Finds this form among the open forms, then restores and focuses it. It is matched as
+        /// itself, not by title, since two projects may share a name.
         /// </summary>
         private void RestoreWindowState() {
             Form childToFocus = null;
@@ -1503,7 +1522,7 @@ namespace RALTEZA.Project {
             foreach (Form childForm in Application.OpenForms) {
                 if (childForm is ProjectForm)   // Must identify your child forms somehow
                 {
-                    if (childForm.Text.Trim() == this.Text)    // Must identify your child forms somehow
+                    if (childForm == this)
                     {
                         childToFocus = childForm;
                         if (childToFocus.WindowState == FormWindowState.Minimized)

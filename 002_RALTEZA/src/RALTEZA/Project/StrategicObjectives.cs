@@ -178,10 +178,10 @@ namespace RALTEZA.Project
 				DialogResult res = MessageBox.Show("Do you want to delete this row and save all other pending changes?", "Delete Row", MessageBoxButtons.YesNo);
 				if (res == DialogResult.Yes)
 				{
-					// A row that is already stored is hidden and flagged 2 so SaveGrid can issue
-					// the delete. A row with any other flag is removed from the grid directly, so
-					// a new row never reaches the database.
-					if (r.Cells["DirtyFlag"].Value.ToString() == "0")
+					// A row that is already stored, edited or not, is hidden and flagged 2 so
+					// SaveGrid can issue the delete. A new row (3) is removed from the grid
+					// directly, so it never reaches the database.
+					if (r.Cells["DirtyFlag"].Value.ToString() != "3")
 					{
 						r.Hidden = true;
 						r.Cells["DirtyFlag"].Value = "2";

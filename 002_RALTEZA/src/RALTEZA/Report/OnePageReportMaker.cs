@@ -325,10 +325,10 @@ namespace RALTEZA.Report
       leftAccentBox.Background = headAccentBrush;
       leftAccentBox.Height = 1.75F;
       leftAccentBox.MaxWidth = 2.0F;
-      // Bottom and right alignment puts the agency lines at the foot of the 2 inch side panel.
+      // Bottom and left alignment puts the agency lines at the foot of the 2 inch side panel.
       leftAccentBox.UseFullWidth = true;
 
-      leftAccentBox.HorizontalAlignment = HorizontalAlignment.Right;
+      leftAccentBox.HorizontalAlignment = HorizontalAlignment.Left;
       leftAccentBox.VerticalAlignment = VerticalAlignment.Bottom;
 
       LinearSections gatheringLeftAccent = new LinearSections();
