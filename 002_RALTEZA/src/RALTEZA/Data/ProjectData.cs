@@ -61,13 +61,14 @@ namespace RALTEZA.Data {
         public static int OrgProjectRoleInsert(int OrgId, int ProjectId, string Roles)
         {
             // No valid id means nothing to add, and an empty "in ()" is not valid SQL.
-            if (SanitizeIdList(Roles) == string.Empty)
+            string ids = SanitizeIdList(Roles);
+            if (ids == string.Empty)
             {
                 return 0;
             }
             string sql = "insert Org_ProjectRole (OrgId, ProjectId, ProjectRoleId) " + 
                 " select " + OrgId.ToString() + ", " + ProjectId.ToString() + ", ProjectRoleId " + 
-                " from ProjectRole where ProjectRoleId in (" + SanitizeIdList(Roles) + ") " + 
+                " from ProjectRole where ProjectRoleId in (" + ids + ") " + 
                 " and ProjectRoleId not in (select ProjectRoleId from Org_ProjectRole where OrgId = " + OrgId.ToString() + " and ProjectId = " + ProjectId.ToString() + ") ";
             return SqlHelper.ExecuteNonQuery(connectionString, CommandType.Text, sql);
         }
