@@ -56,7 +56,7 @@ namespace Infragistics.Win.UltraWinListBar
 		/// LargeIcons is the default that ShouldSerializeStyle and ResetStyle both assume; groups
 		/// created through the owning control start from its DefaultStyle instead.
 		/// </summary>
-		private Style style = (Style)Style.LargeIcons;
+		private Style style = Style.LargeIcons;
 		#endregion Style
 
 		#region Appearance
@@ -684,8 +684,7 @@ namespace Infragistics.Win.UltraWinListBar
 		[ EditorBrowsable(EditorBrowsableState.Advanced) ]
 		protected bool ShouldSerializeStyle()
 		{
-			// Compared as ints, so any Style value equal to LargeIcons is treated as the default.
-			return !( (int)this.style == (int)Style.LargeIcons);
+			return this.style != Style.LargeIcons;
 		}
 
 		/// <summary>
@@ -1112,13 +1111,13 @@ namespace Infragistics.Win.UltraWinListBar
 		
 				if( destinationType == typeof( System.ComponentModel.Design.Serialization.InstanceDescriptor ) && value is Group )
 				{
-					Group pt = (Group)value;
+					Group group = (Group)value;
 
 					ConstructorInfo ci;
 					// Selected groups are generated with the bool constructor, so the designer can
 					// restore selection through selectedWhenSerialized; other groups use the
 					// parameterless constructor.
-					if ( pt.Selected )
+					if ( group.Selected )
 						ci = value.GetType().GetConstructor( new Type[]{ typeof( bool ) } );					
 					else
 						ci = value.GetType().GetConstructor( new Type[0] );
@@ -1126,8 +1125,8 @@ namespace Infragistics.Win.UltraWinListBar
 					// If a derived type lacks the matching constructor, this falls back to the
 					// base converter.
 					if ( null != ci )
-						if ( pt.Selected )
-							return new InstanceDescriptor( ci, new object[]{ pt.Selected }, false );
+						if ( group.Selected )
+							return new InstanceDescriptor( ci, new object[]{ group.Selected }, false );
 						else
 							return new InstanceDescriptor( ci, new object[0], false );
 				}

@@ -421,7 +421,7 @@ namespace Infragistics.Win.UltraWinListBar
 			// pressed or selected.
 			if (ultraListBar != null && !ultraListBar.IsDesignMode && ultraListBar.ShowContextMenus && e.Button == MouseButtons.Right)
 			{
-				((UltraListBar)this.Control).GetItemContextMenu( this.Item ).Show(this.Control, new System.Drawing.Point(e.X, e.Y));
+				ultraListBar.GetItemContextMenu( this.Item ).Show(this.Control, new System.Drawing.Point(e.X, e.Y));
 			}
 			else
 			{

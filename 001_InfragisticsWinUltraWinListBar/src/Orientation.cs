@@ -4,8 +4,8 @@ namespace Infragistics.Win.UltraWinListBar
 	/// Specifies the orientation of the <see cref="UltraListBar"/> control
 	/// </summary>
 	/// <remarks>
-	/// 	/// <p class="body">Possible values: Vertical, Horizontal</p>
-	///		/// </remarks>
+	/// <p class="body">Possible values: Vertical, Horizontal</p>
+	/// </remarks>
 	public enum Orientation
 	{
 		/// <summary>
@@ -15,6 +15,6 @@ namespace Infragistics.Win.UltraWinListBar
 		/// <summary>
 		///  Groups are stacked from left to right of the <see cref="UltraListBar"/>.
 		/// </summary>
-		Horizontal = (int) (Vertical + 1),
+		Horizontal = 1,
 	}
 }

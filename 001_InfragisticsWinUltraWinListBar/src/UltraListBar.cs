@@ -74,7 +74,7 @@ namespace Infragistics.Win.UltraWinListBar
 		private bool   ignoreExitEditMode = false;
 		private bool   groupHeadersVisible = true;
 		private bool   showContextMenus = true;
-        private event Infragistics.Win.UltraWinListBar.GroupEventHandler GroupSecletedEvent;
+        private event Infragistics.Win.UltraWinListBar.GroupEventHandler GroupSelectedEvent;
 		private bool designModeBeginInitCalled = false;
 		private bool isInitializing = false;
 		private SubObjectPropChangeEventHandler subObjectPropChangeHandler = null;
@@ -86,11 +86,11 @@ namespace Infragistics.Win.UltraWinListBar
         {
             add
             {
-                this.GroupSecletedEvent += value;
+                this.GroupSelectedEvent += value;
             }
             remove
             {
-                this.GroupSecletedEvent -= value;
+                this.GroupSelectedEvent -= value;
             }
         }
 
@@ -143,14 +143,14 @@ namespace Infragistics.Win.UltraWinListBar
         {
             add
             {
-                this.ItemSecletedEvent += value;
+                this.ItemSelectedEvent += value;
             }
             remove
             {
-                this.ItemSecletedEvent -= value;
+                this.ItemSelectedEvent -= value;
             }
         }
-        private event Infragistics.Win.UltraWinListBar.ItemEventHandler ItemSecletedEvent;
+        private event Infragistics.Win.UltraWinListBar.ItemEventHandler ItemSelectedEvent;
 
 		/// <summary>
 		/// Event that is raised before a standard context menu action 
@@ -1070,7 +1070,7 @@ namespace Infragistics.Win.UltraWinListBar
 			{
 				if ( null == this.appearances )
 				{
-					this.appearances = new AppearancesCollection( (IImageListProvider) this );
+					this.appearances = new AppearancesCollection( this );
 
 					// hook up the sub object prop change notification
 					this.appearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
@@ -1406,8 +1406,8 @@ namespace Infragistics.Win.UltraWinListBar
 		/// </summary>
 		protected virtual void OnGroupSelected( GroupEventArgs e )
 		{
-            if (this.GroupSecletedEvent != null)
-                this.GroupSecletedEvent(this, e);
+            if (this.GroupSelectedEvent != null)
+                this.GroupSelectedEvent(this, e);
 		}
 
 		/// <summary>
@@ -1415,8 +1415,8 @@ namespace Infragistics.Win.UltraWinListBar
 		/// </summary>
         protected virtual void OnItemSelected(ItemEventArgs e)
         {
-            if (this.ItemSecletedEvent != null)
-                this.ItemSecletedEvent(this, e);
+            if (this.ItemSelectedEvent != null)
+                this.ItemSelectedEvent(this, e);
         }
 
 		/// <summary>

@@ -93,13 +93,13 @@ namespace Infragistics.Win.UltraWinListBar
 		private void SetVerbsEnabledStatus()
 		{
 			UltraListBar listBar = this.ListBar;
-			bool enablAddingItemVerb = listBar.SelectedGroup != null && listBar.SelectedGroup.CanBeModified;
+			bool enableVerbs = listBar.SelectedGroup != null && listBar.SelectedGroup.CanBeModified;
 
 			if (this.addItemVerb != null)
-		      this.addItemVerb.Enabled = enablAddingItemVerb;
+		      this.addItemVerb.Enabled = enableVerbs;
 
 			if (this.removeGroupVerb != null)
-			  this.removeGroupVerb.Enabled = enablAddingItemVerb;
+			  this.removeGroupVerb.Enabled = enableVerbs;
 		}
 
         /// <summary>

@@ -46,8 +46,8 @@ namespace Infragistics.Win.UltraWinListBar
 		/// </summary>		
 		/// <param name="drawParams"></param>
 		/// <remarks>
-		/// 		/// <p class="body">When this method is invoked, the clipping region has been set so that only the ClipRect portion of the element needs to be painted. If your element may not fill the entire portion of the control's surface enclosed by the ClipRect, you should override the DrawBackColor method... </p>
-		///		/// </remarks>
+		/// <p class="body">When this method is invoked, the clipping region has been set so that only the ClipRect portion of the element needs to be painted. If your element may not fill the entire portion of the control's surface enclosed by the ClipRect, you should override the DrawBackColor method... </p>
+		/// </remarks>
 		protected override void DrawBackColor(ref UIElementDrawParams drawParams)
 		{
 			// Only dotted and dashed borders get the base back color painted; every other border
