@@ -416,15 +416,15 @@ namespace Infragistics.Win.UltraWinListBar
 						{
 							// JJD 8/19/02
 							// Use the DEFAULT_LARGE_IMAGE_SIZE for our constructor
-							Icon icond =  new Icon( ms, DEFAULT_LARGE_IMAGE_SIZE, DEFAULT_LARGE_IMAGE_SIZE );
+							Icon icon =  new Icon( ms, DEFAULT_LARGE_IMAGE_SIZE, DEFAULT_LARGE_IMAGE_SIZE );
 							ms.Close();
 
-							if ( null != icond )
+							if ( null != icon )
 							{
                                 // The bitmap is cached and the Icon disposed; the cache is dropped
                                 // in ClearDefaultImages when DefaultIcon changes or on Dispose.
-                                this.defaultImageLarge = icond.ToBitmap();
-								icond.Dispose();
+                                this.defaultImageLarge = icon.ToBitmap();
+								icon.Dispose();
 							}
 						}
 					}
