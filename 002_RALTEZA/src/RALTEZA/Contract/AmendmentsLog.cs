@@ -612,7 +612,7 @@ namespace RALTEZA.Contract {
 			DataSet ds = ContractData.GetProject(cmbProjectNumber.Text.ToString());
 			if (ds.Tables[0].Rows.Count > 0)
 			{
-				DataRow dr = (DataRow) ds.Tables[0].Rows[0];
+				DataRow dr = ds.Tables[0].Rows[0];
 				int projectId = System.Convert.ToInt32(dr[0]);
                 // The parent is taken before Close, because the form is closed before the detail
                 // form opens.
@@ -686,7 +686,7 @@ namespace RALTEZA.Contract {
 				// With nothing selected, the active row is used instead. A stored row, edited or not, is
 				// hidden and marked so the save removes it. A grid-only row ("3") is dropped from the
 				// grid without a second prompt.
-				UltraGridRow gridrow = (UltraGridRow) uwgContract.ActiveRow;
+				UltraGridRow gridrow = uwgContract.ActiveRow;
 				if (null != gridrow)
 				{
 					DialogResult res = System.Windows.Forms.MessageBox.Show("Do you want to remove the selected row(s) from the New Contracts & Amendments Log? This will not delete the Contract Details." , "Delete Row", System.Windows.Forms.MessageBoxButtons.YesNo, MessageBoxIcon.Question);

@@ -267,7 +267,7 @@ namespace RALTEZA.Contract
                 return;
             }
 
-            int iRows = 0; // Return value from DB
+            int valueListIndex = 0;
 
             for (int i = 0; i < uwgCompleteContractLog.Rows.Count; i++)
             {
@@ -281,11 +281,11 @@ namespace RALTEZA.Contract
                     string strStatus = uwgCompleteContractLog.Rows[i].Cells["StatusCode"].Text.ToString();
                     string strPpmId = uwgCompleteContractLog.Rows[i].Cells["ProjectManagerId"].Text.ToString();
 
-                    // iRows is passed by ref as the value list's index output and is not used
+                    // valueListIndex is passed by ref as the value list's index output and is not used
                     // afterwards.
                     int intRows = RALTEZA.Data.ContractData.CompleteContractUpdate(uwgCompleteContractLog.Rows[i].Cells[0].Value,
-                        uwgCompleteContractLog.Rows[i].Cells["StatusCode"].ValueListResolved.GetValue(strStatus, ref iRows),
-                        uwgCompleteContractLog.Rows[i].Cells["ProjectManagerId"].ValueListResolved.GetValue(strPpmId, ref iRows), uwgCompleteContractLog.Rows[i].Cells["isFlagged"].Value,
+                        uwgCompleteContractLog.Rows[i].Cells["StatusCode"].ValueListResolved.GetValue(strStatus, ref valueListIndex),
+                        uwgCompleteContractLog.Rows[i].Cells["ProjectManagerId"].ValueListResolved.GetValue(strPpmId, ref valueListIndex), uwgCompleteContractLog.Rows[i].Cells["isFlagged"].Value,
                         uwgCompleteContractLog.Rows[i].Cells["FlagNote"].Value);
 
                     if (intRows == -1)

@@ -829,12 +829,12 @@ namespace RALTEZA.Contract
 				}
 			}
 					
-			SqlConnection dbConn2 = new SqlConnection(GlobalSettings.ConnectionString);
-			dbConn2.Open();
+			SqlConnection dbConn = new SqlConnection(GlobalSettings.ConnectionString);
+			dbConn.Open();
 			// The transaction is named so the rollback below can refer to it by the same name.
 			// Every data call in the loop must take this transaction, or its work would not be
 			// rolled back with the rest.
-			SqlTransaction transaction = dbConn2.BeginTransaction("Substitute");
+			SqlTransaction transaction = dbConn.BeginTransaction("Substitute");
 			String myReturn = "success";			
 
 			// For each flagged fund the steps run in a fixed order: the invoice entry, the
@@ -904,9 +904,9 @@ namespace RALTEZA.Contract
 				transaction.Commit();
 			}			
 
-			if (dbConn2.State == System.Data.ConnectionState.Open)
+			if (dbConn.State == System.Data.ConnectionState.Open)
 			{
-				dbConn2.Close();
+				dbConn.Close();
 			}
 			this.Refresh();
 
@@ -1230,14 +1230,14 @@ namespace RALTEZA.Contract
 			// an edit and enables saving.
 			if (this.uwgContractFund.ActiveRow.Cells["NewFundId"].IsActiveCell)
 			{
-				string sfundingItem = this.uwgContractFund.ActiveCell.Value.ToString();
-				if (sfundingItem != string.Empty)
+				string newFundId = this.uwgContractFund.ActiveCell.Value.ToString();
+				if (newFundId != string.Empty)
 				{
 					// in case they change funding sources, reselect the value from the dropdown based on the active row
 					for (int i=0; i < this.uddFundingSource.Rows.Count; i++)
 					{
 						// The cell holds the fund ID, the drop-down's value member.
-						if (sfundingItem == this.uddFundingSource.Rows[i].Cells["FundID"].Value.ToString())
+						if (newFundId == this.uddFundingSource.Rows[i].Cells["FundID"].Value.ToString())
 						{
 							this.uddFundingSource.Rows[i].Selected = true;
 							this.uddFundingSource.Rows[i].Activated = true;
