@@ -1,4 +1,4 @@
--- Every other table the program implies (database.md §1, §3; the code wins). No foreign keys: the client deletes parents without cleaning children.
+-- Every other table the program uses. No foreign keys: the client deletes parents without cleaning children.
 
 -- Project lookups: counties, cities, regions, program types, types, watersheds, attorneys.
 CREATE TABLE ProjectCounty (
@@ -341,7 +341,7 @@ CREATE TABLE ProjectRole (
 )
 GO
 
--- ProjectRoleId is NULL on purpose for an organization linked with no role (ProjectData.cs:94), hence the surrogate key.
+-- ProjectRoleId is NULL on purpose for an organization linked with no role (ProjectData.OrgProjectRoleSave), hence the surrogate key.
 CREATE TABLE Org_ProjectRole (
 	RecordId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	OrgId int NOT NULL,
@@ -523,7 +523,7 @@ CREATE TABLE ContractFund (
 )
 GO
 
--- The columns in the order of ContractData.InvoiceDetailInsert's 23 values (FundSubstitute.cs:1001); unnamed arguments (a6..a21) got plain names.
+-- The columns in the order of ContractData.InvoiceDetailInsert's 23 values (FundSubstitute.DisencumberAmountFromInvoice).
 CREATE TABLE InvoiceDetail (
 	InvoiceDetailId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	ContractId int NOT NULL,
@@ -574,7 +574,7 @@ CREATE TABLE Amendment (
 )
 GO
 
--- Repayments of a repayable grant and monitoring visits (the Repayment/Monitoring windows opened from Contracts.cs:235,242).
+-- Repayments of a repayable grant and monitoring visits (the Repayment/Monitoring windows opened from the Contracts tab).
 -- A repayment without a RepaymentDate is still due; a visit without an outcome is still planned (the tab's alerts).
 CREATE TABLE Repayment (
 	RepaymentId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -596,13 +596,13 @@ CREATE TABLE MonitoringVisit (
 GO
 
 -- Seed rows for values the code hard-codes.
--- ProjectForm.cs:814,854 read the drop-downs whose ProjectTableColumnName is 'DynamicDD1' / 'DynamicDD2'.
+-- ProjectForm.SetDisplay reads the drop-downs whose ProjectTableColumnName is 'DynamicDD1' / 'DynamicDD2'.
 INSERT INTO DynamicDropdownMaster (ProjectTableColumnName, Location, LabelName) VALUES ('DynamicDD1', 'General', 'Dynamic Dropdown 1')
 INSERT INTO DynamicDropdownMaster (ProjectTableColumnName, Location, LabelName) VALUES ('DynamicDD2', 'General', 'Dynamic Dropdown 2')
--- ProjectForm.cs:888 reads the multi-select whose TableName is 'Project_ProjectDynamicMultiSelect1'.
+-- ProjectForm.SetDisplay reads the multi-select whose TableName is 'Project_ProjectDynamicMultiSelect1'.
 INSERT INTO DynamicMultiSelectMaster (TableName, Location, LabelName) VALUES ('Project_ProjectDynamicMultiSelect1', 'General', 'Dynamic Multi-Select 1')
--- Contracts.cs:252 enables the repayments button for TypeCode 'Repayable Grant'.
+-- Contracts.SetButtons enables the repayments button for TypeCode 'Repayable Grant'.
 INSERT INTO ContractType (TypeCode) VALUES ('Repayable Grant')
--- CompleteContractLog.cs:306 treats StatusCode 'Closed' specially.
+-- CompleteContractLog.SaveCompletedContract treats StatusCode 'Closed' specially.
 INSERT INTO ContractStatus (StatusCode) VALUES ('Closed')
 GO

@@ -170,8 +170,8 @@ namespace RALTEZA.Contact {
                 }
                 orgId = System.Convert.ToInt32(this.uwgOrg.ActiveRow.Cells[3].Value);
             }
-            DataSet dsContact = ContactData.GetAddressByOrganization(orgId);
-            this.uwgOrgAddress.DataSource = dsContact;
+            DataSet dsAddress = ContactData.GetAddressByOrganization(orgId);
+            this.uwgOrgAddress.DataSource = dsAddress;
             this.uwgOrgAddress.DataBind();
             if (this.uwgOrgAddress.Rows.Count < 1) {
                 this.btnAddressRemove.Enabled = false;
@@ -946,18 +946,15 @@ namespace RALTEZA.Contact {
             this.SaveProjectRole();
         }
 
-        /// <summary>
-        /// The value handed on as projectId is the org id from cell 3 of the org grid.
-        /// </summary>
         private void btnLinkOrgAddress_Click(object sender, EventArgs e) {
             if (this.uwgOrg.ActiveRow.Cells[3].Value == DBNull.Value) {
                 return;
             }
             Form1 formMain = (Form1)this.ParentForm.MdiParent;
-            int? projectId = null;
+            int? orgId = null;
             if (this.uwgOrg.ActiveRow != null && this.uwgOrg.ActiveRow.Cells[3].Value != null) 
-                projectId = Convert.ToInt32(this.uwgOrg.ActiveRow.Cells[3].Value);
-            Organizations formOrg = new Organizations("project", projectId);
+                orgId = Convert.ToInt32(this.uwgOrg.ActiveRow.Cells[3].Value);
+            Organizations formOrg = new Organizations("project", orgId);
             formOrg.MdiParent = formMain;
             formMain.OpenForm(formOrg, "Link Organization Address");
         }

@@ -96,12 +96,10 @@ namespace RALTEZA.Links
 			col3.NullText = string.Empty;
 			col3.Width = 425;
 
-			DataGridColumnStyle[] aColStyle;
 			// Order matters: AutoSizeGrid reads the description from grid column 2. The wrapping
 			// col3 takes the place of the designer's colDescription.
-			DataGridColumnStyle[] aggCol1 = new DataGridColumnStyle[] { 
+			DataGridColumnStyle[] aColStyle = new DataGridColumnStyle[] { 
 				col1, this.colFilePath, col3 };
-			aColStyle = aggCol1;
 			this.dataGridTableStyle1.GridColumnStyles.Clear();
 			this.dataGridTableStyle1.GridColumnStyles.AddRange(aColStyle);
 
@@ -114,7 +112,7 @@ namespace RALTEZA.Links
 		private void AutoSizeGrid()
 		{
 			int rCount = this.linkListDataSet.Tables[0].Rows.Count;
-			Graphics graphics1 = Graphics.FromHwnd(dgLinks.Handle);
+			Graphics graphics = Graphics.FromHwnd(dgLinks.Handle);
 			StringFormat strFormat = new StringFormat(StringFormat.GenericTypographic);
 			SizeF strSize;
 
@@ -142,21 +140,21 @@ namespace RALTEZA.Links
 			for (int iCount = 0; iCount < rCount; iCount++)
 			{ 
 				// measure string
-				strSize = graphics1.MeasureString(dgLinks[iCount, 2].ToString(), dgLinks.Font, 425, strFormat);
-				int columnHeight = Convert.ToInt32(strSize.Height);
+				strSize = graphics.MeasureString(dgLinks[iCount, 2].ToString(), dgLinks.Font, 425, strFormat);
+				int rowHeight = Convert.ToInt32(strSize.Height);
 
 				// Adds 8 pixels of padding. A measured height of 29.6 rounds to 30 and gives a 38
 				// pixel row.
-				columnHeight += 8;
+				rowHeight += 8;
 				// The 22 pixel default applies only when the measured height rounds to 0 or less.
-				columnHeight = (columnHeight > 8 ? columnHeight : 22);
+				rowHeight = (rowHeight > 8 ? rowHeight : 22);
 
 				//set the height property of the relationship row
 				System.Reflection.PropertyInfo propI = rowsArrayList[iCount].GetType().GetProperty("Height");
-				propI.SetValue(rowsArrayList[iCount], columnHeight, null);
+				propI.SetValue(rowsArrayList[iCount], rowHeight, null);
 			}
 
-			graphics1.Dispose();
+			graphics.Dispose();
 		}
 
 		/// <summary> 

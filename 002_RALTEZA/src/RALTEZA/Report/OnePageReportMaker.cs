@@ -203,13 +203,13 @@ namespace RALTEZA.Report
 
       if (Options.TrailMiles != -1)
       {
-        SectionText trailLandHeader = new SectionText("Trail Miles", TextStyle.BoldStyle);
-        trailLandHeader.MarginLeft = 0.1F;
-        trailLandHeader.MarginTop = 0.1F;
-        gatheringLeft.AddSection(trailLandHeader);
-        SectionText size = new SectionText(StripZero(Replace(Options.TrailMiles.ToString(), ".00", "")) + " Miles", TextStyle.Normal);
-        size.MarginLeft = 0.2F;
-        gatheringLeft.AddSection(size);
+        SectionText trailMilesHeader = new SectionText("Trail Miles", TextStyle.BoldStyle);
+        trailMilesHeader.MarginLeft = 0.1F;
+        trailMilesHeader.MarginTop = 0.1F;
+        gatheringLeft.AddSection(trailMilesHeader);
+        SectionText trailMiles = new SectionText(StripZero(Replace(Options.TrailMiles.ToString(), ".00", "")) + " Miles", TextStyle.Normal);
+        trailMiles.MarginLeft = 0.2F;
+        gatheringLeft.AddSection(trailMiles);
         gatheringLeft.AddSection(new SectionText(string.Empty, TextStyle.Normal));
       }
 
