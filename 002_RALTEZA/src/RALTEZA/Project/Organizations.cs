@@ -116,8 +116,8 @@ namespace RALTEZA.Project
 			InitializeComponent();
 
 			// Set Update Mode for Grid
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uwgOrg).DisplayLayout.Override.WrapHeaderText = Infragistics.Win.DefaultableBoolean.True;
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uwgContacts).DisplayLayout.Override.WrapHeaderText = Infragistics.Win.DefaultableBoolean.True;
+			uwgOrg.DisplayLayout.Override.WrapHeaderText = Infragistics.Win.DefaultableBoolean.True;
+			uwgContacts.DisplayLayout.Override.WrapHeaderText = Infragistics.Win.DefaultableBoolean.True;
 
 			//DataBinds
 			LoadGrid();
@@ -765,7 +765,7 @@ namespace RALTEZA.Project
 		/// addresses. An organization that already has a project role is not asked for roles again;
 		/// only its addresses are added.
 		/// </summary>
-		private void btnLinkOrgToProject()
+		private void LinkOrgToProject()
 		{
 			string strProjectRoles = "";
 
@@ -1228,20 +1228,20 @@ namespace RALTEZA.Project
 					// handlers.
 					if (uwgOrg.Rows[j].Selected)
 					{
-						DataSet orgRoles = ProjectData.OrganizationProjects(Convert.ToInt32(uwgOrg.Rows[j].Cells["OrgId"].Value));
+						DataSet orgProjects = ProjectData.OrganizationProjects(Convert.ToInt32(uwgOrg.Rows[j].Cells["OrgId"].Value));
 
-						if (orgRoles.Tables[0].Rows.Count > 0) 
+						if (orgProjects.Tables[0].Rows.Count > 0) 
 						{
-							string strAllRoles = uwgOrg.Rows[j].Cells["Organization"].Value + " can't be deleted because it is linked to the following project(s): \n\n ";
+							string strWarning = uwgOrg.Rows[j].Cells["Organization"].Value + " can't be deleted because it is linked to the following project(s): \n\n ";
 
-							foreach (DataRow row in orgRoles.Tables[0].Rows)
+							foreach (DataRow row in orgProjects.Tables[0].Rows)
 							{
 								
 								// Lists the FileNumber of each linked project, one per line, in
 								// the warning.
-								strAllRoles = strAllRoles + row["FileNumber"]  + "\n";
+								strWarning = strWarning + row["FileNumber"]  + "\n";
 							}
-							MessageBox.Show(strAllRoles, "Delete Organization Warning",MessageBoxButtons.OK);
+							MessageBox.Show(strWarning, "Delete Organization Warning",MessageBoxButtons.OK);
 							return;
 						}
 					}
@@ -1278,18 +1278,18 @@ namespace RALTEZA.Project
 			{
 				if (uwgContacts.Rows[j].Selected)
 				{
-					DataSet conRoles = ProjectData.ContactProjects(Convert.ToInt32(uwgContacts.Rows[j].Cells["ContactId"].Value));
+					DataSet contactProjects = ProjectData.ContactProjects(Convert.ToInt32(uwgContacts.Rows[j].Cells["ContactId"].Value));
 
-					if (conRoles.Tables[0].Rows.Count > 0) 
+					if (contactProjects.Tables[0].Rows.Count > 0) 
 					{
-						string strAllRoles = "Contact " + uwgContacts.Rows[j].Cells["FullName"].Value + " can't be removed because it is linked to the following project(s): \n\n ";
+						string strWarning = "Contact " + uwgContacts.Rows[j].Cells["FullName"].Value + " can't be removed because it is linked to the following project(s): \n\n ";
 
-						foreach (DataRow row in conRoles.Tables[0].Rows)
+						foreach (DataRow row in contactProjects.Tables[0].Rows)
 						{
 							
-							strAllRoles = strAllRoles + row["FileNumber"]  + "\n";
+							strWarning = strWarning + row["FileNumber"]  + "\n";
 						}
-						MessageBox.Show(strAllRoles, "Remove Contact Warning",MessageBoxButtons.OK);
+						MessageBox.Show(strWarning, "Remove Contact Warning",MessageBoxButtons.OK);
 						return;
 					}
 				}
@@ -1430,7 +1430,7 @@ namespace RALTEZA.Project
 		{
 			if(formActDisplay == "project")	
 			{
-				btnLinkOrgToProject();
+				LinkOrgToProject();
 
 			}
 			else 
@@ -1481,7 +1481,7 @@ namespace RALTEZA.Project
 		}
 
 		/// <summary>
-		/// Same flow as btnLinkOrgToProject, but the organization key is read by the column name
+		/// Same flow as LinkOrgToProject, but the organization key is read by the column name
 		/// "OrgID" instead of by position 3. A cancelled role dialog again leaves earlier
 		/// organizations linked and the form open.
 		/// </summary>

@@ -197,8 +197,8 @@ namespace RALTEZA.Project {
 
             const int rightColumnXOffset = 500;
             int rightColumnInset = rightColumnXOffset + xOffset;
-            int rightCOlumnDateInset = 750;
-            int rightCOlumnBoolInset = rightCOlumnDateInset + xOffset + 70;
+            int rightColumnDateInset = 750;
+            int rightColumnBoolInset = rightColumnDateInset + xOffset + 70;
 
             int xPos = 0;
             int extraYPos = 0;
@@ -249,7 +249,7 @@ namespace RALTEZA.Project {
             xPos = dataInset;
             size = GetLabelSize(txt, regularFont, dataWidth, g);
             arr.Add(LabelFactory("name", txt, regularFont, size, xPos, yPos));
-            maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+            maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
             #endregion
 
             #region File Number
@@ -263,7 +263,7 @@ namespace RALTEZA.Project {
             xPos = dataInset;
             size = GetLabelSize(txt, regularFont, dataWidth, g);
             arr.Add(LabelFactory("fileNumber", txt, regularFont, size, xPos, yPos));
-            maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+            maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
             #endregion
 
             #region Status
@@ -293,7 +293,7 @@ namespace RALTEZA.Project {
             xPos = dataInset;
             size = GetLabelSize(strStatus, regularFont, dataWidth, g);
             arr.Add(LabelFactory("status", strStatus, regularFont, size, xPos, yPos));
-            maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+            maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
             #endregion
 
             #region Date Completed
@@ -314,7 +314,7 @@ namespace RALTEZA.Project {
 
             #region Include on Website
             txt = "Include project on web map: ";
-            xPos = rightCOlumnDateInset;
+            xPos = rightColumnDateInset;
             size = GetLabelSize(txt, boldFont, dataWidth, g);
             arr.Add(LabelFactory("lblIsWebsite", txt, boldFont, size, xPos, yPos));
 
@@ -326,7 +326,7 @@ namespace RALTEZA.Project {
             } else if ((bool)drProject["IsWebsite"] == mb) {
                 strIsWebsite = "Yes";
             }
-            xPos = rightCOlumnBoolInset;
+            xPos = rightColumnBoolInset;
             size = GetLabelSize(strIsWebsite, regularFont, dataWidth, g);
             arr.Add(LabelFactory("chkIsWebsite", strIsWebsite, regularFont, size, xPos, yPos));
 
@@ -372,7 +372,7 @@ namespace RALTEZA.Project {
 
             size = GetLabelSize(pmName, regularFont, dataWidth, g);
             arr.Add(LabelFactory("staff", pmName, regularFont, size, xPos, yPos));
-            maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+            maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
 
             #endregion
 
@@ -394,7 +394,7 @@ namespace RALTEZA.Project {
 
                     size = GetLabelSize(attorneyName, regularFont, dataWidth, g);
                     arr.Add(LabelFactory("attorney", attorneyName, regularFont, size, xPos, yPos));
-                    maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                    maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
                 }
             }
             #endregion
@@ -538,7 +538,7 @@ namespace RALTEZA.Project {
                                     size = GetLabelSize(sumText, regularFont, dataWidth, g);
 
                                     arr.Add(LabelFactory("summary", sumText, regularFont, size, xPos, yPos));
-                                    maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                    maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
 
                                     #endregion
 
@@ -559,7 +559,7 @@ namespace RALTEZA.Project {
                                             size = GetLabelSize(descriptionText, regularFont, dataWidth, g);
 
                                             arr.Add(LabelFactory("description", descriptionText, regularFont, size, xPos, yPos));
-                                            maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                            maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
 
 
                                             #endregion
@@ -581,7 +581,7 @@ namespace RALTEZA.Project {
                                                     xPos = dataInset;
                                                     size = GetLabelSize(programType, regularFont, dataWidth, g);
                                                     arr.Add(LabelFactory("programType", programType, regularFont, size, xPos, yPos));
-                                                    maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                    maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
                                                     #endregion
 
                                                     #region Project Type
@@ -593,18 +593,18 @@ namespace RALTEZA.Project {
                                                         arr.Add(LabelFactory("lblProjectType", txt, boldFont, size, xPos, yPos));
 
 
-                                                        string projecType = string.Empty;
+                                                        string projectType = string.Empty;
                                                         {
                                                             System.Data.DataTable dtProjectType = dsProject.Tables["ProjectType"];
                                                             foreach (DataRow drProjectType in dtProjectType.Rows) {
-                                                                projecType = projecType + (projecType == string.Empty ? string.Empty : ", ") + (string)drProjectType["ProjectType"];
+                                                                projectType = projectType + (projectType == string.Empty ? string.Empty : ", ") + (string)drProjectType["ProjectType"];
                                                             }
                                                             xPos = dataInset;
 
-                                                            size = GetLabelSize(projecType, regularFont, dataWidth, g);
-                                                            arr.Add(LabelFactory("projectType", projecType, regularFont, size, xPos, yPos));
+                                                            size = GetLabelSize(projectType, regularFont, dataWidth, g);
+                                                            arr.Add(LabelFactory("projectType", projectType, regularFont, size, xPos, yPos));
 
-                                                            maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                            maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
                                                             #endregion
 
                                                             #region Objectives
@@ -626,7 +626,7 @@ namespace RALTEZA.Project {
                                                                     size = GetLabelSize(objectives, regularFont, dataWidth, g);
                                                                     arr.Add(LabelFactory("objectives", objectives, regularFont, size, xPos, yPos));
 
-                                                                    maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                    maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
                                                                     #endregion
 
                                                                     #region APN Number
@@ -643,7 +643,7 @@ namespace RALTEZA.Project {
                                                                             size = GetLabelSize(apnText, regularFont, dataWidth, g);
 
                                                                             arr.Add(LabelFactory("apnnum", apnText, regularFont, size, xPos, yPos));
-                                                                            maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                            maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
 
                                                                             #endregion
 
@@ -666,7 +666,7 @@ namespace RALTEZA.Project {
                                                                                     size = GetLabelSize(countyText, regularFont, dataWidth, g);
                                                                                     arr.Add(LabelFactory("county", countyText, regularFont, size, xPos, yPos));
 
-                                                                                    maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                                    maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
                                                                                     #endregion
 
                                                                                     #region City
@@ -687,7 +687,7 @@ namespace RALTEZA.Project {
 
                                                                                             size = GetLabelSize(cityText, regularFont, dataWidth, g);
                                                                                             arr.Add(LabelFactory("city", cityText, regularFont, size, xPos, yPos));
-                                                                                            maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                                            maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
                                                                                             #endregion
 
                                                                                             #region Region
@@ -705,7 +705,7 @@ namespace RALTEZA.Project {
                                                                                                     xPos = dataInset;
                                                                                                     size = GetLabelSize(regionText, regularFont, dataWidth, g);
                                                                                                     arr.Add(LabelFactory("region", regionText, regularFont, size, xPos, yPos));
-                                                                                                    maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                                                    maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
                                                                                                     #endregion
 
                                                                                                     #region Watershed
@@ -724,7 +724,7 @@ namespace RALTEZA.Project {
                                                                                                             size = GetLabelSize(watershedText, regularFont, dataWidth, g);
                                                                                                             arr.Add(LabelFactory("watershed", watershedText, regularFont, size, xPos, yPos));
 
-                                                                                                            maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                                                            maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
                                                                                                             #endregion
 
                                                                                                             #region Latitude Longitude
@@ -744,7 +744,7 @@ namespace RALTEZA.Project {
                                                                                                                     size = GetLabelSize(latLongText, regularFont, dataWidth, g);
                                                                                                                     arr.Add(LabelFactory("latLong", latLongText, regularFont, size, xPos, yPos));
 
-                                                                                                                    maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                                                                    maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
                                                                                                                     #endregion
 
                                                                                                                     #region Location Description
@@ -763,7 +763,7 @@ namespace RALTEZA.Project {
                                                                                                                             size = GetLabelSize(locationDescription, regularFont, dataWidth, g);
                                                                                                                             arr.Add(LabelFactory("locationDescription", locationDescription, regularFont, size, xPos, yPos));
 
-                                                                                                                            maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                                                                            maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
                                                                                                                         }
                                                                                                                     }
 
@@ -842,7 +842,7 @@ namespace RALTEZA.Project {
                                                                                                                             size = GetLabelSize(strDynamicDD1, regularFont, dataWidth, g);
                                                                                                                             arr.Add(LabelFactory("dd1", strDynamicDD1, regularFont, size, xPos, yPos));
 
-                                                                                                                            maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                                                                            maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
 
 
                                                                                                                         }
@@ -879,7 +879,7 @@ namespace RALTEZA.Project {
                                                                                                                             size = GetLabelSize(strDynamicDD2, regularFont, dataWidth, g);
                                                                                                                             arr.Add(LabelFactory("dd2", strDynamicDD2, regularFont, size, xPos, yPos));
 
-                                                                                                                            maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                                                                            maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
                                                                                                                         }
                                                                                                                     }
 
@@ -920,7 +920,7 @@ namespace RALTEZA.Project {
                                                                                                                         size = GetLabelSize(strDDM, regularFont, dataWidth, g);
                                                                                                                         arr.Add(LabelFactory("lbMultiSelect1", strDDM, regularFont, size, xPos, yPos));
 
-                                                                                                                        maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                                                                        maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
 
                                                                                                                     }
                                                                                                                     #endregion
@@ -949,7 +949,7 @@ namespace RALTEZA.Project {
                                                                                                                         size = GetLabelSize(AcrSqMile_Text, regularFont, dataWidth, g);
                                                                                                                         arr.Add(LabelFactory("landSize", AcrSqMile_Text, regularFont, size, xPos, yPos));
 
-                                                                                                                        maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                                                                        maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
                                                                                                                     }
                                                                                                                     #endregion
 
@@ -973,7 +973,7 @@ namespace RALTEZA.Project {
                                                                                                                         size = GetLabelSize(CCT_Text, regularFont, dataWidth, g);
                                                                                                                         arr.Add(LabelFactory("coasttrail", CCT_Text, regularFont, size, xPos, yPos));
 
-                                                                                                                        maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                                                                        maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
                                                                                                                     }
                                                                                                                     #endregion
 
@@ -997,7 +997,7 @@ namespace RALTEZA.Project {
                                                                                                                         size = GetLabelSize(trail_Text, regularFont, dataWidth, g);
                                                                                                                         arr.Add(LabelFactory("trail", trail_Text, regularFont, size, xPos, yPos));
 
-                                                                                                                        maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                                                                        maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
                                                                                                                     }
                                                                                                                     #endregion
 
@@ -1020,7 +1020,7 @@ namespace RALTEZA.Project {
                                                                                                                         size = GetLabelSize(stream_Text, regularFont, dataWidth, g);
                                                                                                                         arr.Add(LabelFactory("stream", stream_Text, regularFont, size, xPos, yPos));
 
-                                                                                                                        maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                                                                        maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
                                                                                                                     }
                                                                                                                     #endregion
 
@@ -1038,7 +1038,7 @@ namespace RALTEZA.Project {
                                                                                                                         size = GetLabelSize(notesText, regularFont, dataWidth, g);
 
                                                                                                                         arr.Add(LabelFactory("notes", notesText, regularFont, size, xPos, yPos));
-                                                                                                                        maxHeight = maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
+                                                                                                                        maxHeight = maxHeight + (size.Height == 0 ? labelHeight : size.Height);
 
 
                                                                                                                         #endregion
@@ -1787,15 +1787,15 @@ namespace RALTEZA.Project {
                     break;
                 case tabRelatedProjects:
                     #region related projects
-                    bool reportAdded = false;
+                    bool relatedListAdded = false;
                     foreach (Control ctrl in relatedProjectPage.Controls) {
 
                         if (ctrl.GetType() == typeof(RALTEZA.RelatedProjects.RelatetProjectList)) {
-                            reportAdded = true;
+                            relatedListAdded = true;
                             break;
                         }
                     }
-                    if (!reportAdded) {
+                    if (!relatedListAdded) {
                         // Shares its creation path with RelatedProjectListControl, so the list is
                         // added to the page once whichever path runs first.
                         EnsureRelatedListIsInitialized();

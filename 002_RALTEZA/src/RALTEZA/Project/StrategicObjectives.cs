@@ -270,7 +270,7 @@ namespace RALTEZA.Project
 		{
 
 			//make sure all data is entered
-			Boolean blnExceptionFound=true;
+			Boolean blnDataValid=true;
 			int intRowNumber;
 			for (int intRow = 0; intRow < this.uwgObjectives.Rows.Count; intRow++)
 			{
@@ -281,20 +281,20 @@ namespace RALTEZA.Project
 				if(this.uwgObjectives.Rows[intRow].Cells["ObjectiveId"].Value.ToString() == "")
 				{
 					MessageBox.Show("Please select a valid Objective for row " + intRowNumber , "Data Entry Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
-					blnExceptionFound=false;
+					blnDataValid=false;
 					break;
 				}
 				if(this.uwgObjectives.Rows[intRow].Cells["NumberOfUnits"].Value.ToString() == string.Empty)
 				{
 					MessageBox.Show("Missing Number of Units in row " + intRowNumber , "Data Entry Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
-					blnExceptionFound=false;
+					blnDataValid=false;
 					break;
 				}
 
 
 			}
 
-			if(blnExceptionFound == true)
+			if(blnDataValid == true)
 			{
 
 				for (int intRow = 0; intRow < this.uwgObjectives.Rows.Count; intRow++)
