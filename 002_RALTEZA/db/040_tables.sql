@@ -421,7 +421,7 @@ CREATE TABLE ReservEncumb (
 )
 GO
 
--- OrgId is what FundingData's "contactId" argument holds (the SQL text filters MatchingFund on OrgId).
+-- OrgId is the organization that gives the matching fund (the SQL text filters MatchingFund on OrgId).
 CREATE TABLE MatchingFund (
 	MatchingFundId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	ProjectId int NOT NULL,

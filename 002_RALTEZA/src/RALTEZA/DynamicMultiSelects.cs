@@ -69,7 +69,7 @@ namespace RALTEZA
         private void LoadGridDMSDetails()
         {
             //get child dms details
-            int interMasterId = 0;
+            int intMasterId = 0;
             // With an empty master grid the Id stays 0 and the detail query runs with 0. If no row
             // is active or the Id cell cannot be converted, 0 is used too.
             if (this.uwgDMSMaster.Rows.Count > 0)
@@ -77,14 +77,14 @@ namespace RALTEZA
                 UltraGridRow ugrDMSMaster = uwgDMSMaster.ActiveRow;
                 try
                 {
-                    interMasterId = Convert.ToInt32(ugrDMSMaster.Cells["MultiSelectId"].Value);
+                    intMasterId = Convert.ToInt32(ugrDMSMaster.Cells["MultiSelectId"].Value);
                 }
                 catch
                 {
-                    interMasterId = 0;
+                    intMasterId = 0;
                 }
             }
-            dsMasterDetails = RALTEZA.Data.ProjectData.GetDMSDetail(interMasterId);
+            dsMasterDetails = RALTEZA.Data.ProjectData.GetDMSDetail(intMasterId);
 
             this.uwgDetails.DataSource = dsMasterDetails.Tables[0];
             this.uwgDetails.DataBind();

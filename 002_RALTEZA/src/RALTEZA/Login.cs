@@ -107,7 +107,7 @@ namespace RALTEZA
 			DataRow dr = ds.Tables[0].Rows[0];
 			GlobalSettings.UserId = (int)dr["UserId"];
 			GlobalSettings.UserName = (string)dr["UserName"];
-			// ProjectData and ProjectObjectiveData copy userid once, when they are first used.
+			// ProjectData and ProjectObjectiveData read userid on every call.
 			GlobalSettings.userid = GlobalSettings.UserName;
 			GlobalSettings.SetSecurity();
 			return true;

@@ -98,12 +98,12 @@ namespace RALTEZA.Data
             return SqlHelper.ExecuteDataset(GlobalSettings.ConnectionString, "ContractFundsByContract", contractId);
         }
 
-        public static string ContractFundUpdate(SqlTransaction trans, int contractFundId, string fundId, decimal contractedAmount, decimal balanceToDate, object liquidationDate, decimal disencumberAmount, bool flag)
+        public static string ContractFundUpdate(SqlTransaction trans, int contractFundId, string fundId, decimal contractedAmount, decimal balanceToDate, object liquidationDate, decimal disencumberAmount, bool isSubstitute)
         {
             string retValue = "success";
             try
             {
-                SqlHelper.ExecuteNonQuery(trans, "ContractFundUpdate", contractFundId, fundId, contractedAmount, balanceToDate, liquidationDate, disencumberAmount, flag);
+                SqlHelper.ExecuteNonQuery(trans, "ContractFundUpdate", contractFundId, fundId, contractedAmount, balanceToDate, liquidationDate, disencumberAmount, isSubstitute);
             }
             catch (SqlException ex)
             {
@@ -112,12 +112,12 @@ namespace RALTEZA.Data
             return retValue;
         }
 
-        public static string ContractFundInsert(SqlTransaction trans, string fundId, decimal contractedAmount, decimal balanceToDate, DateTime liquidationDate, decimal disencumberAmount, int contractId, bool flag)
+        public static string ContractFundInsert(SqlTransaction trans, string fundId, decimal contractedAmount, decimal balanceToDate, DateTime liquidationDate, decimal disencumberAmount, int contractId, bool isSubstitute)
         {
             string retValue = "success";
             try
             {
-                SqlHelper.ExecuteNonQuery(trans, "ContractFundInsert", fundId, contractedAmount, balanceToDate, liquidationDate, disencumberAmount, contractId, flag);
+                SqlHelper.ExecuteNonQuery(trans, "ContractFundInsert", fundId, contractedAmount, balanceToDate, liquidationDate, disencumberAmount, contractId, isSubstitute);
             }
             catch (SqlException ex)
             {
@@ -126,12 +126,12 @@ namespace RALTEZA.Data
             return retValue;
         }
 
-        public static string InvoiceDetailInsert(SqlTransaction trans, int contractId, string invoiceDate, decimal amount, string invoiceNumber, object a6, string receivedDate, int a8, int a9, decimal a10, int a11, decimal balance, object a13, object a14, object a15, object a16, object a17, object a18, string comments, object a20, string a21, int fundId, string reason, decimal disencumberAmount)
+        public static string InvoiceDetailInsert(SqlTransaction trans, int contractId, string invoiceDate, decimal amount, string invoiceNumber, object approvedDate, string receivedDate, int isAdvance, int isFinal, decimal retentionPercent, int isRetentionReleased, decimal balance, object sentToAccountingDate, object accountingApprovedDate, object paidDate, object warrantNumber, object periodFrom, object periodTo, string comments, object returnedDate, string invoiceStatus, int fundId, string reason, decimal disencumberAmount)
         {
             string retValue = "success";
             try
             {
-                SqlHelper.ExecuteNonQuery(trans, "InvoiceDetailInsert", contractId, invoiceDate, amount, invoiceNumber, a6, receivedDate, a8, a9, a10, a11, balance, a13, a14, a15, a16, a17, a18, comments, a20, a21, fundId, reason, disencumberAmount);
+                SqlHelper.ExecuteNonQuery(trans, "InvoiceDetailInsert", contractId, invoiceDate, amount, invoiceNumber, approvedDate, receivedDate, isAdvance, isFinal, retentionPercent, isRetentionReleased, balance, sentToAccountingDate, accountingApprovedDate, paidDate, warrantNumber, periodFrom, periodTo, comments, returnedDate, invoiceStatus, fundId, reason, disencumberAmount);
             }
             catch (SqlException ex)
             {

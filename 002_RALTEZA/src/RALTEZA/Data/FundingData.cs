@@ -58,9 +58,9 @@ namespace RALTEZA.Data
         /// <summary>
         /// Amount is passed as a string, so converting it to money is left to the procedure.
         /// </summary>
-        public static void MatchingFundInsert(int projectId, int contactId, string amount) 
+        public static void MatchingFundInsert(int projectId, int orgId, string amount) 
         {
-            SqlHelper.ExecuteNonQuery(connectionString, "MatchingFundInsert", projectId, contactId, amount);
+            SqlHelper.ExecuteNonQuery(connectionString, "MatchingFundInsert", projectId, orgId, amount);
         }
         
         public static DataSet MatchingFundById(int matchingFundId)
@@ -68,11 +68,11 @@ namespace RALTEZA.Data
             return SqlHelper.ExecuteDataset(connectionString, "MatchingFundById", matchingFundId);
         }
         
-        public static void MatchingFundUpdate(int matchingFundId, int contactId, string money) 
+        public static void MatchingFundUpdate(int matchingFundId, int orgId, string money) 
         {
             // Goes to the procedure named MatchingFundEdit, not MatchingFundUpdate; the method
             // name and procedure name differ.
-            SqlHelper.ExecuteNonQuery(connectionString, "MatchingFundEdit", matchingFundId, contactId
+            SqlHelper.ExecuteNonQuery(connectionString, "MatchingFundEdit", matchingFundId, orgId
                 , money);
         }
         

@@ -183,14 +183,12 @@ namespace RALTEZA.Data {
         /// </summary>
         public static int ProjectStaffSave(int ProjectManagerId, string Name, string Initials, string Email, bool IsActive)
         {
-            object[] objArray1 = new object[] { ProjectManagerId, Name, Initials, Email, IsActive };
-            return (int) SqlHelper.ExecuteScalar(connectionString, "ProjectStaffSave", objArray1);
+            return (int) SqlHelper.ExecuteScalar(connectionString, "ProjectStaffSave", new object[] { ProjectManagerId, Name, Initials, Email, IsActive });
         }
 
         public static int ProjectStaffDelete(int projectManagerId)
         {
-            object[] objArray1 = new object[] { projectManagerId };
-            return SqlHelper.ExecuteNonQuery(connectionString, "ProjectStaffDelete", objArray1);
+            return SqlHelper.ExecuteNonQuery(connectionString, "ProjectStaffDelete", new object[] { projectManagerId });
         }
 
         /// <summary>
@@ -207,7 +205,7 @@ namespace RALTEZA.Data {
         /// Creates the project row and all its related link rows in one RepeatableRead transaction,
         /// so either the whole project is stored or none of it is.
         /// </summary>
-        public static int InsertProject(string fileNumber, string projectName, string summary, string description, decimal latitude, decimal longitude, decimal acreage, decimal squareMiles, decimal trailMiles, decimal trailLinearFeet, decimal streamMiles, decimal streamLinearFeet, string projectNotes, string parcelNumber, decimal coastalTrailMiles, decimal coastalLinearFeet, int currentPM, IntegerList projectAttornies, IntegerList projectCounties, IntegerList projectCities, IntegerList projectManagers, IntegerList projectProgramTypes, IntegerList projectRegions, IntegerList projectWatersheds, IntegerList projectTypes, IntegerList assemblyList, IntegerList senateList, IntegerList congressionalList, string LocationDescription, object completionDate, string isWebSite, string dynamicDD1, string dynamicDD2, List<string> dynamicMultiSelect1)
+        public static int InsertProject(string fileNumber, string projectName, string summary, string description, decimal latitude, decimal longitude, decimal acreage, decimal squareMiles, decimal trailMiles, decimal trailLinearFeet, decimal streamMiles, decimal streamLinearFeet, string projectNotes, string parcelNumber, decimal coastalTrailMiles, decimal coastalLinearFeet, int currentPM, IntegerList projectAttorneys, IntegerList projectCounties, IntegerList projectCities, IntegerList projectManagers, IntegerList projectProgramTypes, IntegerList projectRegions, IntegerList projectWatersheds, IntegerList projectTypes, IntegerList assemblyList, IntegerList senateList, IntegerList congressionalList, string LocationDescription, object completionDate, string isWebSite, string dynamicDD1, string dynamicDD2, List<string> dynamicMultiSelect1)
         {
             int projectId;
             SqlConnection conn = new SqlConnection(connectionString);
@@ -218,16 +216,16 @@ namespace RALTEZA.Data {
                 // The values are positional, and their order differs from this method's signature:
                 // projectNotes and LocationDescription come after currentPM here. Reordering the
                 // array changes which column each value lands in.
-                object obj = SqlHelper.ExecuteScalar(trans, "ProjectInsert", new object[] { 
+                object result = SqlHelper.ExecuteScalar(trans, "ProjectInsert", new object[] { 
                     fileNumber, projectName, summary, description, latitude, longitude, acreage, squareMiles, trailMiles, trailLinearFeet, streamMiles, streamLinearFeet, parcelNumber, coastalTrailMiles, coastalLinearFeet, currentPM, projectNotes, LocationDescription, completionDate, 
                     isWebSite, dynamicDD1, dynamicDD2 }
                  );
                 // ProjectInsert must return the new project id as its scalar. The value is parsed
                 // through ToString, so a numeric type of any width is accepted.
-                projectId = int.Parse(obj.ToString());
+                projectId = int.Parse(result.ToString());
                 // Uses the same transaction, so a failing link insert also removes the new project
                 // row.
-                InsertProjectRelated(trans, projectAttornies, projectCounties, projectCities, projectManagers, projectProgramTypes, projectRegions, projectWatersheds, projectTypes, assemblyList, senateList, congressionalList, dynamicMultiSelect1, projectId);
+                InsertProjectRelated(trans, projectAttorneys, projectCounties, projectCities, projectManagers, projectProgramTypes, projectRegions, projectWatersheds, projectTypes, assemblyList, senateList, congressionalList, dynamicMultiSelect1, projectId);
                 trans.Commit();
             }
             catch (Exception ex)
@@ -250,7 +248,7 @@ namespace RALTEZA.Data {
         /// rows are left as they were. lastModified is passed to the procedure along with
         /// projectId.
         /// </summary>
-        public static bool UpdateProject(string fileNumber, string projectName, int StatusId, DateTime statusDate, string summary, string description, decimal latitude, decimal longitude, decimal acreage, decimal squareMiles, decimal trailMiles, decimal trailLinearFeet, decimal streamMiles, decimal streamLinearFeet, string projectNotes, IntegerList projectAttornies, IntegerList projectCounties, IntegerList projectCities, IntegerList projectManagers, IntegerList projectProgramTypes, IntegerList projectRegions, IntegerList projectWatersheds, IntegerList projectTypes, IntegerList assemblyDistricts, IntegerList senateDistricts, IntegerList congressionalDistricts, string parcelNumber, decimal coastalTrailMiles, decimal coastalTrailLinearFeet, int currentPM, int projectId, DateTime lastModified, string LocationDescription, object completionDate, string isWebSite, string dynamicDD1, string dynamicDD2, List<string> dynamicMultiSelect1)
+        public static bool UpdateProject(string fileNumber, string projectName, int StatusId, DateTime statusDate, string summary, string description, decimal latitude, decimal longitude, decimal acreage, decimal squareMiles, decimal trailMiles, decimal trailLinearFeet, decimal streamMiles, decimal streamLinearFeet, string projectNotes, IntegerList projectAttorneys, IntegerList projectCounties, IntegerList projectCities, IntegerList projectManagers, IntegerList projectProgramTypes, IntegerList projectRegions, IntegerList projectWatersheds, IntegerList projectTypes, IntegerList assemblyDistricts, IntegerList senateDistricts, IntegerList congressionalDistricts, string parcelNumber, decimal coastalTrailMiles, decimal coastalTrailLinearFeet, int currentPM, int projectId, DateTime lastModified, string LocationDescription, object completionDate, string isWebSite, string dynamicDD1, string dynamicDD2, List<string> dynamicMultiSelect1)
         {
             bool retValue;
             SqlConnection conn = new SqlConnection(connectionString);
@@ -269,7 +267,7 @@ namespace RALTEZA.Data {
                     // passed in. A list passed empty therefore leaves that relation empty, not
                     // unchanged.
                     SqlHelper.ExecuteNonQuery(trans, "Project_DeleteRelated", new object[] { projectId });
-                    InsertProjectRelated(trans, projectAttornies, projectCounties, projectCities, projectManagers, projectProgramTypes, projectRegions, projectWatersheds, projectTypes, assemblyDistricts, senateDistricts, congressionalDistricts, dynamicMultiSelect1, projectId);
+                    InsertProjectRelated(trans, projectAttorneys, projectCounties, projectCities, projectManagers, projectProgramTypes, projectRegions, projectWatersheds, projectTypes, assemblyDistricts, senateDistricts, congressionalDistricts, dynamicMultiSelect1, projectId);
                 }
                 // Commits even when retValue is false, which is harmless because nothing was
                 // written.
@@ -323,11 +321,11 @@ namespace RALTEZA.Data {
         /// the procedure's handling decides the outcome. No list may be null, because each one is
         /// enumerated directly.
         /// </summary>
-        private static void InsertProjectRelated(SqlTransaction trans, IntegerList projectAttornies, IntegerList projectCounties, IntegerList projectCities, IntegerList projectManagers, IntegerList projectProgramTypes, IntegerList projectRegions, IntegerList projectWatersheds, IntegerList projectTypes, IntegerList assemblyList, IntegerList senateList, IntegerList congressionalList, List<string> dynamicMultiSelect1, int projectId)
+        private static void InsertProjectRelated(SqlTransaction trans, IntegerList projectAttorneys, IntegerList projectCounties, IntegerList projectCities, IntegerList projectManagers, IntegerList projectProgramTypes, IntegerList projectRegions, IntegerList projectWatersheds, IntegerList projectTypes, IntegerList assemblyList, IntegerList senateList, IntegerList congressionalList, List<string> dynamicMultiSelect1, int projectId)
         {
             string loginName = GlobalSettings.userid;
 
-            foreach (int i in projectAttornies)
+            foreach (int i in projectAttorneys)
             {
                 SqlHelper.ExecuteNonQuery(trans, "Project_ProjectAttorneyInsert", new object[] { projectId, i });
             }
@@ -460,8 +458,7 @@ namespace RALTEZA.Data {
         /// </summary>
         public static int GetProjectId(string projectName)
         {
-            object[] objArray1 = new object[] { projectName };
-            return (int)SqlHelper.ExecuteScalar(connectionString, "ProjectGetId", objArray1);
+            return (int)SqlHelper.ExecuteScalar(connectionString, "ProjectGetId", new object[] { projectName });
         }
 
         /// <summary>
@@ -469,8 +466,7 @@ namespace RALTEZA.Data {
         /// </summary>
         public static string GetProjectName(int projectId)
         {
-            object[] objArray1 = new object[] { projectId };
-            return (string)SqlHelper.ExecuteScalar(connectionString, "ProjectGetName", objArray1);
+            return (string)SqlHelper.ExecuteScalar(connectionString, "ProjectGetName", new object[] { projectId });
         }
 
         public static DataSet GetProjectGrantees(int ProjectId)
@@ -517,8 +513,7 @@ namespace RALTEZA.Data {
         /// </summary>
         public static DataSet GetProjectRelated(int ProjectId)
         {
-            object[] objArray1 = new object[] { ProjectId };
-            DataSet ds = SqlHelper.ExecuteDataset(connectionString, "ProjectGetRelated", objArray1);
+            DataSet ds = SqlHelper.ExecuteDataset(connectionString, "ProjectGetRelated", new object[] { ProjectId });
             ds.Tables[0].TableName = "ProjectManager";
             ds.Tables[1].TableName = "ProjectAttorney";
             ds.Tables[2].TableName = "ProjectCounty";
@@ -559,8 +554,7 @@ namespace RALTEZA.Data {
 
         public static DataSet GetProjectRelatedInactive(int ProjectId)
         {
-            object[] objArray1 = new object[] { ProjectId };
-            DataSet ds = SqlHelper.ExecuteDataset(connectionString, "ProjectGetRelatedInactive", objArray1);
+            DataSet ds = SqlHelper.ExecuteDataset(connectionString, "ProjectGetRelatedInactive", new object[] { ProjectId });
             ds.Tables[0].TableName = "ProjectManager";
             ds.Tables[1].TableName = "ProjectAttorney";
             ds.Tables[2].TableName = "ProjectCounty";
@@ -578,23 +572,20 @@ namespace RALTEZA.Data {
 
         public static DataSet GetProjectList(int status)
         {
-            object[] objArray1 = new object[] { status };
-            return SqlHelper.ExecuteDataset(connectionString, "ProjectList", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "ProjectList", new object[] { status });
         }
         /// <summary>
         /// status is passed as a string, unlike GetProjectList, and ProjectListRange interprets it.
         /// </summary>
         public static DataSet GetProjectListRange(string status)
         {
-            object[] objArray1 = new object[] { status };
-            return SqlHelper.ExecuteDataset(connectionString, "ProjectListRange", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "ProjectListRange", new object[] { status });
         }
 
         public static DataSet GetProjectListEx(int status)
         {
             DataSet dsProject = new DataSet();
-            object[] objArray1 = new object[] { status };
-            dsProject = SqlHelper.ExecuteDataset(connectionString, "ProjectListEx", objArray1);
+            dsProject = SqlHelper.ExecuteDataset(connectionString, "ProjectListEx", new object[] { status });
             return dsProject;
         }
 
@@ -739,181 +730,152 @@ namespace RALTEZA.Data {
 
         public static void ReimbTypeInsert(string ReimbType)
         {
-            object[] objArray1 = new object[] { ReimbType };
-            SqlHelper.ExecuteNonQuery(connectionString, "ReimbTypeInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ReimbTypeInsert", new object[] { ReimbType });
         }
 
         public static void ReimbTypeUpdate(string ReimbType, bool IsActive, int ReimbTypeId)
         {
-            object[] objArray1 = new object[] { ReimbTypeId, ReimbType, IsActive };
-            SqlHelper.ExecuteNonQuery(connectionString, "ReimbTypeUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ReimbTypeUpdate", new object[] { ReimbTypeId, ReimbType, IsActive });
         }
 
         public static DataSet AuthorizationTypeSelect()
         {
             // The constant is passed positionally as the procedure's first parameter. The same
             // pattern appears in the other list methods below.
-            object[] objArray1 = new object[] { 1 };
-            return SqlHelper.ExecuteDataset(connectionString, "AuthorizationTypeSelect", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "AuthorizationTypeSelect", new object[] { 1 });
         }
 
         public static void AuthorizationTypeInsert(string AuthorizationType)
         {
-            object[] objArray1 = new object[] { AuthorizationType };
-            SqlHelper.ExecuteNonQuery(connectionString, "AuthorizationTypeInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "AuthorizationTypeInsert", new object[] { AuthorizationType });
         }
 
         public static void AuthorizationTypeUpdate(string AuthorizationType, bool IsActive, int AuthorizationTypeId)
         {
-            object[] objArray1 = new object[] { AuthorizationTypeId, AuthorizationType, IsActive };
-            SqlHelper.ExecuteNonQuery(connectionString, "AuthorizationTypeUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "AuthorizationTypeUpdate", new object[] { AuthorizationTypeId, AuthorizationType, IsActive });
         }
 
         public static DataSet RelTypeSelect()
         {
             // Two positional values: 1, then null, which SqlHelper sends as a database null.
-            object[] objArray1 = new object[] { 1, null };
-            return SqlHelper.ExecuteDataset(connectionString, "RelTypeSelect", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "RelTypeSelect", new object[] { 1, null });
         }
 
         public static void RelTypeInsert(string RelType)
         {
-            object[] objArray1 = new object[] { RelType };
-            SqlHelper.ExecuteNonQuery(connectionString, "RelTypeInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "RelTypeInsert", new object[] { RelType });
         }
 
         public static void RelTypeUpdate(string RelType, bool IsActive, int RelTypeId)
         {
-            object[] objArray1 = new object[] { RelTypeId, RelType, IsActive };
-            SqlHelper.ExecuteNonQuery(connectionString, "RelTypeUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "RelTypeUpdate", new object[] { RelTypeId, RelType, IsActive });
         }
 
         public static DataSet ContractTypeSelect()
         {
-            object[] objArray1 = new object[] { 1 };
-            return SqlHelper.ExecuteDataset(connectionString, "ContractTypeSelect", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "ContractTypeSelect", new object[] { 1 });
         }
 
         public static void ContractTypeInsert(string TypeCode)
         {
-            object[] objArray1 = new object[] { TypeCode };
-            SqlHelper.ExecuteNonQuery(connectionString, "ContractTypeInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ContractTypeInsert", new object[] { TypeCode });
         }
 
         public static void ContractTypeUpdate(string TypeCode, bool IsActive, int ContractTypeId)
         {
-            object[] objArray1 = new object[] { ContractTypeId, TypeCode, IsActive };
-            SqlHelper.ExecuteNonQuery(connectionString, "ContractTypeUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ContractTypeUpdate", new object[] { ContractTypeId, TypeCode, IsActive });
         }
 
         public static DataSet MonitorOutcomeSelect()
         {
-            object[] objArray1 = new object[] { 1 };
-            return SqlHelper.ExecuteDataset(connectionString, "MonitorOutcomeSelect", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "MonitorOutcomeSelect", new object[] { 1 });
         }
 
         public static void MonitorOutcomeInsert(string OutcomeCode)
         {
-            object[] objArray1 = new object[] { OutcomeCode };
-            SqlHelper.ExecuteNonQuery(connectionString, "MonitorOutcomeInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "MonitorOutcomeInsert", new object[] { OutcomeCode });
         }
 
         public static void MonitorOutcomeUpdate(string OutcomeCode, bool IsActive, int OutcomeId)
         {
-            object[] objArray1 = new object[] { OutcomeId, OutcomeCode, IsActive };
-            SqlHelper.ExecuteNonQuery(connectionString, "MonitorOutcomeUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "MonitorOutcomeUpdate", new object[] { OutcomeId, OutcomeCode, IsActive });
         }
 
         public static DataSet ProjectAttorneyList()
         {
-            object[] objArray1 = new object[] { 1, null };
-            return SqlHelper.ExecuteDataset(connectionString, "ProjectAttorneyList", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "ProjectAttorneyList", new object[] { 1, null });
         }
 
         public static void ProjectAttorneyInsert(string name)
         {
-            object[] objArray1 = new object[] { name };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectAttorneyInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectAttorneyInsert", new object[] { name });
         }
 
         public static void ProjectAttorneyUpdate(string name, bool isValid, int id)
         {
             // The order here is name, flag, id. This differs from the Update methods above, which
             // put the id first. Each array follows its own procedure's parameter order.
-            object[] objArray1 = new object[] { name, isValid, id };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectAttorneyUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectAttorneyUpdate", new object[] { name, isValid, id });
         }
 
         public static DataSet ProjectStaffList()
         {
-            object[] objArray1 = new object[] { 1, null };
-            return SqlHelper.ExecuteDataset(connectionString, "ProjectStaffList", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "ProjectStaffList", new object[] { 1, null });
         }
 
         public static void ProjectStaffInsert(string name)
         {
-            object[] objArray1 = new object[] { name };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectStaffInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectStaffInsert", new object[] { name });
         }
 
         public static void ProjectStaffUpdate(string name, bool isActive, int id)
         {
-            object[] objArray1 = new object[] { name, isActive, id };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectStaffUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectStaffUpdate", new object[] { name, isActive, id });
         }
 
         public static DataSet ProjectTypeList()
         {
-            object[] objArray1 = new object[] { 1 };
-            return SqlHelper.ExecuteDataset(connectionString, "ProjectTypeList", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "ProjectTypeList", new object[] { 1 });
         }
 
         public static void ProjectTypeInsert(string projectType)
         {
-            object[] objArray1 = new object[] { projectType };
-            SqlHelper.ExecuteNonQuery(connectionString, "projectTypeInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "projectTypeInsert", new object[] { projectType });
         }
 
         public static void ProjectTypeUpdate(string projectType, bool isActive, int projectTypeId)
         {
-            object[] objArray1 = new object[] { projectType, isActive, projectTypeId };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectTypeUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectTypeUpdate", new object[] { projectType, isActive, projectTypeId });
         }
 
         public static void ProjectTypeDelete(int projectTypeId)
         {
-            object[] objArray1 = new object[] { projectTypeId };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectTypeDelete", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectTypeDelete", new object[] { projectTypeId });
         }
 
         public static DataSet ProjectProgramTypeList()
         {
-            object[] objArray1 = new object[] { 1 };
-            return SqlHelper.ExecuteDataset(connectionString, "ProjectProgramTypeList", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "ProjectProgramTypeList", new object[] { 1 });
         }
 
         public static void ProjectProgramTypeInsert(string programType)
         {
-            object[] objArray1 = new object[] { programType };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectProgramTypeInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectProgramTypeInsert", new object[] { programType });
         }
 
         public static void ProjectProgramTypeUpdate(string programType, bool isActive, int programTypeId)
         {
-            object[] objArray1 = new object[] { programType, isActive, programTypeId };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectProgramTypeUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectProgramTypeUpdate", new object[] { programType, isActive, programTypeId });
         }
 
         public static DataSet ProjectAssemblyDistrictList()
         {
-            object[] objArray1 = new object[] { 1 };
-            return SqlHelper.ExecuteDataset(connectionString, "ProjectAssemblyDistrictList", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "ProjectAssemblyDistrictList", new object[] { 1 });
         }
 
         public static void ProjectAssemblyDistrictInsert(string districtNumber)
         {
-            object[] objArray1 = new object[] { districtNumber };
-            SqlHelper.ExecuteNonQuery(connectionString, "projectAssemblyDistrictInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "projectAssemblyDistrictInsert", new object[] { districtNumber });
         }
 
         /// <summary>
@@ -921,43 +883,36 @@ namespace RALTEZA.Data {
         /// </summary>
         public static void ProjectAssemblyDistrictUpdate(string unused, bool isActive, int assemblyDistrictId)
         {
-            object[] objArray1 = new object[] { isActive, assemblyDistrictId };
-            SqlHelper.ExecuteNonQuery(connectionString, "projectAssemblyDistrictUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "projectAssemblyDistrictUpdate", new object[] { isActive, assemblyDistrictId });
         }
         public static DataSet ProjectStateSenateDistrictList()
         {
-            object[] objArray1 = new object[] { 1 };
-            return SqlHelper.ExecuteDataset(connectionString, "ProjectStateSenateDistrictList", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "ProjectStateSenateDistrictList", new object[] { 1 });
         }
 
         public static void ProjectStateSenateDistrictInsert(string districtNumber)
         {
-            object[] objArray1 = new object[] { districtNumber };
-            SqlHelper.ExecuteNonQuery(connectionString, "projectStateSenateDistrictInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "projectStateSenateDistrictInsert", new object[] { districtNumber });
         }
 
         public static void ProjectStateSenateDistrictUpdate(string unused, bool isActive, int stateSenateId)
         {
-            object[] objArray1 = new object[] { isActive, stateSenateId };
-            SqlHelper.ExecuteNonQuery(connectionString, "projectStateSenateDistrictUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "projectStateSenateDistrictUpdate", new object[] { isActive, stateSenateId });
         }
 
         public static DataSet ProjectCongressionalDistrictList()
         {
-            object[] objArray1 = new object[] { 1 };
-            return SqlHelper.ExecuteDataset(connectionString, "ProjectCongressionalDistrictList", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "ProjectCongressionalDistrictList", new object[] { 1 });
         }
 
         public static void ProjectCongressionalDistrictInsert(string districtNumber)
         {
-            object[] objArray1 = new object[] { districtNumber };
-            SqlHelper.ExecuteNonQuery(connectionString, "projectCongressionalDistrictInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "projectCongressionalDistrictInsert", new object[] { districtNumber });
         }
 
         public static void ProjectCongressionalDistrictUpdate(string unused, bool isActive, int congressionalId)
         {
-            object[] objArray1 = new object[] { isActive, congressionalId };
-            SqlHelper.ExecuteNonQuery(connectionString, "projectCongressionalDistrictUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "projectCongressionalDistrictUpdate", new object[] { isActive, congressionalId });
         }
 
         public static DataSet ProjectCounties()
@@ -967,20 +922,17 @@ namespace RALTEZA.Data {
 
         public static DataSet ProjectCountyList()
         {
-            object[] objArray1 = new object[] { 1 };
-            return SqlHelper.ExecuteDataset(connectionString, "ProjectCountyList", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "ProjectCountyList", new object[] { 1 });
         }
 
         public static void ProjectCountyInsert(string countyName)
         {
-            object[] objArray1 = new object[] { countyName };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCountyInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCountyInsert", new object[] { countyName });
         }
 
         public static void ProjectCountyUpdate(string countyName, bool isActive, int countyId)
         {
-            object[] objArray1 = new object[] { countyName, isActive, countyId };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCountyUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCountyUpdate", new object[] { countyName, isActive, countyId });
         }
 
         /// <summary>
@@ -991,19 +943,17 @@ namespace RALTEZA.Data {
         public static bool ProjectCountyDupCheck(int countyID, string countyName)
         {
             bool retValue = false;
-            object[] objArray1 = new object[] { countyID, countyName };
-            object obj2 = SqlHelper.ExecuteScalar(connectionString, "ProjectCountyDupCheck", objArray1);
-            if ((obj2 != null) && (int.Parse(obj2.ToString()) > 0))
+            object result = SqlHelper.ExecuteScalar(connectionString, "ProjectCountyDupCheck", new object[] { countyID, countyName });
+            if ((result != null) && (int.Parse(result.ToString()) > 0))
             {
                 retValue = true;
             }
             return retValue;
         }
 
-        public static void ProjectCountyDelete(int cityID)
+        public static void ProjectCountyDelete(int countyId)
         {
-            object[] objArray1 = new object[] { cityID };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCountyDelete", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCountyDelete", new object[] { countyId });
         }
 
         /// <summary>
@@ -1022,14 +972,12 @@ namespace RALTEZA.Data {
 
         public static void ProjectCityInsert(string cityName)
         {
-            object[] objArray1 = new object[] { cityName };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCityInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCityInsert", new object[] { cityName });
         }
 
         public static void ProjectCityUpdate(string cityName, bool isActive, int cityId)
         {
-            object[] objArray1 = new object[] { cityName, isActive, cityId };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCityUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCityUpdate", new object[] { cityName, isActive, cityId });
         }
 
         /// <summary>
@@ -1037,28 +985,24 @@ namespace RALTEZA.Data {
         /// </summary>
         public static void ProjectCityInsertEx(string cityName, int countyID)
         {
-            object[] objArray1 = new object[] { cityName, countyID };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCityInsertEx", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCityInsertEx", new object[] { cityName, countyID });
         }
 
         public static void ProjectCityUpdateEx(string cityName, bool isActive, int cityId, int countyID)
         {
-            object[] objArray1 = new object[] { cityName, isActive, cityId, countyID };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCityUpdateEx", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCityUpdateEx", new object[] { cityName, isActive, cityId, countyID });
         }
 
         public static void ProjectCityDelete(int cityID)
         {
-            object[] objArray1 = new object[] { cityID };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCityDelete", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectCityDelete", new object[] { cityID });
         }
 
         public static bool ProjectCityDupCheck(int cityID, string cityName)
         {
             bool retValue = false;
-            object[] objArray1 = new object[] { cityID, cityName };
-            object obj2 = SqlHelper.ExecuteScalar(connectionString, "ProjectCityDupCheck", objArray1);
-            if ((obj2 != null) && (int.Parse(obj2.ToString()) > 0))
+            object result = SqlHelper.ExecuteScalar(connectionString, "ProjectCityDupCheck", new object[] { cityID, cityName });
+            if ((result != null) && (int.Parse(result.ToString()) > 0))
             {
                 retValue = true;
             }
@@ -1069,8 +1013,7 @@ namespace RALTEZA.Data {
 
         public static DataSet ProjectRegionList()
         {
-            object[] objArray1 = new object[] { 1 };
-            return SqlHelper.ExecuteDataset(connectionString, "ProjectRegionList", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "ProjectRegionList", new object[] { 1 });
         }
 
         public static DataSet ProjectRegionSelect()
@@ -1083,20 +1026,17 @@ namespace RALTEZA.Data {
 
         public static void ProjectRegionInsert(string region)
         {
-            object[] objArray1 = new object[] { region };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectRegionInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectRegionInsert", new object[] { region });
         }
 
         public static void ProjectRegionUpdate(string region, bool isActive, int regionId)
         {
-            object[] objArray1 = new object[] { region, isActive, regionId };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectRegionUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectRegionUpdate", new object[] { region, isActive, regionId });
         }
 
         public static void ProjectRegionSave(int RegionId, string Region, bool IsActive, int RegionalManagerId)
         {
-            object[] objArray1 = new object[] { RegionId, Region, IsActive, RegionalManagerId };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectRegionSave", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectRegionSave", new object[] { RegionId, Region, IsActive, RegionalManagerId });
         }
 
         public static DataSet ProjectContractsManagerSelect(int projectId)
@@ -1104,8 +1044,7 @@ namespace RALTEZA.Data {
             DataSet retValue;
             try
             {
-                object[] objArray1 = new object[] { projectId };
-                retValue = SqlHelper.ExecuteDataset(connectionString, "ProjectContractsManagerSelect", objArray1);
+                retValue = SqlHelper.ExecuteDataset(connectionString, "ProjectContractsManagerSelect", new object[] { projectId });
             }
             catch (Exception ex)
             {
@@ -1114,12 +1053,11 @@ namespace RALTEZA.Data {
             return retValue;
         }
 
-        public static void ProjectContractsManagerUpdate(int proejctManagerId, string contractList)
+        public static void ProjectContractsManagerUpdate(int projectManagerId, string contractList)
         {
             try
             {
-                object[] objArray1 = new object[] { proejctManagerId, contractList };
-                SqlHelper.ExecuteNonQuery(connectionString, "ProjectContractsManagerUpdate", objArray1);
+                SqlHelper.ExecuteNonQuery(connectionString, "ProjectContractsManagerUpdate", new object[] { projectManagerId, contractList });
             }
             catch (Exception ex)
             {
@@ -1129,22 +1067,19 @@ namespace RALTEZA.Data {
 
         public static void ProjectStatusUpdate(string status, bool isActive, int StatusId)
         {
-            object[] objArray1 = new object[] { status, StatusId };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectStatusUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectStatusUpdate", new object[] { status, StatusId });
         }
 
         public static void ProjectStatusInsert(string status)
         {
-            object[] objArray1 = new object[] { status };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectStatusInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectStatusInsert", new object[] { status });
         }
 
         public static bool ProjectRegionDupCheck(int regionID, string regionName)
         {
             bool retValue = false;
-            object[] objArray1 = new object[] { regionID, regionName };
-            object obj2 = SqlHelper.ExecuteScalar(connectionString, "ProjectRegionDupCheck", objArray1);
-            if ((obj2 != null) && (int.Parse(obj2.ToString()) > 0))
+            object result = SqlHelper.ExecuteScalar(connectionString, "ProjectRegionDupCheck", new object[] { regionID, regionName });
+            if ((result != null) && (int.Parse(result.ToString()) > 0))
             {
                 retValue = true;
             }
@@ -1153,34 +1088,28 @@ namespace RALTEZA.Data {
 
         public static void ProjectRegionDelete(int RegionId)
         {
-            object[] objArray1 = new object[] { RegionId };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectRegionDelete", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectRegionDelete", new object[] { RegionId });
         }
 
         public static DataSet ProjectWatershedList()
         {
-            object[] objArray1 = new object[] { 1 };
-            return SqlHelper.ExecuteDataset(connectionString, "ProjectWatershedList", objArray1);
+            return SqlHelper.ExecuteDataset(connectionString, "ProjectWatershedList", new object[] { 1 });
         }
 
         public static void ProjectWatershedInsert(string watershed)
         {
-            // Insert and update also record the user id, taken from the value cached at type
-            // initialisation.
-            object[] objArray1 = new object[] { watershed, userid };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectWatershedInsert", objArray1);
+            // Insert and update also record the user id, read from GlobalSettings on each call.
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectWatershedInsert", new object[] { watershed, userid });
         }
 
         public static void ProjectWatershedUpdate(string watershed, bool isActive, int watershedId)
         {
-            object[] objArray1 = new object[] { watershed, isActive, watershedId, userid };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectWatershedUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectWatershedUpdate", new object[] { watershed, isActive, watershedId, userid });
         }
 
         public static void ProjectWatershedDelete(int watershedId)
         {
-            object[] objArray1 = new object[] { watershedId };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectWatershedDelete", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectWatershedDelete", new object[] { watershedId });
         }
 
         /// <summary>
@@ -1197,22 +1126,19 @@ namespace RALTEZA.Data {
         /// </summary>
         public static bool ProjectIsLocked(int projectId)
         {
-            object[] objArray1 = new object[] { projectId };
-            return (bool)SqlHelper.ExecuteScalar(connectionString, "ProjectLock", objArray1);
+            return (bool)SqlHelper.ExecuteScalar(connectionString, "ProjectLock", new object[] { projectId });
         }
 
         public static void UnlockProject(int projectId)
         {
-            object[] objArray1 = new object[] { projectId };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectUnlock", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectUnlock", new object[] { projectId });
         }
 
         public static bool ProjectFileNumberIsUnuique(string fileNumber, int projectId)
         {
-            object[] objArray1 = new object[] { fileNumber, projectId };
             // The procedure must return a non-null bit. projectId is passed as well, so the
             // project's own current file number can be excluded from the check.
-            return (bool)SqlHelper.ExecuteScalar(connectionString, "ProjectFileNumberIsUnique", objArray1);
+            return (bool)SqlHelper.ExecuteScalar(connectionString, "ProjectFileNumberIsUnique", new object[] { fileNumber, projectId });
         }
 
         /// <summary>
@@ -1221,11 +1147,10 @@ namespace RALTEZA.Data {
         public static int GetProjectIDByFileNumber(string fileNumber)
         {
             int projectId = 0;
-            object[] objArray1 = new object[] { fileNumber };
-            object obj2 = SqlHelper.ExecuteScalar(connectionString, "ProjectByFileNumber", objArray1);
-            if (obj2 != null)
+            object result = SqlHelper.ExecuteScalar(connectionString, "ProjectByFileNumber", new object[] { fileNumber });
+            if (result != null)
             {
-                projectId = (int)obj2;
+                projectId = (int)result;
             }
             return projectId;
         }
@@ -1236,10 +1161,10 @@ namespace RALTEZA.Data {
         public static int GetNextProjectNumber()
         {
             int nextProjectNumber = 0;
-            object obj2 = SqlHelper.ExecuteScalar(connectionString, "GetNextProjectNumber");
-            if (obj2 != null)
+            object result = SqlHelper.ExecuteScalar(connectionString, "GetNextProjectNumber");
+            if (result != null)
             {
-                nextProjectNumber = (int)obj2;
+                nextProjectNumber = (int)result;
             }
             return nextProjectNumber;
         }
@@ -1256,7 +1181,7 @@ namespace RALTEZA.Data {
         {
             string retValue = "";
             string sqlStatement = "";
-            int b = 0;
+            int districtNumber = 0;
 
             if (districtType == "AssemblyDistrict")
             {
@@ -1286,8 +1211,8 @@ namespace RALTEZA.Data {
                         if (retValue.Length > 0) { retValue += ", "; }
                         // The first column must come back as an int. Any other type throws here,
                         // and that lands in the catch below.
-                        b = dr.GetInt32(0);
-                        retValue += b.ToString();
+                        districtNumber = dr.GetInt32(0);
+                        retValue += districtNumber.ToString();
                     }
                 }
                 // Closing the reader also closes its connection.
@@ -1325,8 +1250,7 @@ namespace RALTEZA.Data {
 
         public static void ProjectDelete(int projectId)
         {
-            object[] objArray1 = new object[] { projectId };
-            SqlHelper.ExecuteNonQuery(connectionString, "ProjectDelete", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "ProjectDelete", new object[] { projectId });
         }
 
         /// <summary>
@@ -1731,15 +1655,13 @@ namespace RALTEZA.Data {
 
         public static int AgencyDelete(int AgencyId)
         {
-            object[] objArray1 = new object[] { AgencyId };
-            return SqlHelper.ExecuteNonQuery(connectionString, "AgencyDelete", objArray1);
+            return SqlHelper.ExecuteNonQuery(connectionString, "AgencyDelete", new object[] { AgencyId });
         }
         public static int AgencySave(int agencyId, string agencyname, string address, string city, string state, string zip, string phone, string fax, string webaddress, bool isactive)
         {
             // The id goes last, after isactive, to match the procedure's parameter order. The
             // scalar is cast to int, so AgencyUpdate must return a non-null int.
-            object[] objArray1 = new object[] { agencyname, address, city, state, zip, phone, fax, webaddress, isactive, agencyId };
-            return (int)SqlHelper.ExecuteScalar(connectionString, "AgencyUpdate", objArray1);
+            return (int)SqlHelper.ExecuteScalar(connectionString, "AgencyUpdate", new object[] { agencyname, address, city, state, zip, phone, fax, webaddress, isactive, agencyId });
         }
 
         public static DataSet GetAllAlertEmails()
@@ -1753,14 +1675,12 @@ namespace RALTEZA.Data {
 
         public static int AlertEmailDelete(int AlertEmailId)
         {
-            object[] objArray1 = new object[] { AlertEmailId };
-            return SqlHelper.ExecuteNonQuery(connectionString, "AlertEmailDelete", objArray1);
+            return SqlHelper.ExecuteNonQuery(connectionString, "AlertEmailDelete", new object[] { AlertEmailId });
         }
         public static int AlertEmailSave(int alertId, string alerttype, string profilename, string recipients, string emailsubject, string emailtext, bool isactive)
         {
             // The id goes last, and AlertEmailUpdate must return a non-null int.
-            object[] objArray1 = new object[] { alerttype, profilename, recipients, emailsubject, emailtext, isactive, alertId };
-            return (int)SqlHelper.ExecuteScalar(connectionString, "AlertEmailUpdate", objArray1);
+            return (int)SqlHelper.ExecuteScalar(connectionString, "AlertEmailUpdate", new object[] { alerttype, profilename, recipients, emailsubject, emailtext, isactive, alertId });
         }
 
         public static DataSet OrgRolesSelect()
@@ -1770,14 +1690,12 @@ namespace RALTEZA.Data {
 
         public static void OrgRolesInsert(string ProjectRole)
         {
-            object[] objArray1 = new object[] { ProjectRole };
-            SqlHelper.ExecuteNonQuery(connectionString, "OrgRolesInsert", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "OrgRolesInsert", new object[] { ProjectRole });
         }
 
         public static void OrgRolesUpdate(string ProjectRole, bool IsActive, int ProjectRoleId)
         {
-            object[] objArray1 = new object[] { ProjectRole, IsActive, ProjectRoleId };
-            SqlHelper.ExecuteNonQuery(connectionString, "OrgRolesUpdate", objArray1);
+            SqlHelper.ExecuteNonQuery(connectionString, "OrgRolesUpdate", new object[] { ProjectRole, IsActive, ProjectRoleId });
         }
 
         /// <summary>

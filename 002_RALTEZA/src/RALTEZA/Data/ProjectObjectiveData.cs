@@ -315,7 +315,7 @@ namespace RALTEZA.Data
             string strObjectiveID,
             string strNumberOfUnits)
         {
-            Int32 retVal = 0;
+            Int32 duplicateCount = 0;
             Boolean ok = true;
             string msg = "valid";
 
@@ -359,8 +359,8 @@ namespace RALTEZA.Data
                         RecordID, ProjectID, Convert.ToInt32(strObjectiveID));
                     // Any nonzero result from the procedure is read as a duplicate; a null result
                     // makes temp.ToString() throw and lands in the catch below.
-                    retVal = Int32.Parse(temp.ToString());
-                    if (retVal != 0)
+                    duplicateCount = Int32.Parse(temp.ToString());
+                    if (duplicateCount != 0)
                     {
                         msg = "The selected objective already exists for the project.";
                     }

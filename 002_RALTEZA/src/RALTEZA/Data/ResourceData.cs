@@ -54,7 +54,7 @@ namespace RALTEZA.Data
         }
 
         /// <summary>
-        /// The ref only avoids nothing useful for arrays; the buffer is passed as is.
+        /// The ref is not needed for an array; the buffer is passed as is.
         /// </summary>
         public static void ImageRplace(int imageId, ref byte[] image)
         {
