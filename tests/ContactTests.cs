@@ -124,11 +124,19 @@ namespace Tests
 				project.Show();
 				project.SetTabIndex(1);
 				MasterContacts tab = project.GetMasterContacts;
+				project.ActiveControl = Grid(tab, "uwgProjectRole");
 				Row(Grid(tab, "uwgProjectRole"), "ProjectRoleId", addedRole).Cells["Include"].Value = 1;
+				string[] caption = ContractTests.AnswerMessageBox("Yes");
 				Click(tab, "btnSaveRole");
+				// A save asks nothing more; leaving the tab with a tick not saved asks, and Yes saves it.
+				Assert.Null(caption[0]);
+				project.ActiveControl = Grid(tab, "uwgProjectRole");
+				Row(Grid(tab, "uwgProjectRole"), "ProjectRoleId", keptRole).Cells["Include"].Value = 0;
+				project.SetTabIndex(0);
+				Assert.Equal("Role Changes", caption[0]);
 				project.Close();
 			}
-			Assert.Equal(2, Scalar("SELECT COUNT(*) FROM Org_ProjectRole WHERE ProjectId = @p AND OrgId = " + orgId + " AND ProjectRoleId IN (" + keptRole + "," + addedRole + ")", projectId));
+			Assert.Equal(1, Scalar("SELECT COUNT(*) FROM Org_ProjectRole WHERE ProjectId = @p AND OrgId = " + orgId + " AND ProjectRoleId IN (" + keptRole + "," + addedRole + ")", projectId));
 			// A role list with no valid id adds nothing.
 			Assert.Equal(0, ProjectData.OrgProjectRoleInsert(orgId, projectId, "x"));
 		}

@@ -240,7 +240,7 @@ namespace Tests
 		/// <summary>
 		/// Answers the next message box with the button of that text; [0] gets the box's caption.
 		/// </summary>
-		private static string[] AnswerMessageBox(string button)
+		internal static string[] AnswerMessageBox(string button)
 		{
 			string[] caption = new string[1];
 			Timer timer = new Timer();

@@ -935,9 +935,9 @@ namespace RALTEZA.Contact {
                         }
                     }
                     ProjectData.OrgProjectRoleSave(this.roleOrgId, GlobalSettings.projectId, roleIds);
+                    this.blnRoleChange = false;
                     ProjectForm formProject = (ProjectForm)this.ParentForm;
                     formProject.RefreshProjectPage();            
-                    this.blnRoleChange = false;
                 }
             }
         }
