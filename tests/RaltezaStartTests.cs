@@ -99,8 +99,21 @@ namespace Tests
 				Assert.True(second.IsDisposed);
 				Assert.Same(first, main.ActiveMdiChild);
 				Assert.Equal("Same title", first.Text);
+
+				// A form of another type under that title is a window of its own.
+				Form otherKind = new OtherKindOfForm();
+				main.OpenForm(otherKind, "Same title");
+				Application.DoEvents();
+
+				Assert.Equal(3, main.MdiChildren.Length);
+				Assert.False(otherKind.IsDisposed);
+				Assert.Same(otherKind, main.ActiveMdiChild);
 				main.Close();
 			}
+		}
+
+		private class OtherKindOfForm : Form
+		{
 		}
 
 		[Fact]

@@ -109,14 +109,14 @@ namespace RALTEZA
 		}
 
 		/// <summary>
-		/// Shows child as an MDI child titled title. When a child with that title is already open,
-		/// that one is brought to the front instead and child is discarded.
+		/// Shows child as an MDI child titled title. When a child of the same type with that title is
+		/// already open, that one is brought to the front instead and child is discarded.
 		/// </summary>
 		public void OpenForm(Form child, string title)
 		{
 			foreach (Form open in this.MdiChildren)
 			{
-				if (open != child && !open.IsDisposed && open.Text == title)
+				if (open != child && !open.IsDisposed && open.GetType() == child.GetType() && open.Text == title)
 				{
 					child.Dispose();
 					BringChildToFront(open);
